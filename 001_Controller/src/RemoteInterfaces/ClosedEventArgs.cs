@@ -1,0 +1,17 @@
+using System;
+
+namespace Controller.RemoteInterfaces
+{
+    /// <summary>
+    /// Carries why the link closed to Closed subscribers.
+    /// </summary>
+    public class ClosedEventArgs : EventArgs
+    {
+        public ClosedEventArgs(CloseReason reason)
+        {
+            CloseReason = reason;
+        }
+
+        public CloseReason CloseReason { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Controller.RemoteInterfaces
+{
+    /// <summary>
+    /// None is the first member, so it is also the default value.
+    /// </summary>
+    internal enum CloseReason
+    {
+        None,
+        UserClosing,
+        CommunicationError,
+        CheckDevice
+    }
+}
