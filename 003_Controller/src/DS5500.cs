@@ -1,6 +1,7 @@
 using System;
+using Controller;
 
-namespace Controller {
+namespace Talvolia {
     /// <summary>
     /// Represents the Scope DS5500
     /// </summary>
@@ -8,7 +9,7 @@ namespace Controller {
         /// <summary>
         /// Create a scope instance
         /// </summary>
-        internal DS5500(int channels, RemoteInterfaces.RemoteInterface remoteInterface) : base(channels, remoteInterface) {
+        internal DS5500(int channels, Controller.RemoteInterfaces.RemoteInterface remoteInterface) : base(channels, remoteInterface) {
 		}
 
         /// <summary>

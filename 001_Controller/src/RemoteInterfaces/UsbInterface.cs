@@ -78,12 +78,32 @@ namespace Controller.RemoteInterfaces
             return true;
 		}
 
-		internal override byte[] SendQuery(string query)
+		internal override byte[] SendQuery(string query, bool delimiter)
 		{
 			throw new NotSupportedException();
 		}
 
-		internal override bool SendCommand(string command, byte[] buffer, int start, int length)
+		internal override bool SendCommand(string command, byte[] buffer, int start, int length, bool delimiter)
+		{
+			throw new NotSupportedException();
+		}
+
+		internal override void SetSendTimeout(int timeout)
+		{
+			throw new NotSupportedException();
+		}
+
+		internal override int GetSendTimeout()
+		{
+			throw new NotSupportedException();
+		}
+
+		internal override void SetReceiveTimeout(int timeout)
+		{
+			throw new NotSupportedException();
+		}
+
+		internal override int GetReceiveTimeout()
 		{
 			throw new NotSupportedException();
 		}

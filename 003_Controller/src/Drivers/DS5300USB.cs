@@ -34,6 +34,20 @@ namespace Controller.Drivers
         /// </summary>
         internal static string[] GetPortNames()
         {
+            return GetPortNames(virtualComPorts);
+        }
+
+        /// <summary>
+        /// USB経由でのCOMポート番号取得: the first port of a DS-5300, or an empty string.
+        /// </summary>
+        internal static string GetPortName()
+        {
+            var names = GetPortNames(virtualComPorts[0]);
+            return names.Length > 0 ? names[0] : string.Empty;
+        }
+
+        private static string[] GetPortNames(params string[] virtualComPorts)
+        {
             // construct the WMI query string
             string query = "SELECT * FROM Win32_PnPEntity WHERE ";
             for (int i = 0; i < virtualComPorts.Length; ++i)

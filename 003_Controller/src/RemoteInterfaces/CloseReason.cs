@@ -3,7 +3,7 @@ namespace Controller.RemoteInterfaces
     /// <summary>
     /// None is the first member, so it is also the default value.
     /// </summary>
-    internal enum CloseReason
+    public enum CloseReason
     {
         None,
         UserClosing,

@@ -22,6 +22,17 @@ namespace Controller.RemoteInterfaces
 {
            return this.SendCommand(command, buffer, 0, buffer.Length, delimiter);
         }
+        /// <summary>
+        /// Block transfers of the drivers: the block is followed by the newline delimiter.
+        /// </summary>
+        internal bool SendCommand(string command, byte[] buffer, int start, int length)
+        {
+            return this.SendCommand(command, buffer, start, length, true);
+        }
+        internal byte[] SendQuery(string query)
+        {
+            return this.SendQuery(query, true);
+        }
         internal abstract bool IsOpen { get; }
         /// <summary>
         /// Derived classes release their transport and then call this to raise Closed.

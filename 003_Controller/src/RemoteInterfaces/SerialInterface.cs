@@ -33,6 +33,13 @@ namespace Controller.RemoteInterfaces
             this.Handshake = handshake;
         }
 
+        /// <summary>
+        /// Form of the drivers. Replies are read up to LF or CR LF whatever readNewLine says.
+        /// </summary>
+        internal SerialInterface(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits, string readNewLine, string writeNewLine, bool dtrEnable, bool rtsEnable, int timeout) : this(portName, baudRate, parity, dataBits, stopBits, writeNewLine, dtrEnable, rtsEnable, timeout)
+        {
+        }
+
         protected string PortName { get; set; }
         protected int BaudRate { get; set; }
         protected Parity Parity { get; set; }

@@ -29,6 +29,13 @@ namespace Controller.RemoteInterfaces
             this.EncoderName = encoderName;
         }
 
+        /// <summary>
+        /// Form of the drivers: ASCII, replies read up to LF (a trailing CR is dropped).
+        /// </summary>
+        internal TcpInterface(string host, int port, string readNewLine, string writeNewLine, int timeout) : this(host, port, writeNewLine, timeout, "us-ascii")
+        {
+        }
+
         protected string WriteNewLine { get; set; }
         protected int SendTimeout { get; set; }
         protected int ReceiveTimeout { get; set; }

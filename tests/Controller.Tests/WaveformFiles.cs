@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Text;
+
+namespace Controller.Tests
+{
+    /// <summary>
+    /// Builds DS-5xxx waveform files: setup text, [END OF SETUP], 0x00, the big-endian header and the banks.
+    /// Channel 1: offset 1 div at 1 V/div, probe 10:1, rescale a = 2, b = 0.5 V, samples 0, 1, 2 ... from
+    /// address 3; channel 2: holds data but is not displayed. 10 points at 1 us a sample, 1 us/div, no delay.
+    /// </summary>
+    static class WaveformFiles
+    {
+        public static byte[] Build(string model)
+        {
+            var ds5600 = model.StartsWith("DS-56") || model.EndsWith("A");
+            var text = "ModelName = TALVOLIA " + model + "\n[Channel1]\nProbe = 10:1\nDisplay = On\nRescale = On\n"
+                + "Rescale(a) = +2.000e+0\nRescale(b) = +500mV\n[Channel2]\nProbe = Auto\nAuto Probe = 1:1\nDisplay = Off\n"
+                + "[Channel3]\nDisplay = On\n[Trigger]\nHoldoff = Off\n[END OF SETUP]";
+            var timeBase = ds5600 ? 60 : 56;
+            var header = new byte[timeBase + 32];
+            Put(header, 28, 10);                                // mleng
+            Put(header, 32, 16);                                // BankSize
+            header[ds5600 ? 49 : 45] = 1;                       // wvinf: normal
+            header[ds5600 ? 50 : 48] = 23;                      // tim: 1 us/div
+            header[ds5600 ? 51 : 49] = (byte)(ds5600 ? 30 : 24);// spclk: 1 us
+            Put(header, timeBase, 3200);                        // CH1 offset: 1 div
+            header[timeBase + 4] = 3;                           // 1 V/div
+            header[timeBase + 5] = 1;
+            header[timeBase + 8 + 4] = 3;
+            header[timeBase + 8 + 5] = 1;
+            var stream = new MemoryStream();
+            stream.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+            stream.WriteByte(0);
+            stream.Write(header, 0, header.Length);
+            for (int ch = 0; ch < int.Parse(model.Substring(6, 1)); ch++)
+                for (int i = 0; i < 16; i++)
+                    stream.WriteByte((byte)(i - 3));
+            return stream.ToArray();
+        }
+
+        /// <summary>Volts of channel 1 at point i, and its time.</summary>
+        public static double Volts(int i) => ((i / 32.0 - 1) + 0.5) * 2 * 10;
+        public static double Time(int i) => (-6 + i) * 1e-6;
+
+        static void Put(byte[] data, int index, int value)
+        {
+            for (int i = 0; i < 4; i++)
+                data[index + i] = (byte)(value >> (24 - 8 * i));
+        }
+    }
+}
