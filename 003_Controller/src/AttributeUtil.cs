@@ -52,6 +52,23 @@ namespace Controller {
         }
 
         /// <summary>
+        /// Get value information, with the exponent form of <see cref="ExponentAttribute"/>.
+        /// </summary>
+        /// <param name="expo">True if the value is shown in exponent form.</param>
+        /// <param name="minSizeE">Values below 10 to this power show as 0.</param>
+        /// <param name="minGroupS">Sizes from which on the mantissa has the matching length.</param>
+        /// <param name="lenGroupS">Mantissa decimals of each size group.</param>
+        internal static void GetValueInfo(System.Reflection.PropertyInfo property, out string unit, out int digit, out decimal mag, out bool noPrefix, out int places, out bool parse,
+            out bool expo, out int minSizeE, out decimal[] minGroupS, out int[] lenGroupS) {
+            GetValueInfo(property, out unit, out digit, out mag, out noPrefix, out places, out parse);
+            var exponent = System.Attribute.GetCustomAttribute(property, typeof(ExponentAttribute)) as ExponentAttribute;
+            expo = exponent != null;
+            minSizeE = expo ? exponent.MinSize : 0;
+            minGroupS = expo ? exponent.MinGroups : new decimal[0];
+            lenGroupS = expo ? exponent.LengthGroups : new int[0];
+        }
+
+        /// <summary>
         /// Obtain a display name.
         /// </summary>
         /// <param name="obj">Target object.</param>

@@ -12,10 +12,14 @@ namespace Controller {
         /// <summary>
         /// Assigns a hidden setting to the hidden attribute.
         /// </summary>
-        internal HiddenAttribute() {
-            // Hide is always true once the attribute is present, so IsHidden is effectively a
-            // presence test.
-            this.Hide = true;
+        internal HiddenAttribute() : this(true) {
+        }
+
+        /// <summary>
+        /// Assigns the given hidden setting; false shows again a member that the base class hides.
+        /// </summary>
+        internal HiddenAttribute(bool hide) {
+            this.Hide = hide;
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace Controller.DS5600
         {
             // Each key maps a property to its set command format ({0} is the value) and its query
             // command.
-            Properties = new System.Collections.Generic.Dictionary<string, CommandInfo>
+            Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>
                              {
                                  { "AcquisitionMode", new CommandInfo("ACQ {0}", "ACQ?") },
                                  { "Equ", new CommandInfo("EQU {0}", "EQU?") },

@@ -42,7 +42,7 @@ namespace Controller.DS5600
             : base(instrument, string.Format("Channel{0}", index + 1))
         {
             var channel = string.Format("C{0}:", index + 1);
-            Properties = new System.Collections.Generic.Dictionary<string, CommandInfo>
+            Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>
                              {
                                  { "Probe", new CommandInfo(channel, "PROBE {0}", "PROBE?") },
                                  { "Volts", new CommandInfo(channel, "VDIV {0}", "VDIV?") },
@@ -64,13 +64,13 @@ namespace Controller.DS5600
         [Hidden]
         public Probe AutoProbe { get { var probe = EnumAttribute.Parse<Probe>(DSO.GetString(Category, "Auto Probe")); return probe; } }
         /// <summary>
-        /// A probe setting of Undocumented falls back to the probe the instrument detects itself.
+        /// A probe setting of x1 falls back to the probe the instrument detects itself.
         /// </summary>
         [Hidden]
-        public Probe ProbeValue { get { return Probe == Probe.Undocumented ? AutoProbe : Probe; } }
+        public Probe ProbeValue { get { return Probe == Probe.x1 ? AutoProbe : Probe; } }
         /// <summary>
-        /// Maps a probe setting to its attenuation factor. Any other value, including 1x and
-        /// Undocumented, gives 1.
+        /// Maps a probe setting to its attenuation factor. Any other value, including
+        /// x1, gives 1.
         /// </summary>
         public static decimal GetProbeAtten(Probe probe)
         {
@@ -88,7 +88,7 @@ namespace Controller.DS5600
         [Editable]
         [Unit("V")]
         [Digit(3)]
-        public decimal Volts { get { var value = DSO.GetDecimalValue(Category, "Volts/div"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Rescale == ON_OFF.On) { value *= Rescale_a; } } return value; } set { SetValue("Volts", System.Convert.ToString(value)); } }
+        public decimal Volts { get { var value = DSO.GetDecimalValue(Category, "Volts/div"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Rescale == ON_OFF.On) { value *= Rescale_a; } } return value; } set { SetValue("Volts", global::System.Convert.ToString(value)); } }
         [Editable]
         public Coupling Coupling { get { return EnumAttribute.Parse<Coupling>(DSO.GetString(Category, "Coupling")); } set { SetValue("Coupling", EnumAttribute.ToString(value)); } }
         [Editable]
@@ -107,7 +107,7 @@ namespace Controller.DS5600
         [Editable]
         [Unit("V")]
         [Digit(3)]
-        public decimal Offset { get { var value = DSO.GetDecimalValue(Category, "Offset"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Invert == ON_OFF.On) { value *= -1.0m; } if (Rescale == ON_OFF.On) { value = value * Rescale_a - Rescale_b; } } return value; } set { SetValue("Offset", System.Convert.ToString(value)); } }
+        public decimal Offset { get { var value = DSO.GetDecimalValue(Category, "Offset"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Invert == ON_OFF.On) { value *= -1.0m; } if (Rescale == ON_OFF.On) { value = value * Rescale_a - Rescale_b; } } return value; } set { SetValue("Offset", global::System.Convert.ToString(value)); } }
         [Hidden]
         public decimal Offset_noInv { get { return GetOffset(Offset, Invert); } }
         /// <summary>
@@ -119,11 +119,11 @@ namespace Controller.DS5600
         [Editable]
         [Exponent(0.01, 1, -6, 3, 2)]
         [DisplayName("Rescale a")]
-        public decimal Rescale_a { get { return DSO.GetDecimalEValue(Category, "Rescale(a)"); } set { SetValue("Rescale(a)", System.Convert.ToString(value)); } }
+        public decimal Rescale_a { get { return DSO.GetDecimalEValue(Category, "Rescale(a)"); } set { SetValue("Rescale(a)", global::System.Convert.ToString(value)); } }
         [Editable]
         [Unit("V")]
         [Digit(3)]
         [DisplayName("Rescale b")]
-        public decimal Rescale_b { get { var value = DSO.GetDecimalValue(Category, "Rescale(b)"); value = value * Rescale_a * GetProbeAtten(Probe); if (Invert == ON_OFF.On) { value *= -1.0m; } return value; } set { SetValue("Rescale(b)", System.Convert.ToString(value)); } }
+        public decimal Rescale_b { get { var value = DSO.GetDecimalValue(Category, "Rescale(b)"); value = value * Rescale_a * GetProbeAtten(Probe); if (Invert == ON_OFF.On) { value *= -1.0m; } return value; } set { SetValue("Rescale(b)", global::System.Convert.ToString(value)); } }
     }
 }

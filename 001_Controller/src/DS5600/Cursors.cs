@@ -10,7 +10,7 @@ namespace Controller.DS5600
         public Cursors(DS5600 instrument)
             : base(instrument, "Cursors")
         {
-            Properties = new System.Collections.Generic.Dictionary<string, CommandInfo>
+            Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>
                              {
                                  { "Type", new CommandInfo("CURM {0}", "CURM?") },
                                  { "Time", new CommandInfo("HCUR {0},{1}", "HCUR?") },
@@ -19,7 +19,7 @@ namespace Controller.DS5600
         }
 
         [Editable]
-        public System.Enum Type { get { if (DSO.Display.Type == DisplayType.YT) { return EnumAttribute.Parse<YtCursorType>(DSO.GetString(Category, "Type")); } else { return EnumAttribute.Parse<XyCursorType>(DSO.GetString(Category, "Type")); } } set { SetValue("Type", EnumAttribute.ToString(value)); } }
+        public global::System.Enum Type { get { if (DSO.Display.Type == DisplayType.YT) { return EnumAttribute.Parse<YtCursorType>(DSO.GetString(Category, "Type")); } else { return EnumAttribute.Parse<XyCursorType>(DSO.GetString(Category, "Type")); } } set { SetValue("Type", EnumAttribute.ToString(value)); } }
         /// <summary>
         /// Each read builds a new position object from the current mode and type. Types with no
         /// match get an empty base object, which shows as a blank row.
@@ -36,7 +36,7 @@ namespace Controller.DS5600
         public CursorPositionBase(DS5600 instrument)
             : base(instrument, "Cursors")
         {
-            Properties = new System.Collections.Generic.Dictionary<string, CommandInfo>
+            Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>
                              {
                                  { "Time", new CommandInfo("HCUR {0},{1}", "HCUR?") },
                                  { "Amplitude", new CommandInfo("VCUR {0},{1}", "VCUR?") },
@@ -63,22 +63,22 @@ namespace Controller.DS5600
 
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("Time C1")]
+        [global::System.ComponentModel.DisplayName("Time C1")]
         [NoPrefix(2)]
         public virtual decimal HorizontalC1 { get { return (DSO.GetDecimalValue(Category, "Time C1") / 100) - 5; } set { SetValue("Time", value.ToString(), HorizontalC2.ToString()); } }
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("Time C2")]
+        [global::System.ComponentModel.DisplayName("Time C2")]
         [NoPrefix(2)]
         public virtual decimal HorizontalC2 { get { return (DSO.GetDecimalValue(Category, "Time C2") / 100) - 5; } set { SetValue("Time", HorizontalC1.ToString(), value.ToString()); } }
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("Amp. C1")]
+        [global::System.ComponentModel.DisplayName("Amp. C1")]
         [NoPrefix(2)]
         public virtual decimal VerticalC1 { get { return DSO.GetDecimalValue(Category, "Amplitude C1") / 48; } set { SetValue("Amplitude", value.ToString(), VerticalC2.ToString()); } }
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("Amp. C2")]
+        [global::System.ComponentModel.DisplayName("Amp. C2")]
         [NoPrefix(2)]
         public virtual decimal VerticalC2 { get { return DSO.GetDecimalValue(Category, "Amplitude C2") / 48; } set { SetValue("Amplitude", VerticalC1.ToString(), value.ToString()); } }
     }
@@ -130,22 +130,22 @@ namespace Controller.DS5600
 
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("X C1")]
+        [global::System.ComponentModel.DisplayName("X C1")]
         [NoPrefix(2)]
         public override decimal HorizontalC1 { get { return DSO.GetDecimalValue(Category, "Amplitude(X) C1") / 48; } }
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("X C2")]
+        [global::System.ComponentModel.DisplayName("X C2")]
         [NoPrefix(2)]
         public override decimal HorizontalC2 { get { return DSO.GetDecimalValue(Category, "Amplitude(X) C2") / 48; } }
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("Y C1")]
+        [global::System.ComponentModel.DisplayName("Y C1")]
         [NoPrefix(2)]
         public override decimal VerticalC1 { get { return DSO.GetDecimalValue(Category, "Amplitude(Y) C1") / 48; } }
         [Editable]
         [Unit("div")]
-        [System.ComponentModel.DisplayName("Y C2")]
+        [global::System.ComponentModel.DisplayName("Y C2")]
         [NoPrefix(2)]
         public override decimal VerticalC2 { get { return DSO.GetDecimalValue(Category, "Amplitude(Y) C2") / 48; } }
     }

@@ -8,7 +8,7 @@ namespace Controller.DS5600
         public Display(DS5600 instrument)
             : base(instrument, "Display")
         {
-            Properties = new System.Collections.Generic.Dictionary<string, CommandInfo>
+            Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>
                              {
                                  { "Type", new CommandInfo("XYDS {0}", "XYDS?") },
                                  { "Vector", new CommandInfo("VECT {0}", "VECT?") },
@@ -31,7 +31,7 @@ namespace Controller.DS5600
         /// <summary>
         /// Read-only: there is no Properties entry for it, so it has no setter.
         /// </summary>
-        [System.ComponentModel.DisplayName("Gradation")]
+        [global::System.ComponentModel.DisplayName("Gradation")]
         public ColorGradation ColorGradation { get { return EnumAttribute.Parse<ColorGradation>(DSO.GetString(Category, "Color Gradation")); } }
     }
 }

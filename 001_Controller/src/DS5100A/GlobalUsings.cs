@@ -1,0 +1,1 @@
+global using static Controller.DS5100A.DS5100A;
