@@ -48,7 +48,10 @@ namespace ScopeStandIn
 
         public string Model { get; private set; }
         public string Serial { get; private set; }
-        public string Version { get; private set; }
+        public string Version { get; set; }
+
+        /// <summary>Whether a block reply ends with "\n" after its data.</summary>
+        public virtual bool BlockDelimiter { get { return true; } }
         public int Channels { get; private set; }
 
         /// <summary>
@@ -193,6 +196,10 @@ namespace ScopeStandIn
                 return null;
             }
             string value;
+            if (this.settings.TryGetValue(command.Header + "#BLOCK", out value))
+            {
+                return Convert.FromBase64String(value);
+            }
             if (this.settings.TryGetValue(command.Header, out value))
             {
                 return value;

@@ -37,6 +37,13 @@ namespace ScopeStandIn
 
         public string Model { get { return this.instrument.Model; } }
 
+        /// <summary>The firmware version that "*IDN?" gives (5.10 unless set).</summary>
+        public string Version
+        {
+            get { return this.instrument.Version; }
+            set { this.instrument.Version = value; }
+        }
+
         /// <summary>Where each received line and each reply is echoed; null for none.</summary>
         internal TextWriter Log { get; set; }
 
@@ -171,7 +178,7 @@ namespace ScopeStandIn
 
         /// <summary>
         /// Text replies of one line are joined with ';' into one line ending in "\n"; a binary
-        /// reply goes as "#8" + 8 digits + data + "\n", written at once.
+        /// reply goes as "#8" + 8 digits + data + "\n" (no "\n" from the CS-8xxx models), written at once.
         /// </summary>
         private void Write(Stream stream, List<object> replies)
         {
@@ -189,7 +196,10 @@ namespace ScopeStandIn
                     var header = Encoding.ASCII.GetBytes(string.Format("#8{0:D8}", data.Length));
                     output.Write(header, 0, header.Length);
                     output.Write(data, 0, data.Length);
-                    output.WriteByte((byte)'\n');
+                    if (this.instrument.BlockDelimiter)
+                    {
+                        output.WriteByte((byte)'\n');
+                    }
                 }
             }
             if (texts.Count > 0)
