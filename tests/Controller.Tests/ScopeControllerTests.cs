@@ -42,6 +42,23 @@ namespace Controller.Tests
             }
         }
 
+        [Fact]
+        public void ConnectsOverASerialPort()
+        {
+            using (var scope = new ScopeStandIn.StandInServer("DS-5304", 0, "127.0.0.1"))
+            {
+                scope.Start();
+                using (var port = new SerialPort(scope.Port))
+                {
+                    var controller = new ScopeController();
+                    Assert.True(controller.Connect("COM," + port.Name + ",38400,NONE,8,1", 3000));
+                    Assert.StartsWith("TALVOLIA,DS-5304,", controller.SendQuery("*IDN?"));
+                    Assert.Equal(4, controller.GetWaveform().GetLength(0));
+                    Assert.True(controller.Disconnect());
+                }
+            }
+        }
+
         [Theory]
         [InlineData("TCP,127.0.0.1,{0}", 2000, true)]
         [InlineData("tcp,127.0.0.1,{0},us-ascii", 2000, true)]
