@@ -18,7 +18,7 @@ namespace Controller
         }
 
         /// <summary>
-        /// Connects over USB. DS5100x uses UsbInterface directly. Every other model is reached
+        /// Connects over USB. DS5100A uses UsbInterface directly. Every other model is reached
         /// through a serial port found from its USB device, at a fixed 9600 baud, 8 data bits, no
         /// parity, one stop bit and "\n" line endings.
         /// </summary>
@@ -28,7 +28,7 @@ namespace Controller
 
             switch (model)
             {
-                case Models.DS5100x:
+                case Models.DS5100A:
                     {
                         driver = new global::Controller.DS5100A.DS5100A(new UsbInterface());
                         break;
@@ -94,7 +94,7 @@ namespace Controller
             return driver != null && driver.CheckDevice() ? new Controller(driver) : null;
         }
         /// <summary>
-        /// Connects through a port the caller names, at the caller's baud rate. DS5100x is also
+        /// Connects through a port the caller names, at the caller's baud rate. DS5100A is also
         /// driven over serial here, unlike the USB overload.
         /// </summary>
         public static Controller CreateInstance(Models model, string portName, int baudRate, int timeout)
@@ -103,7 +103,7 @@ namespace Controller
 
             switch (model)
             {
-                case Models.DS5100x:
+                case Models.DS5100A:
                     {
                         driver = new global::Controller.DS5100A.DS5100A(new SerialInterface(portName, baudRate, Parity.None, 8, StopBits.One, "\n", "\n", false, false, timeout));
                         break;
@@ -174,26 +174,26 @@ namespace Controller
         {
             switch (model)
             {
-                case Models.DS5100x:
+                case Models.DS5100A:
                     {
-                        return RemoteCompatibility.USB;
+                        return RemoteCompatibility.USB | RemoteCompatibility.RS232;
                     }
                 case Models.DS5300:
                     {
-                        return RemoteCompatibility.USB | RemoteCompatibility.TCP;
+                        return RemoteCompatibility.USB | RemoteCompatibility.TCP | RemoteCompatibility.RS232;
                     }
                 case Models.DS5400:
                 case Models.DS5400A:
                     {
-                        return RemoteCompatibility.USB;
+                        return RemoteCompatibility.USB | RemoteCompatibility.RS232;
                     }
                 case Models.DS5500:
                     {
-                        return RemoteCompatibility.USB | RemoteCompatibility.TCP;
+                        return RemoteCompatibility.USB | RemoteCompatibility.TCP | RemoteCompatibility.RS232;
                     }
                 case Models.DS5600:
                     {
-                        return RemoteCompatibility.USB | RemoteCompatibility.TCP;
+                        return RemoteCompatibility.USB | RemoteCompatibility.TCP | RemoteCompatibility.RS232;
                     }
             }
 
@@ -209,7 +209,7 @@ namespace Controller
         {
             switch (model)
             {
-                case Models.DS5100x:
+                case Models.DS5100A:
                     {
                         return (global::Controller.DS5100A.DS5100A.Functions & compatibility) == compatibility;
                     }
@@ -239,7 +239,7 @@ namespace Controller
         }
 
         /// <summary>
-        /// DS5100x is listed only when DS5100AUSB.FindDll succeeds, and then always first. The
+        /// DS5100A is listed only when DS5100AUSB.FindDll succeeds, and then always first. The
         /// other models are always listed.
         /// </summary>
         public static Models[] GetModels()
@@ -248,7 +248,7 @@ namespace Controller
 
             if (DS5100AUSB.FindDll())
             {
-                models.Add(Models.DS5100x);
+                models.Add(Models.DS5100A);
             }
 
             models.AddRange(new[]

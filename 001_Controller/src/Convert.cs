@@ -15,7 +15,7 @@ namespace Controller
         /// <summary>
         /// "12.5m" gives 0.0125, "5" gives 5; throws FormatException on other text.
         /// </summary>
-        public static decimal ToDecimal(string value)
+        public static decimal ToDecimal(this string value)
         {
             Match match = Regex.Match(value ?? string.Empty, @"^\s*(?<Number>[-+]?[0-9.]+)(?<Prefix>[fpnumkMGT]?)\s*$");
             if (!match.Success)
@@ -37,7 +37,7 @@ namespace Controller
         /// <summary>
         /// "1.5E-3" gives 0.0015.
         /// </summary>
-        public static decimal ToDecimalE(string value)
+        public static decimal ToDecimalE(this string value)
         {
             return decimal.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture);
         }

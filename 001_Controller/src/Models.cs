@@ -31,11 +31,6 @@ namespace Controller
         SaveSET = 0x0020,
         RecallSET = 0x0040,
         AutoRefresh = 0x0080,
-        ImportWaveform = 0x0100,
-        GetWaveform = 0x0200,
-        SetTrigger = 0x0400,
-        SetVerticalCursor = 0x0800,
-        Petternate = 0x1000,
     }
 
     /// <summary>

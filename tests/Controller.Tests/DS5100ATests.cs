@@ -2,16 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Controller.DS5100A;
-using Controller.RemoteInterfaces;
 using Xunit;
 
 namespace Controller.Tests
 {
     public class DS5100ATests
     {
-        /// <summary>A SCPI instrument: "A B" sets A to B, "A?" (or "A? B") answers what A (or "A B") holds.</summary>
+        /// <summary>
+        /// A SCPI instrument: "A B" sets A to B, "A?" (or "A? B") answers what A (or "A B") holds; the
+        /// waveform of channel n is 600 bytes of n, after their 4-byte little-endian length (itself included).
+        /// </summary>
         static TestScope Scpi(Dictionary<string, string> store) => new TestScope(q =>
         {
+            if (q.StartsWith(":WAVeform:DATA? Channel"))
+                return BitConverter.GetBytes(604).Concat(Enumerable.Repeat((byte)(q.Last() - '0'), 600)).ToArray();
             if (q.Contains("?"))
                 return store.TryGetValue(q.Replace("?", ""), out var value) ? value : "";
             var space = q.IndexOf(' ');
@@ -32,12 +36,14 @@ namespace Controller.Tests
             [":TIMebase:FORMat"] = "YT",
         };
 
-        static DS5100A.DS5100A Open(TestScope scope)
+        /// <summary>A DS-51xx is reached over a serial port (here socat to the scripted instrument).</summary>
+        static Controller Connect(SerialPort port) => Controller.CreateInstance(Models.DS5100A, port.Name, 38400, 3000);
+
+        static DS5100A.DS5100A Open(SerialPort port)
         {
-            var dso = new DS5100A.DS5100A(new TcpInterface("127.0.0.1", scope.Port, "\n", "\n", 3000));
-            Assert.True(dso.CheckDevice());
-            Assert.True(dso.RemoteInterface.Open());
-            return dso;
+            var controller = Connect(port);
+            Assert.NotNull(controller);
+            return (DS5100A.DS5100A)controller.DSO;
         }
 
         [Theory]
@@ -50,7 +56,8 @@ namespace Controller.Tests
             var store = Store();
             store["*IDN"] = idn;
             using (var scope = Scpi(store))
-                Assert.Equal(accepted, new DS5100A.DS5100A(new TcpInterface("127.0.0.1", scope.Port, "\n", "\n", 3000)).CheckDevice());
+            using (var port = new SerialPort(scope.Port))
+                Assert.Equal(accepted, Connect(port) != null);
         }
 
         [Fact]
@@ -58,8 +65,9 @@ namespace Controller.Tests
         {
             var store = Store();
             using (var scope = Scpi(store))
+            using (var port = new SerialPort(scope.Port))
             {
-                var dso = Open(scope);
+                var dso = Open(port);
                 var channel = (Channel)dso.Channels.Channel1;
                 Assert.Equal(0.5m, channel.Scale);
                 Assert.Equal(COUPLING.AC, channel.Coupling);
@@ -91,8 +99,9 @@ namespace Controller.Tests
         public void TheSetupIsReadOnlyWhileStopped(string status, bool read)
         {
             using (var scope = Scpi(Store(status)))
+            using (var port = new SerialPort(scope.Port))
             {
-                var dso = Open(scope);
+                var dso = Open(port);
                 var setup = new DS5100ASetup();
                 Assert.Equal(read, dso.GetSetup(setup));
                 Assert.Equal("DS-5102A", setup.Model);
@@ -100,6 +109,7 @@ namespace Controller.Tests
                 Assert.Equal(read ? "1.20e+00" : "", setup.Measure.Vpp_CH1);
                 Assert.Equal(read ? TRIGSOURCE.Channel2 : TRIGSOURCE.Channel1, setup.Trigger.Source);
                 Assert.Equal(read ? "S0001" : "", setup.System.SerialNumber);
+                Assert.Equal(read ? Enumerable.Repeat((byte)2, 600) : null, setup.Waveform.Channel2);
             }
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Controller.DS5600;
-using Controller.RemoteInterfaces;
 using ScopeStandIn;
 using Xunit;
 
@@ -10,12 +9,10 @@ namespace Controller.Tests
 {
     public class DS5600Tests
     {
-        /// <summary>A DS5600 driver on the stand-in, checked and open, with its setup read.</summary>
+        /// <summary>A DS5600 driver on the stand-in, as ScopeViewer connects it, with its setup read.</summary>
         static DS5600.DS5600 Open(StandInServer scope)
         {
-            var dso = new DS5600.DS5600(new TcpInterface("127.0.0.1", scope.Port, "\n", "\n", 3000));
-            Assert.True(dso.CheckDevice());
-            Assert.True(dso.RemoteInterface.Open());
+            var dso = (DS5600.DS5600)Controller.CreateInstanceTcp(Models.DS5600, "127.0.0.1", scope.Port, 3000).DSO;
             Assert.True(dso.GetSetup(dso));
             return dso;
         }
@@ -39,11 +36,10 @@ namespace Controller.Tests
             using (var scope = Start(model))
             {
                 scope.Version = version;
-                var dso = new DS5600.DS5600(new TcpInterface("127.0.0.1", scope.Port, "\n", "\n", 3000));
-                Assert.Equal(accepted, dso.CheckDevice());
-                Assert.False(dso.IsOpen);
+                var controller = Controller.CreateInstanceTcp(Models.DS5600, "127.0.0.1", scope.Port, 3000);
+                Assert.Equal(accepted, controller != null);
                 if (accepted)
-                    Assert.Equal(model, dso.Model);
+                    Assert.Equal(model, controller.DSO.ToString());
             }
         }
 
@@ -76,8 +72,8 @@ namespace Controller.Tests
                 Assert.Equal(-0.001m, dso.Horizontal.Delay);
                 Assert.IsType<PulseWidthTriggerM>(dso.Trigger.Settings);
                 Assert.Equal(0.25m, ((EdgeTrigger)dso.Trigger.Settings).Level);
-                Assert.IsType<YtCursorPosition_DH>(dso.Cursors.Position);
-                Assert.Equal(-2.5m, ((YtCursorPosition_DH)dso.Cursors.Position).HorizontalC1);
+                Assert.IsType<DS5600.YtCursorPosition_DH>(dso.Cursors.Position);
+                Assert.Equal(-2.5m, ((DS5600.YtCursorPosition_DH)dso.Cursors.Position).HorizontalC1);
             }
         }
 

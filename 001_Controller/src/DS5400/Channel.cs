@@ -64,14 +64,14 @@ namespace Controller.DS5400
 		{
 			get
 			{
-				// When the probe is set to AUTO, the detected attenuation is used instead of the
+				// When the probe is set to Auto, the detected attenuation is used instead of the
 				// setting itself.
-				return Probe == Probe.AUTO ? AutoProbe : Probe;
+				return Probe == Probe.Auto ? AutoProbe : Probe;
 			}
 		}
 
 		/// <summary>
-		/// Any probe value not listed here, including AUTO, counts as a 1x probe.
+		/// Any probe value not listed here, including Auto, counts as a 1x probe.
 		/// </summary>
 		public static decimal GetProbeAtten(Probe probe)
 		{
@@ -112,7 +112,7 @@ namespace Controller.DS5400
 					// Shows volts per division at the probe tip, for example 0.1 V/div with a 10x
 					// probe reads 1 V/div.
 					value = GetProbeAtten(ProbeValue) * value;
-					if (Rescale == ON_OFF.ON)
+					if (Rescale == ON_OFF.On)
 						value *= Rescale_a;
 				}
 				return value;
@@ -216,9 +216,9 @@ namespace Controller.DS5400
 				if (value != decimal.MinValue && value != decimal.MaxValue)
 				{
 					value = GetProbeAtten(ProbeValue) * value;
-					if (Invert == ON_OFF.ON)
+					if (Invert == ON_OFF.On)
 						value *= -1.0M;
-					if (Rescale == ON_OFF.ON)
+					if (Rescale == ON_OFF.On)
 						value = (value * Rescale_a) - Rescale_b;
 				}
 				return value;
@@ -242,7 +242,7 @@ namespace Controller.DS5400
 
 		public static Decimal GetOffset( Decimal offset, ON_OFF invert)
 		{
-			if (invert == ON_OFF.ON)
+			if (invert == ON_OFF.On)
 				offset *= -1.0M;
 			return offset;
 		}
@@ -284,9 +284,9 @@ namespace Controller.DS5400
 			get
 			{
 				var value = DSO.GetDecimalValue(Category, "Rescale(b)");
-				// Uses Probe rather than ProbeValue, so under AUTO the attenuation factor is 1.
+				// Uses Probe rather than ProbeValue, so under Auto the attenuation factor is 1.
 				value = value * Rescale_a * GetProbeAtten(Probe);
-				if (Invert == ON_OFF.ON)
+				if (Invert == ON_OFF.On)
 					value *= -1.0M;
 				return value;
 			}

@@ -57,7 +57,7 @@ namespace Controller.DS5400A
             {
                 // When the probe is set to Auto_Setup, the attenuation comes from the
                 // auto-detected probe. This is the value every scaled reading should use.
-                return Probe == Probe.Auto_Setup ? AutoProbe : Probe; 
+                return Probe == Probe.PROBEAUTO ? AutoProbe : Probe; 
             }
         }
         /// <summary>

@@ -49,6 +49,23 @@ namespace Controller.DS5600
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// A time cursor in divisions from the centre, as the instrument counts it (hundredths
+        /// of a division from the left edge).
+        /// </summary>
+        protected static string TimeRaw(decimal division)
+        {
+            return Convert.ToString((division + 5) * 100);
+        }
+
+        /// <summary>
+        /// An amplitude cursor in divisions, as the instrument counts it (48 a division).
+        /// </summary>
+        protected static string AmplitudeRaw(decimal division)
+        {
+            return Convert.ToString(division * 48);
+        }
     }
 
     /// <summary>
@@ -65,22 +82,22 @@ namespace Controller.DS5600
         [Unit("div")]
         [global::System.ComponentModel.DisplayName("Time C1")]
         [NoPrefix(2)]
-        public virtual decimal HorizontalC1 { get { return (DSO.GetDecimalValue(Category, "Time C1") / 100) - 5; } set { SetValue("Time", value.ToString(), HorizontalC2.ToString()); } }
+        public virtual decimal HorizontalC1 { get { return (DSO.GetDecimalValue(Category, "Time C1") / 100) - 5; } set { SetValue("Time", TimeRaw(value), TimeRaw(HorizontalC2)); } }
         [Editable]
         [Unit("div")]
         [global::System.ComponentModel.DisplayName("Time C2")]
         [NoPrefix(2)]
-        public virtual decimal HorizontalC2 { get { return (DSO.GetDecimalValue(Category, "Time C2") / 100) - 5; } set { SetValue("Time", HorizontalC1.ToString(), value.ToString()); } }
+        public virtual decimal HorizontalC2 { get { return (DSO.GetDecimalValue(Category, "Time C2") / 100) - 5; } set { SetValue("Time", TimeRaw(HorizontalC1), TimeRaw(value)); } }
         [Editable]
         [Unit("div")]
         [global::System.ComponentModel.DisplayName("Amp. C1")]
         [NoPrefix(2)]
-        public virtual decimal VerticalC1 { get { return DSO.GetDecimalValue(Category, "Amplitude C1") / 48; } set { SetValue("Amplitude", value.ToString(), VerticalC2.ToString()); } }
+        public virtual decimal VerticalC1 { get { return DSO.GetDecimalValue(Category, "Amplitude C1") / 48; } set { SetValue("Amplitude", AmplitudeRaw(value), AmplitudeRaw(VerticalC2)); } }
         [Editable]
         [Unit("div")]
         [global::System.ComponentModel.DisplayName("Amp. C2")]
         [NoPrefix(2)]
-        public virtual decimal VerticalC2 { get { return DSO.GetDecimalValue(Category, "Amplitude C2") / 48; } set { SetValue("Amplitude", VerticalC1.ToString(), value.ToString()); } }
+        public virtual decimal VerticalC2 { get { return DSO.GetDecimalValue(Category, "Amplitude C2") / 48; } set { SetValue("Amplitude", AmplitudeRaw(VerticalC1), AmplitudeRaw(value)); } }
     }
 
     /// <summary>
