@@ -62,6 +62,17 @@ namespace Controller.Tests
             }
         }
 
+        [Theory]
+        [InlineData(Models.DS5400, "DS-5424A")]
+        [InlineData(Models.DS5400A, "DS-5424")]
+        [InlineData(Models.DS5100A, "DS-5624A")]
+        public void ASerialPortConnectsOnlyToTheModelsOwnSeries(Models model, string instrument)
+        {
+            using (var scope = Start(instrument))
+            using (var port = new SerialPort(scope.Port))
+                Assert.Null(Controller.CreateInstance(model, port.Name, 38400, 3000));
+        }
+
         /// <summary>Each model over a serial port: its setup, a setting, the waveform file, the screen, a setup file, closing.</summary>
         [Theory]
         [InlineData(Models.DS5300, "DS-5304")]
