@@ -174,6 +174,8 @@ namespace Controller.Tests
                 Assert.Equal(rows + 1, waveform.GetLength(0));
                 Assert.Equal(WaveformFiles.Time(5), waveform[0, 5], 12);
                 Assert.Equal(WaveformFiles.Volts(5), waveform[1, 5], 9);
+                if (rows == 4)
+                    Assert.Equal(WaveformFiles.Volts3(5, model.EndsWith("A")), waveform[3, 5], 9);
                 Assert.Equal(new double[1, 1], new ScopeController().GetWaveformFromFile(path + ".none", false));
             }
             finally

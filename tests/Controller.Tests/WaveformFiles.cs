@@ -7,7 +7,7 @@ namespace Controller.Tests
     /// <summary>
     /// Builds DS-5xxx waveform files: setup text, [END OF SETUP], 0x00, the big-endian header and the banks.
     /// Channel 1: offset 1 div at 1 V/div, probe 10:1, rescale a = 2, b = 0.5 V, samples 0, 1, 2 ... from
-    /// address 3; channel 2: holds data but is not displayed. 10 points at 1 us a sample, 1 us/div, no delay.
+    /// address 3; channel 2: holds data but is not displayed; channel 3 (of four): probe 1:1, detected 5:1. 10 points at 1 us a sample, 1 us/div, no delay.
     /// </summary>
     static class WaveformFiles
     {
@@ -16,7 +16,7 @@ namespace Controller.Tests
             var ds5600 = model.StartsWith("DS-56") || model.EndsWith("A");
             var text = "ModelName = TALVOLIA " + model + "\n[Channel1]\nProbe = 10:1\nDisplay = On\nRescale = On\n"
                 + "Rescale(a) = +2.000e+0\nRescale(b) = +500mV\n[Channel2]\nProbe = Auto\nAuto Probe = 1:1\nDisplay = Off\n"
-                + "[Channel3]\nDisplay = On\n[Trigger]\nHoldoff = Off\n[END OF SETUP]";
+                + "[Channel3]\nDisplay = On\nProbe = 1:1\nAuto Probe = 5:1\n[Trigger]\nHoldoff = Off\n[END OF SETUP]";
             var timeBase = ds5600 ? 60 : 56;
             var header = new byte[timeBase + 32];
             Put(header, 28, 10);                                // mleng
@@ -29,6 +29,8 @@ namespace Controller.Tests
             header[timeBase + 5] = 1;
             header[timeBase + 8 + 4] = 3;
             header[timeBase + 8 + 5] = 1;
+            header[timeBase + 16 + 4] = 3;
+            header[timeBase + 16 + 5] = 1;
             var stream = new MemoryStream();
             stream.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
             stream.WriteByte(0);
@@ -41,6 +43,8 @@ namespace Controller.Tests
 
         /// <summary>Volts of channel 1 at point i, and its time.</summary>
         public static double Volts(int i) => ((i / 32.0 - 1) + 0.5) * 2 * 10;
+        /// <summary>Volts of channel 3: a 1:1 probe on the DS-56xx layout stands for the detected 5:1.</summary>
+        public static double Volts3(int i, bool ds5600) => i / 32.0 * (ds5600 ? 5 : 1);
         public static double Time(int i) => (-6 + i) * 1e-6;
 
         static void Put(byte[] data, int index, int value)

@@ -82,15 +82,15 @@ namespace Talvolia {
         private readonly int wvinfAt;
         private readonly int timAt;
         private readonly int timeBaseSize;
-        private readonly bool hiRes;
+        private readonly bool ds5600;
         private readonly long[] spclkTable;
         private readonly ushort[] divRate;
 
-        private WaveformFile(int wvinfAt, int timAt, int timeBaseSize, bool hiRes, long[] spclkTable, ushort[] divRate) {
+        private WaveformFile(int wvinfAt, int timAt, int timeBaseSize, bool ds5600, long[] spclkTable, ushort[] divRate) {
             this.wvinfAt = wvinfAt;
             this.timAt = timAt;
             this.timeBaseSize = timeBaseSize;
-            this.hiRes = hiRes;
+            this.ds5600 = ds5600;
             this.spclkTable = spclkTable;
             this.divRate = divRate;
         }
@@ -186,7 +186,7 @@ namespace Talvolia {
                 var spclk = this.spclkTable[spclkIndex];
                 var wavSkew = file[start + this.timAt + 3];
 
-                var word = (wvinf & AVG) != 0 || (this.hiRes && (wvinf & HIRES) != 0);
+                var word = (wvinf & AVG) != 0 || (this.ds5600 && (wvinf & HIRES) != 0);
                 var coeff = word ? 2 : 1;
 
                 // Address and time of the first sample, as the scope's own firmware works them out.
@@ -256,7 +256,8 @@ namespace Talvolia {
                     }
                     var scale = (decimal)vdivTable[(sbyte)file[chInfo + 4]] / Femto;
                     var offset = (int)U32(file, chInfo) / OffsetPerDiv * scale;
-                    var p = probe[ch] != 0 ? probe[ch] : autoProbe[ch];
+                    // A probe without a ratio is the detected one (Auto Probe); so is 1:1 on the DS5600 layout.
+                    var p = probe[ch] != 0 && !(this.ds5600 && probe[ch] == 1) ? probe[ch] : autoProbe[ch];
                     for (var i = 0; i < count; i++) {
                         var at = bank + (startAddr + i) * coeff;
                         if (at < bank || at + coeff > bank + bankBytes) {
