@@ -51,7 +51,6 @@ namespace ScopeStandIn
         public void Start()
         {
             this.listener = new TcpListener(this.address, this.requestedPort);
-            this.listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             this.listener.Start();
             this.Port = ((IPEndPoint)this.listener.LocalEndpoint).Port;
             this.acceptThread = new Thread(this.AcceptLoop) { IsBackground = true, Name = "StandIn accept" };
@@ -69,6 +68,8 @@ namespace ScopeStandIn
             {
                 foreach (var client in this.clients)
                 {
+                    // Reset rather than close, so that no TIME_WAIT keeps the port from the next server.
+                    client.Client.LingerState = new LingerOption(true, 0);
                     client.Close();
                 }
                 this.clients.Clear();
