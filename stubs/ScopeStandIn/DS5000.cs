@@ -133,9 +133,10 @@ namespace ScopeStandIn
             this.BindPerSource("TLVL", "Trigger", "Level", null, "V");
             this.BindPerSource("TCPL", "Trigger", "Coupling", Couplings, null);
             this.BindPerSource("TSTA", "Logic Trigger", "State", null, null);
+            // Holdoff: OFF or 0 turns it off.
             this.On("THTM", c =>
             {
-                this.setup["Trigger", "Holdoff"] = c.Args.Equals("OFF", StringComparison.OrdinalIgnoreCase)
+                this.setup["Trigger", "Holdoff"] = c.Args.Equals("OFF", StringComparison.OrdinalIgnoreCase) || Text.ParseNumber(c.Args) == 0
                     ? "Off" : Text.FormatNumber(Text.ParseNumber(c.Args), "s");
                 return null;
             });
@@ -150,6 +151,8 @@ namespace ScopeStandIn
             this.BindRows("TI2C", "I2C Trigger", "Trigger", "SCL Source", "SDA Source");
             this.BindRows("TIDAT", "I2C Trigger", "Address", "Read Write", "Data Length", "Data");
             this.BindRows("TIEEP", "I2C Trigger", "EEPROM If", "EEPROM Data");
+            this.BindRows("TUDAT", "UART Trigger", "Num Bits", "Data");
+            this.BindRows("TVSTD", "TV Trigger", "Standard");
         }
 
         /// <summary>The power-on setup.</summary>
@@ -233,6 +236,10 @@ namespace ScopeStandIn
             s.Add("I2C Trigger", "Data", "XXXXXXXX");
             s.Add("I2C Trigger", "EEPROM If", "Equal");
             s.Add("I2C Trigger", "EEPROM Data", "XXXXXXXX");
+            s.Add("UART Trigger", "Trigger", "Start");
+            s.Add("UART Trigger", "Num Bits", "8");
+            s.Add("UART Trigger", "Data", "XXXXXXXX");
+            s.Add("TV Trigger", "Standard", "NTSC");
             s.Add("Cursors", "Type", "Off");
             s.Add("Cursors", "Time C1", "250");
             s.Add("Cursors", "Time C2", "750");
@@ -420,12 +427,12 @@ namespace ScopeStandIn
 
         // ---- values the rows stand for ----
 
-        /// <summary>The probe factor of a channel: its Probe row, or its Auto Probe row when Probe is Auto.</summary>
+        /// <summary>The probe factor of a channel: its Probe row, or its Auto Probe row when Probe is 1:1 or Auto.</summary>
         private double Attenuation(int channel)
         {
             var category = "Channel" + channel;
             var probe = this.setup[category, "Probe"];
-            if (probe == null || !probe.Contains(":"))
+            if (probe == null || !probe.Contains(":") || probe == "1:1")
             {
                 probe = this.setup[category, "Auto Probe"] ?? "1:1";
             }

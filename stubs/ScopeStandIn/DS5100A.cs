@@ -25,8 +25,8 @@ namespace ScopeStandIn
             this.On(":DISPLAY:CLEAR", c => null);
             this.On(":HARDCOPY", c => null);
             this.On(":MEASURE:CLEAR", c => null);
-            this.On(":TRIGGER:STATUS?", c => this.running ? (this.Setting(":TRIGGER:EDGE:SWEEP") == "Auto" ? "AUTO" : "RUN") : "STOP");
-            this.On(":WAVEFORM:DATA?", c => this.Waveform(c.Args));
+            this.On(":TRIGGER:STATUS?", c => this.running ? (this.Setting(":TRIGGER:" + this.Setting(":TRIGGER:MODE").ToUpperInvariant() + ":SWEEP").Equals("Auto", StringComparison.OrdinalIgnoreCase) ? "AUTO" : "RUN") : "STOP");
+            this.On(":WAVEFORM:DATA?", c => new LengthPrefixed { Data = this.Waveform(c.Args) });
             var measures = new Dictionary<string, Func<Measurement, double>>
             {
                 { "VPP", m => m.Max - m.Min }, { "VMAX", m => m.Max }, { "VMIN", m => m.Min },
@@ -83,11 +83,21 @@ namespace ScopeStandIn
             this.PutSetting(":ACQUIRE:MODE", "RTIMe");
             this.PutSetting(":ACQUIRE:AVERAGES", "16");
             this.PutSetting(":TRIGGER:MODE", "Edge");
-            this.PutSetting(":TRIGGER:EDGE:SOURCE", "Channel1");
-            this.PutSetting(":TRIGGER:EDGE:SWEEP", "Auto");
-            this.PutSetting(":TRIGGER:EDGE:COUPLING", "DC");
+            foreach (var mode in new[] { "EDGE", "PULSE", "VIDEO" })
+            {
+                this.PutSetting(":TRIGGER:" + mode + ":SOURCE", "Channel1");
+                this.PutSetting(":TRIGGER:" + mode + ":SWEEP", "Auto");
+                this.PutSetting(":TRIGGER:" + mode + ":COUPLING", "DC");
+                this.PutSetting(":TRIGGER:" + mode + ":LEVEL", "0");
+            }
+            this.PutSetting(":TRIGGER:HOLDOFF", "5E-7");
             this.PutSetting(":TRIGGER:EDGE:SLOPE", "Positive");
-            this.PutSetting(":TRIGGER:EDGE:LEVEL", "0");
+            this.PutSetting(":TRIGGER:PULSE:MODE", "+GREaterthan");
+            this.PutSetting(":TRIGGER:PULSE:WIDTH", "1E-6");
+            this.PutSetting(":TRIGGER:VIDEO:MODE", "AllLines");
+            this.PutSetting(":TRIGGER:VIDEO:POLARITY", "Positive");
+            this.PutSetting(":TRIGGER:VIDEO:STANDARD", "NTSC");
+            this.PutSetting(":TRIGGER:VIDEO:LINE", "1");
             this.running = true;
         }
 
@@ -120,7 +130,7 @@ namespace ScopeStandIn
         }
 
         /// <summary>
-        /// ":WAVeform:DATA? source": 600 bytes across the 12 divisions of the screen, byte
+        /// ":WAVeform:DATA? source": 600 bytes (sent after their length, as the serial and USB links read it) across the 12 divisions of the screen, byte
         /// b = 125 - (volts + offset) / scale * 25, kept within 0..255.
         /// </summary>
         private byte[] Waveform(string args)

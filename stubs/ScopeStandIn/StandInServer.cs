@@ -191,6 +191,12 @@ namespace ScopeStandIn
                 {
                     texts.Add(text);
                 }
+                else if (reply is LengthPrefixed prefixed)
+                {
+                    this.Trace(">> {0} bytes after their length", prefixed.Data.Length);
+                    output.Write(BitConverter.GetBytes(prefixed.Data.Length + 4), 0, 4);
+                    output.Write(prefixed.Data, 0, prefixed.Data.Length);
+                }
                 else if (reply is byte[] data)
                 {
                     this.Trace(">> block of {0} bytes", data.Length);
@@ -230,6 +236,12 @@ namespace ScopeStandIn
                 }
             }
         }
+    }
+
+    /// <summary>A binary reply sent as a 4-byte little-endian length (counting itself) and the data.</summary>
+    internal sealed class LengthPrefixed
+    {
+        public byte[] Data;
     }
 
     /// <summary>
