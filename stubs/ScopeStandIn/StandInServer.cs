@@ -51,7 +51,6 @@ namespace ScopeStandIn
         public void Start()
         {
             this.listener = new TcpListener(this.address, this.requestedPort);
-            this.listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             this.listener.Start();
             this.Port = ((IPEndPoint)this.listener.LocalEndpoint).Port;
             this.acceptThread = new Thread(this.AcceptLoop) { IsBackground = true, Name = "StandIn accept" };
@@ -69,6 +68,8 @@ namespace ScopeStandIn
             {
                 foreach (var client in this.clients)
                 {
+                    // Reset rather than close, so that no TIME_WAIT keeps the port from the next server.
+                    client.Client.LingerState = new LingerOption(true, 0);
                     client.Close();
                 }
                 this.clients.Clear();
@@ -190,6 +191,12 @@ namespace ScopeStandIn
                 {
                     texts.Add(text);
                 }
+                else if (reply is LengthPrefixed prefixed)
+                {
+                    this.Trace(">> {0} bytes after their length", prefixed.Data.Length);
+                    output.Write(BitConverter.GetBytes(prefixed.Data.Length + 4), 0, 4);
+                    output.Write(prefixed.Data, 0, prefixed.Data.Length);
+                }
                 else if (reply is byte[] data)
                 {
                     this.Trace(">> block of {0} bytes", data.Length);
@@ -229,6 +236,12 @@ namespace ScopeStandIn
                 }
             }
         }
+    }
+
+    /// <summary>A binary reply sent as a 4-byte little-endian length (counting itself) and the data.</summary>
+    internal sealed class LengthPrefixed
+    {
+        public byte[] Data;
     }
 
     /// <summary>
