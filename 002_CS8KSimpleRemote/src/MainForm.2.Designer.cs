@@ -13,7 +13,7 @@ namespace CS8KSimpleRemote {
 			this.tcMain = new System.Windows.Forms.TabControl();
 			this.tabWaveform = new System.Windows.Forms.TabPage();
 			this.scWaveform = new System.Windows.Forms.SplitContainer();
-			this.pnlWaveformFolder = new Talvolia.ScopeController.UI.SelectFolderPanel();
+			this.pnlWaveformFolder = new Talvolia.SelectFolderPanel();
 			this.lblWaveformFolder = new System.Windows.Forms.Label();
 			this.tcWaveform = new System.Windows.Forms.TabControl();
 			this.tabSaveWaveform = new System.Windows.Forms.TabPage();
@@ -50,10 +50,10 @@ namespace CS8KSimpleRemote {
 			this.cbDCCurrDisplayed = new System.Windows.Forms.CheckBox();
 			this.cbGBVoltDisplayed = new System.Windows.Forms.CheckBox();
 			this.cbDCVoltDisplayed = new System.Windows.Forms.CheckBox();
-			this.pnlWaveformFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlWaveformFilename = new Talvolia.FileNamePanel();
 			this.lblWaveformFileheader = new System.Windows.Forms.Label();
 			this.tabRecallWaveform = new System.Windows.Forms.TabPage();
-			this.flvBinaryWaveform = new Talvolia.ScopeController.UI.FileListView(this.components);
+			this.flvBinaryWaveform = new Talvolia.FileListView(this.components);
 			this.pnlWaveformBottom = new System.Windows.Forms.Panel();
 			this.butRecallWaveform = new System.Windows.Forms.Button();
 			this.tabXYCSV = new System.Windows.Forms.TabPage();
@@ -86,7 +86,7 @@ namespace CS8KSimpleRemote {
 			this.rbXYCSVSecondaryIndexALL = new System.Windows.Forms.RadioButton();
 			this.vbXYCSVSecondaryIndex = new LANVOVIK.ValueBox();
 			this.cbCondition = new System.Windows.Forms.CheckBox();
-			this.pnlXYCSVFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlXYCSVFilename = new Talvolia.FileNamePanel();
 			this.tabYTCSV = new System.Windows.Forms.TabPage();
 			this.gbYTCSVFormat = new System.Windows.Forms.GroupBox();
 			this.rbYTCSVExcel = new System.Windows.Forms.RadioButton();
@@ -122,18 +122,18 @@ namespace CS8KSimpleRemote {
 			this.rbYTCSVSecondaryIndexSelected = new System.Windows.Forms.RadioButton();
 			this.rbYTCSVSecondaryIndexALL = new System.Windows.Forms.RadioButton();
 			this.vbYTCSVSecondaryIndex = new LANVOVIK.ValueBox();
-			this.pnlYTCSVFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlYTCSVFilename = new Talvolia.FileNamePanel();
 			this.tabCVWaveform = new System.Windows.Forms.TabPage();
 			this.scCVWaveform = new System.Windows.Forms.SplitContainer();
-			this.pnlCVWaveformFolder = new Talvolia.ScopeController.UI.SelectFolderPanel();
+			this.pnlCVWaveformFolder = new Talvolia.SelectFolderPanel();
 			this.lblCVWaveform = new System.Windows.Forms.Label();
 			this.tcCVWaveform = new System.Windows.Forms.TabControl();
 			this.tabCVSaveWaveform = new System.Windows.Forms.TabPage();
-			this.pnlCVWaveformFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlCVWaveformFilename = new Talvolia.FileNamePanel();
 			this.btnCVWaveformSave = new System.Windows.Forms.Button();
 			this.lblCVWaveformFilename = new System.Windows.Forms.Label();
 			this.tabCVRecallWaveform = new System.Windows.Forms.TabPage();
-			this.flvCVBinaryWaveform = new Talvolia.ScopeController.UI.FileListView(this.components);
+			this.flvCVBinaryWaveform = new Talvolia.FileListView(this.components);
 			this.pnlCVWaveformRecall = new System.Windows.Forms.Panel();
 			this.btnCVWaveformRecall = new System.Windows.Forms.Button();
 			this.tabCVExport = new System.Windows.Forms.TabPage();
@@ -144,11 +144,11 @@ namespace CS8KSimpleRemote {
 			this.rbCVCSVReportCSV = new System.Windows.Forms.RadioButton();
 			this.btnCVSaveXYReport = new System.Windows.Forms.Button();
 			this.lblCVCSVReportFilename = new System.Windows.Forms.Label();
-			this.pnlCVCSVReportFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlCVCSVReportFilename = new Talvolia.FileNamePanel();
 			this.cbCVCSVReportCgsCds = new System.Windows.Forms.CheckBox();
 			this.gbCVCSVText = new System.Windows.Forms.GroupBox();
 			this.lblCVCSVTextFilename = new System.Windows.Forms.Label();
-			this.pnlCVCSVTextFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlCVCSVTextFilename = new Talvolia.FileNamePanel();
 			this.gbCVCSVTextFormat = new System.Windows.Forms.GroupBox();
 			this.rbCVCSVTextExcel = new System.Windows.Forms.RadioButton();
 			this.rbCVCSVTextCSV = new System.Windows.Forms.RadioButton();
@@ -159,11 +159,11 @@ namespace CS8KSimpleRemote {
 			this.tabSetup = new System.Windows.Forms.TabPage();
 			this.scTemplate = new System.Windows.Forms.SplitContainer();
 			this.lblTemplateFolder = new System.Windows.Forms.Label();
-			this.pnlTemplateFolder = new Talvolia.ScopeController.UI.SelectFolderPanel();
+			this.pnlTemplateFolder = new Talvolia.SelectFolderPanel();
 			this.tcTemplate = new System.Windows.Forms.TabControl();
 			this.tabPage3 = new System.Windows.Forms.TabPage();
 			this.lblTemplateFileheader = new System.Windows.Forms.Label();
-			this.pnlTemplateFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlTemplateFilename = new Talvolia.FileNamePanel();
 			this.tbReplaceComment = new System.Windows.Forms.TextBox();
 			this.cbReplaceComment = new System.Windows.Forms.CheckBox();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
@@ -172,26 +172,26 @@ namespace CS8KSimpleRemote {
 			this.rbSINGLE = new System.Windows.Forms.RadioButton();
 			this.butSaveTemplate = new System.Windows.Forms.Button();
 			this.tabPage4 = new System.Windows.Forms.TabPage();
-			this.flvTemplate = new Talvolia.ScopeController.UI.FileListView(this.components);
+			this.flvTemplate = new Talvolia.FileListView(this.components);
 			this.pnlTemplateBottom = new System.Windows.Forms.Panel();
 			this.butEditTemplate = new System.Windows.Forms.Button();
 			this.butRecallTemplate = new System.Windows.Forms.Button();
 			this.tabReference = new System.Windows.Forms.TabPage();
 			this.scReference = new System.Windows.Forms.SplitContainer();
-			this.pnlReferenceFolder = new Talvolia.ScopeController.UI.SelectFolderPanel();
+			this.pnlReferenceFolder = new Talvolia.SelectFolderPanel();
 			this.lblReferenceFolder = new System.Windows.Forms.Label();
 			this.tcReference = new System.Windows.Forms.TabControl();
 			this.tpRefCapture = new System.Windows.Forms.TabPage();
 			this.vbReferenceSecondaryIndex = new LANVOVIK.ValueBox();
 			this.butGetReference = new System.Windows.Forms.Button();
-			this.pnlReferenceFilename = new Talvolia.ScopeController.UI.FileNamePanel();
-			this.tbFilename = new Talvolia.ScopeController.UI.FilenameBox(this.components);
-			this.filenameBox1 = new Talvolia.ScopeController.UI.FilenameBox(this.components);
-			this.filenameBox2 = new Talvolia.ScopeController.UI.FilenameBox(this.components);
+			this.pnlReferenceFilename = new Talvolia.FileNamePanel();
+			this.tbFilename = new Talvolia.FilenameBox(this.components);
+			this.filenameBox1 = new Talvolia.FilenameBox(this.components);
+			this.filenameBox2 = new Talvolia.FilenameBox(this.components);
 			this.label1 = new System.Windows.Forms.Label();
 			this.lblReferenceHeader = new System.Windows.Forms.Label();
 			this.tpRefApplyTo = new System.Windows.Forms.TabPage();
-			this.flvReference = new Talvolia.ScopeController.UI.FileListView(this.components);
+			this.flvReference = new Talvolia.FileListView(this.components);
 			this.pnlReferenceBottom = new System.Windows.Forms.Panel();
 			this.lblApplyTo = new System.Windows.Forms.Label();
 			this.butRefToDisp = new System.Windows.Forms.Button();
@@ -201,7 +201,7 @@ namespace CS8KSimpleRemote {
 			this.tabScreenCapture = new System.Windows.Forms.TabPage();
 			this.scImage = new System.Windows.Forms.SplitContainer();
 			this.lblImageFolder = new System.Windows.Forms.Label();
-			this.pnlImageFolder = new Talvolia.ScopeController.UI.SelectFolderPanel();
+			this.pnlImageFolder = new Talvolia.SelectFolderPanel();
 			this.tcImage = new System.Windows.Forms.TabControl();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.gbFormat = new System.Windows.Forms.GroupBox();
@@ -216,10 +216,10 @@ namespace CS8KSimpleRemote {
 			this.rbColor = new System.Windows.Forms.RadioButton();
 			this.lblImageFileheader = new System.Windows.Forms.Label();
 			this.cbCapturePopup = new System.Windows.Forms.CheckBox();
-			this.pnlImageFilename = new Talvolia.ScopeController.UI.FileNamePanel();
+			this.pnlImageFilename = new Talvolia.FileNamePanel();
 			this.butCaptureScreen = new System.Windows.Forms.Button();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
-			this.flvImage = new Talvolia.ScopeController.UI.FileListView(this.components);
+			this.flvImage = new Talvolia.FileListView(this.components);
 			this.pnlImageBottom = new System.Windows.Forms.Panel();
 			this.butView = new System.Windows.Forms.Button();
 			this.tabFILE = new System.Windows.Forms.TabPage();
@@ -236,8 +236,8 @@ namespace CS8KSimpleRemote {
 			this.butUpload = new System.Windows.Forms.Button();
 			this.butDownload = new System.Windows.Forms.Button();
 			this.scFilePC = new System.Windows.Forms.SplitContainer();
-			this.pnlPCFolder = new Talvolia.ScopeController.UI.SelectFolderPanel();
-			this.flvPCFile = new Talvolia.ScopeController.UI.FileListView(this.components);
+			this.pnlPCFolder = new Talvolia.SelectFolderPanel();
+			this.flvPCFile = new Talvolia.FileListView(this.components);
 			this.tabConsole = new System.Windows.Forms.TabPage();
 			this.lblTimeout = new System.Windows.Forms.Label();
 			this.lblMsec = new System.Windows.Forms.Label();
@@ -249,8 +249,8 @@ namespace CS8KSimpleRemote {
 			this.butDisconnect = new System.Windows.Forms.Button();
 			this.butConnect = new System.Windows.Forms.Button();
 			this.vbTimeout = new LANVOVIK.ValueBox();
-			this.pnlConsole = new Talvolia.ScopeController.UI.SimpleReadWritePanel();
-			this.pnlLog = new Talvolia.ScopeController.UI.LogPanel();
+			this.pnlConsole = new Talvolia.SimpleReadWritePanel();
+			this.pnlLog = new Talvolia.LogPanel();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.tsTopMenu = new System.Windows.Forms.ToolStrip();
 			this.lblIPAddress = new System.Windows.Forms.ToolStripLabel();
@@ -263,7 +263,7 @@ namespace CS8KSimpleRemote {
 			this.butHelp = new System.Windows.Forms.ToolStripButton();
 			this.butAbout = new System.Windows.Forms.ToolStripButton();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.filenameBox23 = new Talvolia.ScopeController.UI.FilenameBox(this.components);
+			this.filenameBox23 = new Talvolia.FilenameBox(this.components);
 			( ( System.ComponentModel.ISupportInitialize )( this.scHorizontalBase ) ).BeginInit();
 			this.scHorizontalBase.Panel1.SuspendLayout();
 			this.scHorizontalBase.Panel2.SuspendLayout();
@@ -417,7 +417,7 @@ namespace CS8KSimpleRemote {
 			this.pnlWaveformFolder.DataBindings.Add( new System.Windows.Forms.Binding( "SelectedPath", global::CS8KSimpleRemote.Properties.Settings.Default, "WaveformFolder", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged ) );
 			this.pnlWaveformFolder.Name = "pnlWaveformFolder";
 			this.pnlWaveformFolder.SelectedPath = global::CS8KSimpleRemote.Properties.Settings.Default.WaveformFolder;
-			this.pnlWaveformFolder.PathChanged += new Talvolia.ScopeController.UI.SelectFolderPanel.PathChangedHandler( this.pnlWaveformFolder_PathChanged );
+			this.pnlWaveformFolder.PathChanged += new Talvolia.SelectFolderPanel.PathChangedHandler( this.pnlWaveformFolder_PathChanged );
 			// 
 			// lblWaveformFolder
 			// 
@@ -1395,7 +1395,7 @@ namespace CS8KSimpleRemote {
 			this.pnlCVWaveformFolder.DataBindings.Add( new System.Windows.Forms.Binding( "SelectedPath", global::CS8KSimpleRemote.Properties.Settings.Default, "WaveformFolder", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged ) );
 			this.pnlCVWaveformFolder.Name = "pnlCVWaveformFolder";
 			this.pnlCVWaveformFolder.SelectedPath = global::CS8KSimpleRemote.Properties.Settings.Default.WaveformFolder;
-			this.pnlCVWaveformFolder.PathChanged += new Talvolia.ScopeController.UI.SelectFolderPanel.PathChangedHandler( this.pnlWaveformFolder_PathChanged );
+			this.pnlCVWaveformFolder.PathChanged += new Talvolia.SelectFolderPanel.PathChangedHandler( this.pnlWaveformFolder_PathChanged );
 			// 
 			// lblCVWaveform
 			// 
@@ -1677,7 +1677,7 @@ namespace CS8KSimpleRemote {
 			this.pnlTemplateFolder.DataBindings.Add( new System.Windows.Forms.Binding( "SelectedPath", global::CS8KSimpleRemote.Properties.Settings.Default, "TemplateFolder", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged ) );
 			this.pnlTemplateFolder.Name = "pnlTemplateFolder";
 			this.pnlTemplateFolder.SelectedPath = global::CS8KSimpleRemote.Properties.Settings.Default.TemplateFolder;
-			this.pnlTemplateFolder.PathChanged += new Talvolia.ScopeController.UI.SelectFolderPanel.PathChangedHandler( this.pnlTemplateFolder_PathChanged );
+			this.pnlTemplateFolder.PathChanged += new Talvolia.SelectFolderPanel.PathChangedHandler( this.pnlTemplateFolder_PathChanged );
 			// 
 			// tcTemplate
 			// 
@@ -1842,7 +1842,7 @@ namespace CS8KSimpleRemote {
 			this.pnlReferenceFolder.DataBindings.Add( new System.Windows.Forms.Binding( "SelectedPath", global::CS8KSimpleRemote.Properties.Settings.Default, "ReferenceFolder", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged ) );
 			this.pnlReferenceFolder.Name = "pnlReferenceFolder";
 			this.pnlReferenceFolder.SelectedPath = global::CS8KSimpleRemote.Properties.Settings.Default.ReferenceFolder;
-			this.pnlReferenceFolder.PathChanged += new Talvolia.ScopeController.UI.SelectFolderPanel.PathChangedHandler( this.pnlReferenceFolder_PathChanged );
+			this.pnlReferenceFolder.PathChanged += new Talvolia.SelectFolderPanel.PathChangedHandler( this.pnlReferenceFolder_PathChanged );
 			// 
 			// lblReferenceFolder
 			// 
@@ -2051,7 +2051,7 @@ namespace CS8KSimpleRemote {
 			this.pnlImageFolder.DataBindings.Add( new System.Windows.Forms.Binding( "SelectedPath", global::CS8KSimpleRemote.Properties.Settings.Default, "ImageFolder", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged ) );
 			this.pnlImageFolder.Name = "pnlImageFolder";
 			this.pnlImageFolder.SelectedPath = global::CS8KSimpleRemote.Properties.Settings.Default.ImageFolder;
-			this.pnlImageFolder.PathChanged += new Talvolia.ScopeController.UI.SelectFolderPanel.PathChangedHandler( this.pnlImageFolder_PathChanged );
+			this.pnlImageFolder.PathChanged += new Talvolia.SelectFolderPanel.PathChangedHandler( this.pnlImageFolder_PathChanged );
 			// 
 			// tcImage
 			// 
@@ -2355,7 +2355,7 @@ namespace CS8KSimpleRemote {
 			this.pnlPCFolder.DataBindings.Add( new System.Windows.Forms.Binding( "SelectedPath", global::CS8KSimpleRemote.Properties.Settings.Default, "FileIOLocalFolder", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged ) );
 			this.pnlPCFolder.Name = "pnlPCFolder";
 			this.pnlPCFolder.SelectedPath = global::CS8KSimpleRemote.Properties.Settings.Default.FileIOLocalFolder;
-			this.pnlPCFolder.PathChanged += new Talvolia.ScopeController.UI.SelectFolderPanel.PathChangedHandler( this.pnlPCFolder_PathChanged );
+			this.pnlPCFolder.PathChanged += new Talvolia.SelectFolderPanel.PathChangedHandler( this.pnlPCFolder_PathChanged );
 			// 
 			// flvPCFile
 			// 

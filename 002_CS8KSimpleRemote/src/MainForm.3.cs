@@ -645,8 +645,16 @@ namespace CS8KSimpleRemote
         static Boolean checkExcelExists()
         {
             // Excel counts as present when its COM ProgID is registered; this does not start
-            // Excel.
-            return Type.GetTypeFromProgID("Excel.Application") != null;
+            // Excel. Where COM activation is not supported the lookup throws, and Excel counts as
+            // absent.
+            try
+            {
+                return Type.GetTypeFromProgID("Excel.Application") != null;
+            }
+            catch (NotImplementedException)
+            {
+                return false;
+            }
         }
     }
 }

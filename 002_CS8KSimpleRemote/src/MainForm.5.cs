@@ -9,9 +9,6 @@ namespace CS8KSimpleRemote
 {
     public partial class MainForm : Form
     {
-        private Connectability _canConnect;
-        public Connectability canConnect { get => _canConnect; set => _canConnect = value; }
-
         private void btnCVWaveformSave_Click(object sender, EventArgs e)
         {
             ScopeController scc = new ScopeController();

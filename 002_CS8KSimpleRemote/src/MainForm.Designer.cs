@@ -5,8 +5,6 @@ namespace CS8KSimpleRemote
 {
     public partial class MainForm
     {
-        private System.ComponentModel.IContainer components = null;
-
         #region Windows Form Designer generated code
 
         protected override void Dispose(bool disposing)
@@ -19,12 +17,5 @@ namespace CS8KSimpleRemote
         }
 
         #endregion
-
-        private LogPanel pnlLog;
-        private FileNamePanel pnlWaveformFilename;
-        private ToolStripTextBox tbIPAddress;
-        private SelectFolderPanel pnlCVWaveformFolder;
-        private FileNamePanel pnlCVWaveformFilename;
-        private Button btnCVWaveformSave;
     }
 }

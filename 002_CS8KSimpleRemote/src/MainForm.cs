@@ -49,6 +49,22 @@ namespace CS8KSimpleRemote
 
         Talvolia.ScopeController myScope = new Talvolia.ScopeController();
 
+        /// <summary>
+        /// SCPI identity reply: manufacturer, model, serial and firmware version.
+        /// </summary>
+        private static readonly string RegexPatternTalvolia
+            = @"(?<Manufacturer>TALVOLIA),(?<Model>[^,]+),(?<Serial>[^,]+),(?<Version>[^,]+)";
+
+        /// <summary>
+        /// Model names of the CS-8xxx series.
+        /// </summary>
+        private static readonly string RegexPatternCS8K = @"^CS-8\d{3}$";
+
+        /// <summary>
+        /// Firmware version: major and minor number, then any further text.
+        /// </summary>
+        private static readonly string RegexPatternVersion = @"^(?<Major>\d+)\.(?<Minor>\d+)(?<Info>.+)?";
+
 		#endregion
 
 		//-------------------
@@ -309,7 +325,7 @@ namespace CS8KSimpleRemote
         private Button btnCVSaveXYText;
         private ComboBox cbCVCSVTextTarget;
         private CheckBox cbCVCSVTextCondition;
-        private FilenameBox filenameBox3;
+        private FilenameBox filenameBox23;
 
 		#endregion
 

@@ -1,0 +1,8 @@
+// Namespaces that the files import and that hold nothing this program uses.
+namespace Common.CVStudio
+{
+}
+
+namespace ExcelAPI
+{
+}
