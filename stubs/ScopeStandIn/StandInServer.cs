@@ -37,6 +37,13 @@ namespace ScopeStandIn
 
         public string Model { get { return this.instrument.Model; } }
 
+        /// <summary>The firmware version that "*IDN?" gives (5.10 unless set).</summary>
+        public string Version
+        {
+            get { return this.instrument.Version; }
+            set { this.instrument.Version = value; }
+        }
+
         /// <summary>Where each received line and each reply is echoed; null for none.</summary>
         internal TextWriter Log { get; set; }
 
@@ -44,7 +51,6 @@ namespace ScopeStandIn
         public void Start()
         {
             this.listener = new TcpListener(this.address, this.requestedPort);
-            this.listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             this.listener.Start();
             this.Port = ((IPEndPoint)this.listener.LocalEndpoint).Port;
             this.acceptThread = new Thread(this.AcceptLoop) { IsBackground = true, Name = "StandIn accept" };
@@ -62,6 +68,8 @@ namespace ScopeStandIn
             {
                 foreach (var client in this.clients)
                 {
+                    // Reset rather than close, so that no TIME_WAIT keeps the port from the next server.
+                    client.Client.LingerState = new LingerOption(true, 0);
                     client.Close();
                 }
                 this.clients.Clear();
@@ -171,7 +179,7 @@ namespace ScopeStandIn
 
         /// <summary>
         /// Text replies of one line are joined with ';' into one line ending in "\n"; a binary
-        /// reply goes as "#8" + 8 digits + data + "\n", written at once.
+        /// reply goes as "#8" + 8 digits + data + "\n" (no "\n" from the CS-8xxx models), written at once.
         /// </summary>
         private void Write(Stream stream, List<object> replies)
         {
@@ -189,7 +197,10 @@ namespace ScopeStandIn
                     var header = Encoding.ASCII.GetBytes(string.Format("#8{0:D8}", data.Length));
                     output.Write(header, 0, header.Length);
                     output.Write(data, 0, data.Length);
-                    output.WriteByte((byte)'\n');
+                    if (this.instrument.BlockDelimiter)
+                    {
+                        output.WriteByte((byte)'\n');
+                    }
                 }
             }
             if (texts.Count > 0)
