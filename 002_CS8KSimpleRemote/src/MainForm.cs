@@ -407,6 +407,9 @@ namespace CS8KSimpleRemote
             // The binding is kept in a field because its BindingComplete handler is hooked up
             // separately.
             csFileFilterBinding = new Binding("SelectedIndex", CSFileFilter, "ListIndex", true, DataSourceUpdateMode.OnPropertyChanged);
+            // Mono's Binding drops the formattingEnabled argument of this constructor, and without
+            // it raises no BindingComplete.
+            csFileFilterBinding.FormattingEnabled = true;
             csFileFilterBinding.BindingComplete += csFileFilter_BindingComplete;
             cbCSFileFilter.DataBindings.Add(csFileFilterBinding);
         }

@@ -46,6 +46,12 @@ namespace CS8KSimpleRemote
             {
                 tabControl.SelectedTab = selected;
             }
+            // A page that comes back is still hidden from when it was taken out; the selected one
+            // is shown again.
+            if (tabControl.SelectedTab != null)
+            {
+                tabControl.SelectedTab.Visible = true;
+            }
         }
     }
 }

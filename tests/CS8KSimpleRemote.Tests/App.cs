@@ -70,6 +70,21 @@ namespace CS8KSimpleRemote.Tests
             Call(form, handler, form, EventArgs.Empty);
         }
 
+        /// <summary>Brings a tab to the front, as the user does before using its controls.</summary>
+        public static void Show(MainForm form, string page, string subTabs = null, int subPage = 0)
+        {
+            Get<TabControl>(form, "tcMain").SelectedTab = Get<TabPage>(form, page);
+            if (subTabs != null)
+            {
+                Get<TabControl>(form, subTabs).SelectedIndex = subPage;
+            }
+            for (int i = 0; i < 5; ++i)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         public static string Log(MainForm form)
         {
             return Get<LogPanel>(form, "pnlLog").Controls[0].Text;
