@@ -156,7 +156,7 @@ namespace Controller.Tests
         [InlineData("DS-5424", 4)]
         [InlineData("DS-5524", 4)]
         [InlineData("DS-5424A", 4)]
-        [InlineData("DS-5622A", 2)]
+        [InlineData("DS-5624", 4)]
         [InlineData("DS-5722", 0)]
         public void WaveformFilesAreReadByTheirModelsLayout(string model, int rows)
         {
@@ -175,7 +175,7 @@ namespace Controller.Tests
                 Assert.Equal(WaveformFiles.Time(5), waveform[0, 5], 12);
                 Assert.Equal(WaveformFiles.Volts(5), waveform[1, 5], 9);
                 if (rows == 4)
-                    Assert.Equal(WaveformFiles.Volts3(5, model.EndsWith("A")), waveform[3, 5], 9);
+                    Assert.Equal(WaveformFiles.Volts3(5, model.StartsWith("DS-56")), waveform[3, 5], 9);
                 Assert.Equal(new double[1, 1], new ScopeController().GetWaveformFromFile(path + ".none", false));
             }
             finally

@@ -43,8 +43,8 @@ namespace Controller.Tests
 
         /// <summary>Volts of channel 1 at point i, and its time.</summary>
         public static double Volts(int i) => ((i / 32.0 - 1) + 0.5) * 2 * 10;
-        /// <summary>Volts of channel 3: a 1:1 probe on the DS-56xx layout stands for the detected 5:1.</summary>
-        public static double Volts3(int i, bool ds5600) => i / 32.0 * (ds5600 ? 5 : 1);
+        /// <summary>Volts of channel 3: a 1:1 probe on a DS-56xx stands for the detected 5:1.</summary>
+        public static double Volts3(int i, bool ds56) => i / 32.0 * (ds56 ? 5 : 1);
         public static double Time(int i) => (-6 + i) * 1e-6;
 
         static void Put(byte[] data, int index, int value)

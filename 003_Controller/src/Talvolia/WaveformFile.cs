@@ -17,7 +17,7 @@ namespace Talvolia {
         private const decimal OffsetPerDiv = 3200;
         private const int NORM = 0x01, PEAK = 0x02, EQU = 0x04, AVG = 0x08, ILV = 0x20, HIRES = 0x40;
         private static readonly string EndOfSetup = "[END OF SETUP]";
-        private static readonly Regex modelRegex = new Regex(@"^ModelName = TALVOLIA DS-5\d\d(?<Channels>\d)A*");
+        private static readonly Regex modelRegex = new Regex(@"^ModelName = TALVOLIA DS-5(?<Series>\d)\d(?<Channels>\d)A*");
         private static readonly Regex rowRegex = new Regex(@"^(?<Key>[^=]+?) = (?<Value>.*)$");
 
         private static readonly long[] timTable = {
@@ -82,15 +82,15 @@ namespace Talvolia {
         private readonly int wvinfAt;
         private readonly int timAt;
         private readonly int timeBaseSize;
-        private readonly bool ds5600;
+        private readonly bool hiRes;
         private readonly long[] spclkTable;
         private readonly ushort[] divRate;
 
-        private WaveformFile(int wvinfAt, int timAt, int timeBaseSize, bool ds5600, long[] spclkTable, ushort[] divRate) {
+        private WaveformFile(int wvinfAt, int timAt, int timeBaseSize, bool hiRes, long[] spclkTable, ushort[] divRate) {
             this.wvinfAt = wvinfAt;
             this.timAt = timAt;
             this.timeBaseSize = timeBaseSize;
-            this.ds5600 = ds5600;
+            this.hiRes = hiRes;
             this.spclkTable = spclkTable;
             this.divRate = divRate;
         }
@@ -118,6 +118,7 @@ namespace Talvolia {
 
                 // Setup text: the channel count, and per channel its probe, display and rescale.
                 var numChannels = 0;
+                var ds56 = false;
                 var channel = -1;
                 var probe = new decimal[4];
                 var autoProbe = new decimal[] { 1, 1, 1, 1 };
@@ -130,6 +131,7 @@ namespace Talvolia {
                     var model = modelRegex.Match(row);
                     if (model.Success) {
                         numChannels = int.Parse(model.Groups["Channels"].Value);
+                        ds56 = model.Groups["Series"].Value == "6";
                     }
                     if (row.StartsWith("[")) {
                         var ch = Regex.Match(row, @"^\[Channel(?<Channel>[1-4])\]");
@@ -186,7 +188,7 @@ namespace Talvolia {
                 var spclk = this.spclkTable[spclkIndex];
                 var wavSkew = file[start + this.timAt + 3];
 
-                var word = (wvinf & AVG) != 0 || (this.ds5600 && (wvinf & HIRES) != 0);
+                var word = (wvinf & AVG) != 0 || (this.hiRes && (wvinf & HIRES) != 0);
                 var coeff = word ? 2 : 1;
 
                 // Address and time of the first sample, as the scope's own firmware works them out.
@@ -256,8 +258,8 @@ namespace Talvolia {
                     }
                     var scale = (decimal)vdivTable[(sbyte)file[chInfo + 4]] / Femto;
                     var offset = (int)U32(file, chInfo) / OffsetPerDiv * scale;
-                    // A probe without a ratio is the detected one (Auto Probe); so is 1:1 on the DS5600 layout.
-                    var p = probe[ch] != 0 && !(this.ds5600 && probe[ch] == 1) ? probe[ch] : autoProbe[ch];
+                    // A probe without a ratio is the detected one (Auto Probe); so is 1:1 on a DS-56xx.
+                    var p = probe[ch] != 0 && !(ds56 && probe[ch] == 1) ? probe[ch] : autoProbe[ch];
                     for (var i = 0; i < count; i++) {
                         var at = bank + (startAddr + i) * coeff;
                         if (at < bank || at + coeff > bank + bankBytes) {
