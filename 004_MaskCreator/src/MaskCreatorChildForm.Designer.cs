@@ -1,4 +1,4 @@
-using Talvolia.ScopeController;
+using Talvolia;
 
 namespace MaskCreator
 {

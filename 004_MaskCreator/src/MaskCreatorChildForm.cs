@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Security;
 using System.Windows.Forms;
-using Talvolia.ScopeController;
+using Talvolia;
 using MaskCreator.Properties;
 
 namespace MaskCreator

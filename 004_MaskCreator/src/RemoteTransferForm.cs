@@ -373,7 +373,7 @@ namespace MaskCreator
                     statusMessage = Properties.Resources.REMOTE_STATUS_COM_ERROR;
                     break;
                 case ProgressMessages.REMOTE_STATUS_VER_ERROR:
-                    statusMessage = Properties.Resources.REMOTE_STATUS_CANCELLED;
+                    statusMessage = Properties.Resources.REMOTE_STATUS_VER_ERROR;
                     break;
                 default:
                     break;
