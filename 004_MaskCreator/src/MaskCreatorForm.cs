@@ -15,6 +15,7 @@ namespace MaskCreator
         private readonly MenuStrip menuStrip = new MenuStrip();
         private readonly StatusStrip statusStrip = new StatusStrip();
         private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        private readonly ToolStripStatusLabel transferLabel = new ToolStripStatusLabel();
         private ToolStripMenuItem saveMenuItem, saveAsMenuItem;
         private ToolStripMenuItem undoMenuItem, redoMenuItem, cutMenuItem, copyMenuItem, pasteMenuItem, deleteMenuItem;
         private ToolStripMenuItem selectAllMenuItem, addPointMenuItem, addMaskMenuItem, flipMenuItem;
@@ -102,7 +103,7 @@ namespace MaskCreator
 
             menuStrip.Items.AddRange(new ToolStripItem[] { file, edit, view, language, window });
             menuStrip.MdiWindowListItem = window;
-            statusStrip.Items.Add(statusLabel);
+            statusStrip.Items.AddRange(new ToolStripItem[] { statusLabel, transferLabel });
             Controls.Add(statusStrip);
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
@@ -150,7 +151,8 @@ namespace MaskCreator
 
         /// <summary>
         /// Sends the active document's masks, or reads a mask into a new document, and shows the
-        /// outcome in the status bar, as the dialog closes when the transfer ends.
+        /// outcome in the status bar (beside the pointer position), as the dialog closes when the
+        /// transfer ends.
         /// </summary>
         private void Transfer()
         {
@@ -160,22 +162,22 @@ namespace MaskCreator
                 {
                     case TransferResult.ReceiveOK:
                         ShowChild(MaskCreatorChildForm.CreateInstance(string.Empty, dlg.Points));
-                        statusLabel.Text = Resources.REMOTE_STATUS_COMPLETE;
+                        transferLabel.Text = Resources.REMOTE_STATUS_COMPLETE;
                         break;
                     case TransferResult.SendOK:
-                        statusLabel.Text = Resources.REMOTE_STATUS_COMPLETE;
+                        transferLabel.Text = Resources.REMOTE_STATUS_COMPLETE;
                         break;
                     case TransferResult.Cancelled:
-                        statusLabel.Text = Resources.REMOTE_STATUS_CANCELLED;
+                        transferLabel.Text = Resources.REMOTE_STATUS_CANCELLED;
                         break;
                     case TransferResult.ConnectionFailed:
-                        statusLabel.Text = string.Format(Resources.REMOTE_STATUS_NOT_FOUND, Resources.DSO_MODEL_NAME);
+                        transferLabel.Text = string.Format(Resources.REMOTE_STATUS_NOT_FOUND, Resources.DSO_MODEL_NAME);
                         break;
                     case TransferResult.CommunicationError:
-                        statusLabel.Text = Resources.REMOTE_STATUS_COM_ERROR;
+                        transferLabel.Text = Resources.REMOTE_STATUS_COM_ERROR;
                         break;
                     case TransferResult.VersionError:
-                        statusLabel.Text = Resources.REMOTE_STATUS_VER_ERROR;
+                        transferLabel.Text = Resources.REMOTE_STATUS_VER_ERROR;
                         break;
                 }
             }

@@ -30,7 +30,11 @@ namespace MaskCreator.Tests
                     Ui.Mouse(panel, "OnMouseDown", new Point(100, 100), MouseButtons.Left);
                     Ui.Drag(panel, new Point(110, 116), new Point(200, 300));
 
-                    Ui.WhenShown<RemoteTransferForm>(dlg => Ui.Press(dlg, "startButton"));
+                    Ui.WhenShown<RemoteTransferForm>(dlg =>
+                    {
+                        ((RadioButton)dlg.Controls.Find("pcToDsoradioButton", true).Single()).Checked = true;
+                        Ui.Press(dlg, "startButton");
+                    });
                     Ui.Click(main, "File", "Transfer...");
                     Setup.Save(out var sent, drawn.MaskAreas, null);
                     var controller = new ScopeController();

@@ -20,6 +20,11 @@ namespace MaskCreator.Tests
             {
                 try { action(); }
                 catch (Exception e) { error = e; }
+                // A failed test leaves no window behind for the next one.
+                foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    form.Dispose();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -34,12 +39,12 @@ namespace MaskCreator.Tests
         /// Runs act on the first open form of type T once the message loop is idle (a modal
         /// dialog being shown), once.
         /// </summary>
-        public static void WhenShown<T>(Action<T> act) where T : Form
+        public static void WhenShown<T>(Action<T> act, Func<T, bool> which = null) where T : Form
         {
             EventHandler idle = null;
             idle = (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (which == null || which(f)));
                 if (form != null)
                 {
                     Application.Idle -= idle;
