@@ -141,27 +141,18 @@ namespace MaskCreator
 
         /// <summary>
         /// Traces each mask's columns into an outline (upper edge left to right, lower edge back),
-        /// keeping only the points that the columns need. Masks holding columns come first, so the
-        /// first outline is never empty while any mask has data.
+        /// keeping only the points that the columns need; a mask without columns gets no points.
         /// </summary>
         public static void Swap(MaskArea[] areas, out Point[][] points)
         {
-            var outlines = new List<Point[]>();
+            points = new Point[Masks][];
             for (int i = 0; i < Masks; i++)
             {
                 var valid = areas.Where(a => a[i].IsValidY).ToList();
-                if (valid.Count > 0)
-                {
-                    var upper = valid.Select(a => new Point(a.X, MaskPoint.MaskYConv(a[i].Ymax)));
-                    var lower = valid.Select(a => new Point(a.X, MaskPoint.MaskYConv(a[i].Ymin))).Reverse();
-                    outlines.Add(Simplify(upper.ToList()).Concat(Simplify(lower.ToList())).ToArray());
-                }
+                var upper = valid.Select(a => new Point(a.X, MaskPoint.MaskYConv(a[i].Ymax)));
+                var lower = valid.Select(a => new Point(a.X, MaskPoint.MaskYConv(a[i].Ymin))).Reverse();
+                points[i] = Simplify(upper.ToList()).Concat(Simplify(lower.ToList())).ToArray();
             }
-            while (outlines.Count < Masks)
-            {
-                outlines.Add(new Point[0]);
-            }
-            points = outlines.ToArray();
         }
 
         /// <summary>
@@ -170,6 +161,10 @@ namespace MaskCreator
         /// </summary>
         private static IEnumerable<Point> Simplify(List<Point> chain)
         {
+            if (chain.Count == 0)
+            {
+                yield break;
+            }
             yield return chain[0];
             int a = 0;
             while (a < chain.Count - 1)
