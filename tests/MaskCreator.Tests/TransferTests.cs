@@ -56,5 +56,49 @@ namespace MaskCreator.Tests
                 });
             }
         }
+
+        /// <summary>
+        /// File > Transfer against a stand-in that is absent, of another series, of old firmware,
+        /// holding no mask, or a transfer cancelled at once: the status bar tells why.
+        /// </summary>
+        [Theory]
+        [InlineData(null, "5.10", false, false, "REMOTE_STATUS_NOT_FOUND")]
+        [InlineData("DS-5304", "5.10", false, false, "REMOTE_STATUS_NOT_FOUND")]
+        [InlineData("DS-5524A", "4.05", false, false, "REMOTE_STATUS_VER_ERROR")]
+        [InlineData("DS-5624A", "5.10", true, false, "REMOTE_STATUS_COM_ERROR")]
+        [InlineData("DS-5624A", "5.10", false, true, "REMOTE_STATUS_CANCELLED")]
+        public void AFailedTransferReportsWhy(string model, string version, bool fromDso, bool cancel, string message)
+        {
+            using (var scope = new StandInServer(model ?? "DS-5624A", 0, "127.0.0.1"))
+            {
+                scope.Version = version;
+                scope.Start();
+                Settings.Default.RemoteInterface = RemoteInterfaces.TCP;
+                Settings.Default.TcpHost = "127.0.0.1," + scope.Port;
+                if (model == null)
+                {
+                    scope.Dispose();
+                }
+                Ui.Run(() =>
+                {
+                    var main = new MaskCreatorForm();
+                    main.Show();
+                    Ui.Click(main, "File", "New");
+                    Ui.WhenShown<RemoteTransferForm>(dlg =>
+                    {
+                        ((RadioButton)dlg.Controls.Find(fromDso ? "dsoToPcRadioButton" : "pcToDsoradioButton", true).Single()).Checked = true;
+                        Ui.Press(dlg, "startButton");
+                        if (cancel)
+                        {
+                            dlg.Close();
+                        }
+                    });
+                    Ui.Click(main, "File", "Transfer...");
+                    Assert.Equal(string.Format(Resources.ResourceManager.GetString(message), Resources.DSO_MODEL_NAME),
+                        main.Controls.OfType<StatusStrip>().Single().Items[1].Text);
+                    Ui.Exit(main);
+                });
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -13,22 +14,44 @@ namespace MaskCreator.Tests
     /// </summary>
     static class Ui
     {
-        public static void Run(Action action)
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        /// <summary>
+        /// One STA thread runs every test's forms: Mono posts the work that a BackgroundWorker
+        /// finishes to the thread that first made a form, so that thread has to stay.
+        /// </summary>
+        static Ui()
         {
-            Exception error = null;
             var thread = new Thread(() =>
             {
-                try { action(); }
-                catch (Exception e) { error = e; }
-                // A failed test leaves no window behind for the next one.
-                foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (var action in work.GetConsumingEnumerable())
                 {
-                    form.Dispose();
+                    action();
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the forms did not finish");
+        }
+
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception e) { error = e; }
+                    // A failed test leaves no window behind for the next one.
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        form.Dispose();
+                    }
+                    done.Set();
+                });
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the forms did not finish");
+            }
             if (error != null)
             {
                 throw new Exception(error.Message, error);
@@ -44,7 +67,7 @@ namespace MaskCreator.Tests
             EventHandler idle = null;
             idle = (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (which == null || which(f)));
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form != null)
                 {
                     Application.Idle -= idle;
