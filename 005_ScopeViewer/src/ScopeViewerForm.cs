@@ -360,12 +360,20 @@ namespace ScopeViewer
 				// was. The inequality check keeps the binding and the Activated handlers from
 				// feeding the same value back in a loop.
 				if (value != null && this._activeform != value) {
-					value.Activate();
+					// The field is set before Activate, which raises MdiChildActivate again under
+					// Mono and comes back here with the same form.
 					this._activeform = value;
+					value.Activate();
 					this.OnPropertyChanged("ActiveChildForm");
+					// Mono's Binding listens for this event rather than for PropertyChanged.
+					if (this.ActiveChildFormChanged != null) {
+						this.ActiveChildFormChanged(this, EventArgs.Empty);
+					}
 				}
 			}
 		}
+		
+		public event EventHandler ActiveChildFormChanged;
 		
 		/// <summary>
 		/// 終了メニューをクリックしたときのイベント ハンドラです

@@ -1,9 +1,9 @@
+using Controller;
 using System;
 using System.ComponentModel;
 
 namespace ScopeViewer.DS5300
 {
-    using Controller;
 
     public class CursorSetup : ISetup
     {

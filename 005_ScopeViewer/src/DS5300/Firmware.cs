@@ -1,3 +1,4 @@
+using Controller;
 namespace ScopeViewer.DS5300
 {
     using System;
@@ -8,7 +9,6 @@ namespace ScopeViewer.DS5300
     using System.Runtime.InteropServices;
     using System.Text;
     using System.Text.RegularExpressions;
-    using Controller;
     using Controller.DS5300;
     using ScopeViewer.Properties;
 

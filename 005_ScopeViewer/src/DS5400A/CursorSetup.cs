@@ -1,4 +1,4 @@
-using ScopeViewer.Controller.DS5400A;
+using Controller.DS5400A;
 using System;
 using System.ComponentModel;
 
@@ -8,7 +8,7 @@ namespace ScopeViewer.DS5400A
     /// Reading any CH1, CH2 or X property before UpgradeSetup throws, because those properties
     /// dereference Setup without a null check.
     /// </summary>
-    public class CursorSetup : ScopeViewer.Controller.ISetup
+    public class CursorSetup : Controller.ISetup
     {
         private SetupDS5400A Setup;
         public int X1 = 125;
@@ -20,7 +20,7 @@ namespace ScopeViewer.DS5400A
         {
         }
 
-        private decimal CalcX(int x, ScopeViewer.Controller.DS5400A.TimebaseSetup setup)
+        private decimal CalcX(int x, Controller.DS5400A.TimebaseSetup setup)
         {
             // Pixel 250 is the horizontal centre and every 50 pixels is one Scale unit. For
             // example, x = 375 gives (375 - 250) / 50 = 2.5, so the result is 2.5 × Scale -
@@ -28,7 +28,7 @@ namespace ScopeViewer.DS5400A
             return ((decimal)x - 250m) / (5.0m * 10.0m) * setup.Scale - setup.Offset;
         }
 
-        private decimal CalcY(int y, ScopeViewer.Controller.DS5400A.ChannelSetup setup)
+        private decimal CalcY(int y, Controller.DS5400A.ChannelSetup setup)
         {
             // Screen y grows downward, so the sign is flipped to make points above row 200
             // positive. For example, y = 75 gives -(75 - 200) / 50 = 2.5, so the result is 2.5 ×
@@ -46,56 +46,56 @@ namespace ScopeViewer.DS5400A
         }
 
         [DisplayName("Y1(CH1)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal Y1_CH1 => CalcY(Y1, Setup.Channels.Channel1);
 
         [DisplayName("Y2(CH1)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal Y2_CH1 => CalcY(Y2, Setup.Channels.Channel1);
 
         [DisplayName("ΔY(CH1)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal DeltaY_CH1 => Math.Abs(Y1_CH1 - Y2_CH1);
 
         [DisplayName("Y1(CH2)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal Y1_CH2 => CalcY(Y1, Setup.Channels.Channel2);
 
         [DisplayName("Y2(CH2)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal Y2_CH2 => CalcY(Y2, Setup.Channels.Channel2);
 
         [DisplayName("ΔY(CH2)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal DeltaY_CH2 => Math.Abs(Y1_CH2 - Y2_CH2);
 
         [DisplayName("X1")]
-        [ScopeViewer.Controller.Unit("s")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("s")]
+        [Controller.Digit(3)]
         public decimal X1_Horz => CalcX(X1, Setup.Timebase);
 
         [DisplayName("X2")]
-        [ScopeViewer.Controller.Unit("s")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("s")]
+        [Controller.Digit(3)]
         public decimal X2_Horz => CalcX(X2, Setup.Timebase);
 
         [DisplayName("ΔX")]
-        [ScopeViewer.Controller.Unit("s")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("s")]
+        [Controller.Digit(3)]
         public decimal DeltaX_Horz => Math.Abs(X1_Horz - X2_Horz);
 
         /// <summary>
         /// Decimal division by zero throws, so coincident X cursors report 0 Hz instead of failing.
         /// </summary>
         [DisplayName("1/ΔX")]
-        [ScopeViewer.Controller.Unit("Hz")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("Hz")]
+        [Controller.Digit(3)]
         public decimal DeltaF_Horz => DeltaX_Horz == 0 ? 0 : 1 / DeltaX_Horz;
 
         /// <summary>
@@ -103,36 +103,36 @@ namespace ScopeViewer.DS5400A
         /// instruments without CH3.
         /// </summary>
         [DisplayName("Y1(CH3)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal? Y1_CH3 => Setup?.Channels?.Channel3 == null ? (decimal?)null : CalcY(Y1, Setup.Channels.Channel3);
 
         [DisplayName("Y2(CH3)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal? Y2_CH3 => Setup?.Channels?.Channel3 == null ? (decimal?)null : CalcY(Y2, Setup.Channels.Channel3);
 
         /// <summary>
         /// The difference is null whenever either cursor reading is null.
         /// </summary>
         [DisplayName("ΔY(CH3)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal? DeltaY_CH3 => Y1_CH3 == null || Y2_CH3 == null ? (decimal?)null : Math.Abs(Y1_CH3.Value - Y2_CH3.Value);
 
         [DisplayName("Y1(CH4)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal? Y1_CH4 => Setup?.Channels?.Channel4 == null ? (decimal?)null : CalcY(Y1, Setup.Channels.Channel4);
 
         [DisplayName("Y2(CH4)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal? Y2_CH4 => Setup?.Channels?.Channel4 == null ? (decimal?)null : CalcY(Y2, Setup.Channels.Channel4);
 
         [DisplayName("ΔY(CH4)")]
-        [ScopeViewer.Controller.Unit("V")]
-        [ScopeViewer.Controller.Digit(3)]
+        [Controller.Unit("V")]
+        [Controller.Digit(3)]
         public decimal? DeltaY_CH4 => Y1_CH4 == null || Y2_CH4 == null ? (decimal?)null : Math.Abs(Y1_CH4.Value - Y2_CH4.Value);
 
         public static Action<System.Drawing.Point> Empty = delegate { };

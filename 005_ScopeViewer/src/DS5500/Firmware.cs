@@ -1,6 +1,6 @@
+using Controller;
 namespace ScopeViewer.DS5500;
 
-using Controller;
 using Controller.DS5500;
 using System;
 using System.Collections.Generic;

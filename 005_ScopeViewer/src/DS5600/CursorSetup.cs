@@ -1,10 +1,10 @@
+using Controller;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 
 namespace ScopeViewer.DS5600
 {
-    using Controller;
 
     /// <summary>
     /// Turns cursor pixel positions into time and voltage using the timebase and channel settings
