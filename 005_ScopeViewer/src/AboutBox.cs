@@ -138,7 +138,7 @@ namespace ScopeViewer
             this.Name = "AboutBox";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.ResumeLayout(false);
         }
 

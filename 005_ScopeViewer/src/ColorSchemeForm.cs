@@ -89,7 +89,7 @@ namespace ScopeViewer
             this.Name = "ColorSchemeForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Color scheme";
             this.ResumeLayout(false);
         }

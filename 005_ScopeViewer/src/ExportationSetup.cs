@@ -90,7 +90,7 @@ namespace ScopeViewer
             this.Name = "ExportationSetup";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Exportation setup";
             this.ResumeLayout(false);
             this.PerformLayout();

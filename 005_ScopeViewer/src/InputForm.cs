@@ -195,7 +195,7 @@ namespace ScopeViewer
             this.Name = "InputForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Input";
             this.ResumeLayout(false);
             this.PerformLayout();

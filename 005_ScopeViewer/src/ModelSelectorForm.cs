@@ -98,7 +98,7 @@ namespace ScopeViewer
             this.Name = "ModelSelectorForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Select DSO";
             this.ResumeLayout(false);
         }

@@ -267,7 +267,7 @@ namespace ScopeViewer
 			
 			// Only a communication error is reported. Other close reasons just close the control
 			// form.
-			if (e.CloseReason == Controller.RemoteInterfaces.CloseReason.COMMUNICATION_ERROR) {
+			if (e.CloseReason == Controller.RemoteInterfaces.CloseReason.CommunicationError) {
 				this.ChangeStatusMessage(sender, new StatusEventArgs(MessageBoxIcon.Error, Resources.STATUS_COMMUNICATION_ERROR));
 			}
 		}
@@ -982,10 +982,11 @@ namespace ScopeViewer
 				IExportImage form = this.ActiveMdiChild as IExportImage;
 				if (form == null)
 					return;
-				using (Bitmap b = form.DrawToBitmap()) {
-					Clipboard.Clear();
-					Clipboard.SetImage(b);
-				}
+				// The bitmap is left to the clipboard: under Mono the clipboard holds the object
+				// itself and reads it only when another program asks for it.
+				Bitmap b = form.DrawToBitmap();
+				Clipboard.Clear();
+				Clipboard.SetImage(b);
 			} finally {
 				ToolStripItemUtils.EnableToolStripButton(sender, true);
 			}

@@ -226,7 +226,7 @@ namespace ScopeViewer
             // A null entry is skipped, so a missing Channel3 or Channel4 setup is not drawn.
             if (element != null && element.Channel != null)
             {
-              if (element.Channel.Display != Controller.DS5300.ON_OFF.ON &&
+              if (element.Channel.Display == Controller.DS5300.ON_OFF.ON &&
                 element.Data != null)
               {
                 var points = this.ToPoint(element.Data);
@@ -291,7 +291,7 @@ namespace ScopeViewer
         {
           if (element != null && element.Channel != null)
           {
-            if (element.Channel.Display != Controller.DS5300.ON_OFF.ON)
+            if (element.Channel.Display == Controller.DS5300.ON_OFF.ON)
             {
               // This uses the same 50 px per division and 193 base as the DS5100A, since the
               // height is also 400.
