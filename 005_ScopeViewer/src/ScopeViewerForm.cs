@@ -82,7 +82,7 @@ namespace ScopeViewer
 			RemoteCompatibility remoteCompatibility = Controller.Controller.GetRemoteCompatibility(this.Model);
 			// If the saved interface is not supported by the selected model, fall back to USB.
 			// SetOnline then never tries an interface the model lacks.
-			if ((settings.RemoteInterface == RemoteInterfaces.COM  && (remoteCompatibility & RemoteCompatibility.COM) == 0) || 
+			if ((settings.RemoteInterface == RemoteInterfaces.COM  && (remoteCompatibility & RemoteCompatibility.RS232) == 0) || 
 			    (settings.RemoteInterface == RemoteInterfaces.TCP  && (remoteCompatibility & RemoteCompatibility.TCP) == 0)) {
 			    settings.RemoteInterface = RemoteInterfaces.USB;
 			}
@@ -96,7 +96,7 @@ namespace ScopeViewer
 			this.aboutToolStripMenuItem.Text = string.Format(this.aboutToolStripMenuItem.Text, AboutBox.AssemblyTitle);
 			
 			// Import is offered only for models that support it, and it is fixed for the session.
-			bool imported = Controller.Controller.ConfirmCompatibility(this.Model, Functions.ImportWaveform);
+			bool imported = Controller.Controller.ConfirmCompatibility(this.Model, Functions.OpenWFM);
 			this.importToolStripMenuItem.Enabled = imported;
 			this.importWFMToolStripMenuItem.Enabled = imported;
 			#endregion
@@ -276,7 +276,7 @@ namespace ScopeViewer
 		{
 			// At most one control form exists per connection. Its closing ends the online session.
 			if (this.controlForm == null || this.controlForm.IsDisposed) {
-				this.controlForm = new ControlForm(this.controller.DSO, Controller.Controller.ConfirmCompatibility(this.model, Functions.SetTrigger | Functions.SetVerticalCursor));
+				this.controlForm = new ControlForm(this.controller.DSO, Controller.Controller.ConfirmCompatibility(this.model, Functions.SaveSET | Functions.RecallSET));
 				this.controlForm.FormClosed += this.ChildFormClosed;
 				this.controlForm.Activated += this.controlForm_Activated;
 				this.controlForm.StatusMessageChanged += this.ChangeStatusMessage;
@@ -499,7 +499,7 @@ namespace ScopeViewer
 			bool exportCsv = form != null && form is IExportCsv;
 			// Waveform export needs a waveform document and a model that supports waveform
 			// reading.
-			bool exportable = form != null && form is WaveformForm && Controller.Controller.ConfirmCompatibility(this.Model, Functions.GetWaveform);
+			bool exportable = form != null && form is WaveformForm && Controller.Controller.ConfirmCompatibility(this.Model, Functions.SaveWFM);
 			bool imageEnable = form != null && form is IColorScheme;
 			bool refreshEnabled = this.IsRefreshButtonEnabled(form);
 			bool autoRefreshEnabled = this.IsAutoRefreshButtonEnabled(form);
@@ -871,8 +871,8 @@ namespace ScopeViewer
 			Settings settings = Settings.Default;
 			
 			using (RemoteInterfaceForm remoteInterfaceForm = new RemoteInterfaceForm(Controller.Controller.GetRemoteCompatibility(this.Model), settings.RemoteInterface, settings.ComPortName, settings.ComBaudRate, 
-											settings.TcpHost, settings.RemoteIntervalInMilliSeconds, settings.RemoteReturnToLocal, Controller.Controller.ConfirmCompatibility(this.Model, Functions.AutoRefresh), 
-											settings.AutoRefreshIntervalInSeconds, Controller.Controller.ConfirmCompatibility(this.Model, Functions.Petternate))) {
+											settings.TcpHost, settings.RemoteIntervalInMilliSeconds, settings.RemoteReturnToLocal, Controller.Controller.ConfirmCompatibility(this.Model, Functions.ReturnToLocal), 
+											settings.AutoRefreshIntervalInSeconds, Controller.Controller.ConfirmCompatibility(this.Model, Functions.AutoRefresh))) {
 				if (remoteInterfaceForm.ShowDialog() == DialogResult.OK) {
 					settings.RemoteInterface = remoteInterfaceForm.RemoteInterface;
 					// Port and baud rate are kept only for COM, and host only for TCP, so the

@@ -346,13 +346,13 @@ namespace ScopeViewer
 		}
 
 		/// <summary>
-		/// Only Time format timebases are shown. A channel that is null passes the length test, but
+		/// Only YT format timebases are shown. A channel that is null passes the length test, but
 		/// any non-null channel with a wrong length blocks display.
 		/// </summary>
 		bool IsAvailable()
 		{
 			// 正しいタイムベースのときのみ表示
-			var available = this.Timebase.Format == Controller.DS5100A.TIMEFORMAT.Time;
+			var available = this.Timebase.Format == Controller.DS5100A.TIMEFORMAT.YT;
 
 			// WAVEFORM データの数が正しいときのみ表示
 			if (this.Waveform.Channel1 != null &&
@@ -429,21 +429,21 @@ namespace ScopeViewer
 			var setup = this.Cursors;
 			if (e.X.Contains(setup.X1))
 			{
-				return System.Windows.Forms.Cursors.VSplit;
+				return global::System.Windows.Forms.Cursors.VSplit;
 			}
 			if (e.X.Contains(setup.X2))
 			{
-				return System.Windows.Forms.Cursors.VSplit;
+				return global::System.Windows.Forms.Cursors.VSplit;
 			}
 			if (e.Y.Contains(setup.Y1))
 			{
-				return System.Windows.Forms.Cursors.HSplit;
+				return global::System.Windows.Forms.Cursors.HSplit;
 			}
 			if (e.Y.Contains(setup.Y2))
 			{
-				return System.Windows.Forms.Cursors.HSplit;
+				return global::System.Windows.Forms.Cursors.HSplit;
 			}
-			return System.Windows.Forms.Cursors.Default;
+			return global::System.Windows.Forms.Cursors.Default;
 		}
 		#endregion
 
