@@ -42,7 +42,10 @@ namespace ScopeViewer.Tests
         /// <summary>Calls a handler or method of the object, public or not.</summary>
         public static object Call(object target, string name, params object[] args)
         {
-            var method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            var methods = new System.Collections.Generic.List<MethodInfo>();
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+                methods.AddRange(type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+            var method = methods
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length
                     && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(x => x));
             try { return method.Invoke(target, args); }
@@ -93,9 +96,14 @@ namespace ScopeViewer.Tests
         }
 
         /// <summary>Answers the next message box with the given button.</summary>
-        public static void AnswerMessageBox(DialogResult result)
+        public static void AnswerMessageBox(DialogResult result, Action shown = null)
         {
-            Answer(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = result);
+            Answer(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                if (shown != null)
+                    shown();
+                f.DialogResult = result;
+            });
         }
 
         static void Answer(Func<Form, bool> match, Action<Form> act)
