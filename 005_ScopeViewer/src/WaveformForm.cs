@@ -134,6 +134,14 @@ namespace ScopeViewer
                             return false;
                         }
                     }
+                    else if (this.setup is SetupDS5400A)
+                    {
+                        if (!(this.setup as SetupDS5400A).Serialize(outputFileName))
+                        {
+                            message = Resources.DIALOG_CSV_ERROR;
+                            return false;
+                        }
+                    }
                     else if (this.setup is SetupDS5500)
                     {
                         if (!(this.setup as SetupDS5500).Serialize(outputFileName))
@@ -411,9 +419,9 @@ namespace ScopeViewer
         {
             if (e.Button != MouseButtons.Left)
                 return;
-            // The four listed setup types get a 500 by 400 size and all others get 600 by 400. The
+            // The five listed setup types get a 500 by 400 size and all others get 600 by 400. The
             // size is passed through to ActionCursor unchanged.
-            Size size = this.Setup is Controller.DS5300.DS5300Setup || this.Setup is Controller.DS5400.DS5400Setup || this.Setup is Controller.DS5500.DS5500Setup || this.Setup is Controller.DS5600.DS5600Setup ? new Size(500, 400) : new Size(600, 400);
+            Size size = this.Setup is Controller.DS5300.DS5300Setup || this.Setup is Controller.DS5400.DS5400Setup || this.Setup is Controller.DS5400A.DS5400ASetup || this.Setup is Controller.DS5500.DS5500Setup || this.Setup is Controller.DS5600.DS5600Setup ? new Size(500, 400) : new Size(600, 400);
             this.action = this.setup.ActionCursor(e.Location, size);
         }
 

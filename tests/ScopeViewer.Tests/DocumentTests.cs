@@ -65,10 +65,11 @@ namespace ScopeViewer.Tests
         [InlineData("DS-5424A", Models.DS5400A)]
         [InlineData("DS-5524", Models.DS5500)]
         [InlineData("DS-5624A", Models.DS5600)]
-        public void ImportWfmOpensTheDocumentDrawnFromTheFile(string model, Models setting)
+        public void ImportWfmOpensTheDocumentDrawnFromTheFileAndExportWritesItBack(string model, Models setting)
         {
             Settings.Default.Model = setting;
             var path = WaveformFile(model);
+            var copy = Ui.TempFile(".wfm");
             try
             {
                 Ui.WithMainForm(form =>
@@ -83,9 +84,14 @@ namespace ScopeViewer.Tests
                     var image = (Bitmap)Ui.Field<PictureBox>(document, "pictureBox1").Image;
                     var yellow = Color.FromArgb(ArgbSetup.ChannelArgb4[0]).ToArgb();
                     Assert.Contains(Enumerable.Range(16, 500), x => Enumerable.Range(0, 400).Any(y => image.GetPixel(x, y).ToArgb() == yellow));
+
+                    // Export > WFM file writes the same file back.
+                    Ui.AnswerFileDialog(copy);
+                    Ui.Call(form, "wFMToolStripMenuItem_Click", null, None);
+                    Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(copy));
                 });
             }
-            finally { File.Delete(path); }
+            finally { File.Delete(path); File.Delete(copy); }
         }
 
         [Fact]
@@ -210,13 +216,12 @@ namespace ScopeViewer.Tests
         }
 
         [Fact]
-        public void ExportWritesImageCsvAndWfmAsTheExportationSetupSays()
+        public void ExportWritesImageAndCsvAsTheExportationSetupSays()
         {
             Settings.Default.Model = Models.DS5600;
             var wfm = WaveformFile("DS-5624A");
             var png = Ui.TempFile(".png");
             var csv = Ui.TempFile(".csv");
-            var copy = Ui.TempFile(".wfm");
             try
             {
                 Ui.WithMainForm(form =>
@@ -244,16 +249,13 @@ namespace ScopeViewer.Tests
                     Assert.Equal(4, first.Split(',').Length);
                     decimal.Parse(first.Split(',')[0], System.Globalization.CultureInfo.InvariantCulture);
 
-                    Ui.AnswerFileDialog(copy);
-                    Ui.Call(form, "wFMToolStripMenuItem_Click", null, None);
-                    Assert.Equal(File.ReadAllBytes(wfm), File.ReadAllBytes(copy));
                 });
             }
             finally
             {
                 Settings.Default.ImageWithReadoutPanels = true;
                 Settings.Default.CsvWithHeader = true;
-                foreach (var f in new[] { wfm, png, csv, copy })
+                foreach (var f in new[] { wfm, png, csv })
                     File.Delete(f);
             }
         }
