@@ -427,12 +427,12 @@ namespace ScopeStandIn
 
         // ---- values the rows stand for ----
 
-        /// <summary>The probe factor of a channel: its Probe row, or its Auto Probe row when Probe is 1:1 or Auto.</summary>
+        /// <summary>The probe factor of a channel: its Probe row, or its Auto Probe row when Probe is Auto (or 1:1 on a DS-56xx).</summary>
         private double Attenuation(int channel)
         {
             var category = "Channel" + channel;
             var probe = this.setup[category, "Probe"];
-            if (probe == null || !probe.Contains(":") || probe == "1:1")
+            if (probe == null || !probe.Contains(":") || (probe == "1:1" && this.series == 6))
             {
                 probe = this.setup[category, "Auto Probe"] ?? "1:1";
             }
