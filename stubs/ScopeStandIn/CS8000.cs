@@ -1,7 +1,7 @@
 // Stand-in for a TALVOLIA instrument: the CS-8xxx curve tracers. It keeps a set of measured
 // curves (drain, gate, SMU and sense values for each gate step and drain point), C-V curves,
 // setup nodes (the template), four reference slots and two file stores, and gives them in the
-// formats described in the README. Block replies carry no "\n" after their data.
+// formats described in the README.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -117,8 +117,6 @@ namespace ScopeStandIn
             this.On(":FILE:TRAN?", c => this.FileRead(c.ArgList));
             this.OnBlock(":FILE:TRAN", c => { this.FileWrite(c.ArgList, c.Block); return null; });
         }
-
-        public override bool BlockDelimiter { get { return false; } }
 
         public FileStore Files { get; private set; }
 

@@ -49,9 +49,6 @@ namespace ScopeStandIn
         public string Model { get; private set; }
         public string Serial { get; private set; }
         public string Version { get; set; }
-
-        /// <summary>Whether a block reply ends with "\n" after its data.</summary>
-        public virtual bool BlockDelimiter { get { return true; } }
         public int Channels { get; private set; }
 
         /// <summary>

@@ -179,7 +179,7 @@ namespace ScopeStandIn
 
         /// <summary>
         /// Text replies of one line are joined with ';' into one line ending in "\n"; a binary
-        /// reply goes as "#8" + 8 digits + data + "\n" (no "\n" from the CS-8xxx models), written at once.
+        /// reply goes as "#8" + 8 digits + data + "\n", written at once.
         /// </summary>
         private void Write(Stream stream, List<object> replies)
         {
@@ -203,10 +203,7 @@ namespace ScopeStandIn
                     var header = Encoding.ASCII.GetBytes(string.Format("#8{0:D8}", data.Length));
                     output.Write(header, 0, header.Length);
                     output.Write(data, 0, data.Length);
-                    if (this.instrument.BlockDelimiter)
-                    {
-                        output.WriteByte((byte)'\n');
-                    }
+                    output.WriteByte((byte)'\n');
                 }
             }
             if (texts.Count > 0)
