@@ -101,6 +101,8 @@ namespace ScopeViewer.Tests
 
         [Theory]
         [InlineData("DS-5624A", Models.DS5600)]
+        [InlineData("DS-5524", Models.DS5500)]
+        [InlineData("DS-5304", Models.DS5300)]
         public void ConnectOpensTheControlWindowAndDisconnectClosesIt(string model, Models setting)
         {
             using (StartScope(model, setting))
@@ -119,27 +121,33 @@ namespace ScopeViewer.Tests
             }
         }
 
-        [Fact]
-        public void ControlWindowShowsAndChangesTheInstrumentsValues()
+        [Theory]
+        [InlineData("DS-5624A", Models.DS5600, "Channels\\Channel1", "Volts", "200m", "500mV", "200mV")]
+        [InlineData("DS-5524", Models.DS5500, "Display", "Vector", "Off", "On", "Off")]
+        [InlineData("DS-5304", Models.DS5300, "Display", "Vector", "Off", "On", "Off")]
+        public void ControlWindowShowsAndChangesTheInstrumentsValues(string model, Models setting, string group, string name, string input, string before, string after)
         {
-            using (StartScope("DS-5624A", Models.DS5600))
+            using (StartScope(model, setting))
             {
                 Ui.WithMainForm(form =>
                 {
                     var control = Connect(form);
-                    var volts = AddItem(control, "Channels\\Channel1", "Volts");
-                    Assert.Equal("500mV", volts.Value);
+                    var item = AddItem(control, group, name);
+                    Assert.Equal(before, item.Value);
 
                     Ui.Answer<InputForm>(f =>
                     {
-                        Ui.Field<TextBox>(f, "valueTextBox").Text = "200m";
+                        var list = Ui.Field<ComboBox>(f, "valueComboBox");
+                        if (list.Visible)
+                            list.SelectedIndex = list.FindStringExact(input);
+                        else
+                            Ui.Field<TextBox>(f, "valueTextBox").Text = input;
                         f.DialogResult = DialogResult.OK;
                     });
-                    Ui.Call(volts, "nameLabel_DoubleClicked", null, None);
+                    Ui.Call(item, "nameLabel_DoubleClicked", null, None);
                     // The refresh after the change read the stand-in's new setup.
-                    Assert.Equal("200mV", Item(control, "Volts").Value);
-                    Assert.Contains("Channels\\Channel1,Volts", Settings.Default.ControlItems.Cast<string>().Concat(
-                        Ui.Field<ReadoutPanel>(control, "readoutPanel").Items));
+                    Assert.Equal(after, Item(control, name).Value);
+                    Assert.Contains(group + "," + name, Ui.Field<ReadoutPanel>(control, "readoutPanel").Items);
                 });
             }
         }
@@ -177,6 +185,8 @@ namespace ScopeViewer.Tests
 
         [Theory]
         [InlineData("DS-5624A", Models.DS5600)]
+        [InlineData("DS-5524", Models.DS5500)]
+        [InlineData("DS-5304", Models.DS5300)]
         public void NewCapturesTheWaveformIntoADocument(string model, Models setting)
         {
             using (StartScope(model, setting))
@@ -197,6 +207,8 @@ namespace ScopeViewer.Tests
 
         [Theory]
         [InlineData("DS-5624A", Models.DS5600)]
+        [InlineData("DS-5524", Models.DS5500)]
+        [InlineData("DS-5304", Models.DS5300)]
         public void HardCopyShowsTheScreenAndAutoRefreshReadsItAgain(string model, Models setting)
         {
             using (StartScope(model, setting))
@@ -221,6 +233,46 @@ namespace ScopeViewer.Tests
                     }
                     Assert.NotSame(first, ((IHardCopy)copy.Setup).HardCopy);
                 });
+            }
+        }
+
+        [Theory]
+        [InlineData("DS-5624A", Models.DS5600)]
+        [InlineData("DS-5524", Models.DS5500)]
+        [InlineData("DS-5304", Models.DS5300)]
+        public void ASerialPortCarriesTheSameJobs(string model, Models setting)
+        {
+            using (var scope = new StandInServer(model, 0, "127.0.0.1"))
+            {
+                scope.Start();
+                var name = "/tmp/viewer-tty-" + scope.Port;
+                using (var socat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("socat", "pty,link=" + name + ",raw,echo=0 tcp:127.0.0.1:" + scope.Port) { UseShellExecute = false }))
+                {
+                    try
+                    {
+                        for (int i = 0; i < 50 && !File.Exists(name); i++)
+                            Thread.Sleep(100);
+                        var settings = Settings.Default;
+                        settings.Model = setting;
+                        settings.RemoteInterface = RemoteInterfaces.COM;
+                        settings.ComPortName = name;
+                        settings.ComBaudRate = 9600;
+                        settings.ControlItems.Clear();
+                        Ui.WithMainForm(form =>
+                        {
+                            Connect(form);
+                            Assert.Equal("Online (" + name + ")", Ui.Field<ToolStripStatusLabel>(form, "onlineToolStripStatusLabel").Text);
+                            Ui.Call(form, "newToolStripButton_Click", null, None);
+                            dynamic setup = ((WaveformForm)form.MdiChildren.Single()).Setup;
+                            Assert.Equal(model, (string)setup.Model);
+                        });
+                    }
+                    finally
+                    {
+                        socat.Kill();
+                        socat.WaitForExit();
+                    }
+                }
             }
         }
 
