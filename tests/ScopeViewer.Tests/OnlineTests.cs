@@ -153,6 +153,30 @@ namespace ScopeViewer.Tests
         }
 
         [Fact]
+        public void MethodButtonRunsTheInstrumentsAction()
+        {
+            using (StartScope("DS-5624A", Models.DS5600))
+            {
+                Ui.WithMainForm(form =>
+                {
+                    var control = Connect(form);
+                    Assert.Equal("Auto", AddItem(control, "Trigger", "Sweep").Value);
+                    Ui.Call(control, "showAddItemFormToolStripButton_Click", null, None);
+                    var properties = Ui.Field<PropertiesForm>(control, "propertiesForm");
+                    var tree = Ui.Field<TreeView>(properties.Panel, "treeView");
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Find("System,Stop", true).Single();
+                    Ui.Call(properties, "addButton_Click", null, None);
+                    properties.Close();
+
+                    var stop = All(Ui.Field<ReadoutPanel>(control, "readoutPanel")).OfType<MethodButton>().Single(b => b.Name == "System,Stop");
+                    stop.PerformClick();
+                    Ui.Call(control, "refreshToolStripButton_Click", null, None);
+                    Assert.Equal("Stop", Item(control, "Sweep").Value);
+                });
+            }
+        }
+
+        [Fact]
         public void SaveAndOpenSetupGoThroughTheInstrument()
         {
             var path = Ui.TempFile(".set");
@@ -223,7 +247,12 @@ namespace ScopeViewer.Tests
                     Assert.NotNull(first);
                     Assert.Same(first, Ui.Field<PictureBox>(copy, "copyPictureBox").BackgroundImage);
 
+                    // Refresh reads the screen again.
                     copy.Activate();
+                    Ui.Call(form, "refreshToolStripButton_Click", null, None);
+                    Assert.NotSame(first, ((IHardCopy)copy.Setup).HardCopy);
+                    first = ((IHardCopy)copy.Setup).HardCopy;
+
                     Ui.Field<ToolStripButton>(form, "autoRefreshToolStripButton").Checked = true;
                     var until = DateTime.Now.AddSeconds(5);
                     while (((IHardCopy)copy.Setup).HardCopy == first && DateTime.Now < until)

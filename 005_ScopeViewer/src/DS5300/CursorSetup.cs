@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 namespace ScopeViewer.DS5300
 {
-
     public class CursorSetup : ISetup
     {
         /// <summary>

@@ -5,7 +5,6 @@ using System.Drawing;
 
 namespace ScopeViewer.DS5600
 {
-
     /// <summary>
     /// Turns cursor pixel positions into time and voltage using the timebase and channel settings
     /// held in Setup.
