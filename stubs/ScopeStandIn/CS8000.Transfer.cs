@@ -58,8 +58,11 @@ namespace ScopeStandIn
             return columns;
         }
 
-        /// <summary>The indexes an argument selects: "ALL" or "-1" all, "n" one, "s-e" a range (0-based).</summary>
-        private static List<int> Select(string arg, int count)
+        /// <summary>
+        /// The indexes an argument selects: "ALL" or "-1" all, "n" one, "s-e" a range (0-based).
+        /// Out of range is an error, unless <paramref name="clip"/> asks for the measured ones only.
+        /// </summary>
+        private static List<int> Select(string arg, int count, bool clip = false)
         {
             var list = new List<int>();
             arg = arg.Trim().ToUpperInvariant();
@@ -74,7 +77,12 @@ namespace ScopeStandIn
             var range = arg.Split('-');
             int first = int.Parse(range[0], CultureInfo.InvariantCulture);
             int last = range.Length > 1 ? int.Parse(range[1], CultureInfo.InvariantCulture) : first;
-            if (first < 0 || last >= count || first > last)
+            if (clip)
+            {
+                first = Math.Max(0, first);
+                last = Math.Min(count - 1, last);
+            }
+            else if (first < 0 || last >= count || first > last)
             {
                 throw new ArgumentException("Index out of range: " + arg);
             }
@@ -123,13 +131,13 @@ namespace ScopeStandIn
             return Encoding.ASCII.GetBytes(text.ToString());
         }
 
-        /// <summary>The (secondary, primary) pairs of the YT records that "sec,pri" selects.</summary>
-        private List<int[]> YtRecords(string[] args)
+        /// <summary>The (secondary, primary) pairs of the YT records that "sec,pri" selects; for a count, steps not measured hold none.</summary>
+        private List<int[]> YtRecords(string[] args, bool clip = false)
         {
             var records = new List<int[]>();
-            foreach (int s in Select(args[0], this.Secondaries))
+            foreach (int s in Select(args[0], this.Secondaries, clip))
             {
-                foreach (int p in Select(args[1], this.Primaries))
+                foreach (int p in Select(args[1], this.Primaries, clip))
                 {
                     records.Add(new[] { s, p });
                 }

@@ -79,7 +79,7 @@ namespace ScopeStandIn
             this.On(":WAVE:BIN:TRAN?", c => this.Standard() ? this.WaveformFile(c.ArgList) : this.Refuse());
             this.OnBlock(":WAVE:BIN:TRAN", c => { this.LoadWaveform(c.Block); return null; });
             this.On(":WAVE:XY:TRAN?", c => this.Standard() ? this.XyCsv(c.ArgList) : this.Refuse());
-            this.On(":WAVE:YT:COUN?", c => this.Standard() ? this.YtRecords(c.ArgList).Count.ToString(CultureInfo.InvariantCulture) : "0");
+            this.On(":WAVE:YT:COUN?", c => this.Standard() ? this.YtRecords(c.ArgList, true).Count.ToString(CultureInfo.InvariantCulture) : "0");
             this.On(":WAVE:YT:TRAN?", c => this.Standard() ? this.YtCsv(c.ArgList) : this.Refuse());
 
             this.On(":CV:WAVE:BIN:TRAN?", c => this.Cv() ? this.CvFile() : this.Refuse());

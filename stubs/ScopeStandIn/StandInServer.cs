@@ -179,7 +179,7 @@ namespace ScopeStandIn
 
         /// <summary>
         /// Text replies of one line are joined with ';' into one line ending in "\n"; a binary
-        /// reply goes as "#8" + 8 digits + data + "\n", written at once.
+        /// reply goes as "#8" + 8 digits (from 10^8 bytes on "#9" + 9 digits) + data + "\n", written at once.
         /// </summary>
         private void Write(Stream stream, List<object> replies)
         {
@@ -200,7 +200,8 @@ namespace ScopeStandIn
                 else if (reply is byte[] data)
                 {
                     this.Trace(">> block of {0} bytes", data.Length);
-                    var header = Encoding.ASCII.GetBytes(string.Format("#8{0:D8}", data.Length));
+                    var header = Encoding.ASCII.GetBytes(data.Length < 100000000
+                        ? string.Format("#8{0:D8}", data.Length) : string.Format("#9{0:D9}", data.Length));
                     output.Write(header, 0, header.Length);
                     output.Write(data, 0, data.Length);
                     output.WriteByte((byte)'\n');
