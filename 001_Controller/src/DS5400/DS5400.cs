@@ -66,7 +66,7 @@ namespace Controller.DS5400
     /// <summary>
     /// Commands of the trigger settings.
     /// </summary>
-    public class TriggerBase : PropertyContainerDS5400
+    public class TriggerBase : PropertyContainerDS5400, ISetup
     {
         public TriggerBase(DS5400 instrument, string category)
             : base(instrument, category)

@@ -49,7 +49,7 @@ namespace Controller.DS5500
     /// <summary>
     /// Commands of the trigger settings.
     /// </summary>
-    public class TriggerBase : PropertyContainerDS5500
+    public class TriggerBase : PropertyContainerDS5500, ISetup
     {
         public TriggerBase(DS5500 instrument, string category)
             : base(instrument, category)
