@@ -54,7 +54,6 @@ namespace ScopeStandIn
             this.On("MLEN?", c => this.memoryLength.ToString(CultureInfo.InvariantCulture));
             for (int n = 1; n <= channels; n++)
             {
-                var input = this.inputs[n - 1];
                 var prefix = string.Format("C{0}:", n);
                 int ch = n;
                 this.On(prefix + "VDIV", c => { this.inputs[ch - 1].VoltsPerDiv = Text.ParseNumber(c.Args); return null; });
