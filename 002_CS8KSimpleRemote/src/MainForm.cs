@@ -371,6 +371,8 @@ namespace CS8KSimpleRemote
 			InitializeComponent();
 
             tsTopMenu.ImageList = imageList1;
+            // The box keeps the width laid out for it; Mono's tool strip ignores the item's size.
+            tbIPAddress.TextBox.MinimumSize = new System.Drawing.Size(tbIPAddress.Width, 0);
             // The binding writes back on every keystroke, so Settings.Default.IPaddress always
             // follows the text box contents.
             tbIPAddress.TextBox.DataBindings.Add(new Binding("Text", Settings.Default, "IPaddress", true, DataSourceUpdateMode.OnPropertyChanged));
