@@ -47,10 +47,10 @@ namespace CS8KSimpleRemote
                 tabControl.SelectedTab = selected;
             }
             // A page that comes back is still hidden from when it was taken out; the selected one
-            // is shown again.
+            // is shown again (through Control.Show: Mono's TabPage.Visible setter leaves it hidden).
             if (tabControl.SelectedTab != null)
             {
-                tabControl.SelectedTab.Visible = true;
+                tabControl.SelectedTab.Show();
             }
         }
     }

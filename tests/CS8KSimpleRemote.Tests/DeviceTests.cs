@@ -56,6 +56,12 @@ namespace CS8KSimpleRemote.Tests
             return new Link();
         }
 
+        /// <summary>The lines of a waveform file but its time stamp.</summary>
+        static string[] WithoutDate(byte[] file)
+        {
+            return Encoding.ASCII.GetString(file).Split('\n').Where(line => !line.StartsWith("DATE")).ToArray();
+        }
+
         static void Select(ListView list, string name)
         {
             list.Items.Cast<ListViewItem>().Single(i => i.Text == name).Selected = true;
@@ -109,10 +115,8 @@ namespace CS8KSimpleRemote.Tests
                         App.Click(form, "ImageFormatChanged");
                         App.Click(form, "butCapt_Click");
                     }
-                    var list = App.Get<FileListView>(form, "flvImage");
                     App.Show(form, "tabScreenCapture", "tcImage", 1);
-                    list.UpdateFileList(folder);
-                    Select(list, "IMAGE0000.PNG");
+                    Select(App.Get<FileListView>(form, "flvImage"), "IMAGE0000.PNG");
                     WithDialog<ImagePopup>(() => App.Click(form, "butView_Click"), popup => { viewed = popup.Text; popup.Close(); });
                 });
             }
@@ -137,16 +141,13 @@ namespace CS8KSimpleRemote.Tests
                 {
                     App.Click(form, "butSaveWaveform_Click");
                     App.Show(form, "tabWaveform", "tcWaveform", 1);
-                    var list = App.Get<FileListView>(form, "flvBinaryWaveform");
-                    list.UpdateFileList(folder);
-                    Select(list, "WAVE0000.CTW");
+                    Select(App.Get<FileListView>(form, "flvBinaryWaveform"), "WAVE0000.CTW");
                     App.Click(form, "butRecallWaveform_Click");
                     Assert.Contains("Waveform recalled.", App.Log(form));
                 });
                 using (var direct = Direct())
                 {
-                    Func<string, string[]> withoutDate = text => text.Split('\n').Where(line => !line.StartsWith("DATE")).ToArray();
-                    Assert.Equal(withoutDate(File.ReadAllText(Path.Combine(folder, "WAVE0000.CTW"))), withoutDate(Encoding.ASCII.GetString(direct.SendQueryBytes(":WAVE:BIN:TRAN? NONE"))));
+                    Assert.Equal(WithoutDate(File.ReadAllBytes(Path.Combine(folder, "WAVE0000.CTW"))), WithoutDate(direct.SendQueryBytes(":WAVE:BIN:TRAN? NONE")));
                 }
             }
         }
@@ -192,9 +193,10 @@ namespace CS8KSimpleRemote.Tests
         }
 
         [Fact]
-        public void CvWaveformIsSavedAndExported()
+        public void CvWaveformIsSavedRecalledAndExported()
         {
             string folder = App.UseNewFolder();
+            string file = Path.Combine(folder, "CVWAVE0000.CVW");
             using (StandIn())
             {
                 using (var direct = Direct())
@@ -205,11 +207,18 @@ namespace CS8KSimpleRemote.Tests
                 {
                     App.Get<ToolStripComboBox>(form, "cbMeasMode").SelectedIndex = 1;
                     App.Click(form, "btnCVWaveformSave_Click");
+                    File.WriteAllText(file, File.ReadAllText(file).Replace("E-09", "E-08"));
+                    App.Show(form, "tabCVWaveform", "tcCVWaveform", 1);
+                    Select(App.Get<FileListView>(form, "flvCVBinaryWaveform"), "CVWAVE0000.CVW");
+                    App.Click(form, "btnCVWaveformRecall_Click");
                     App.Click(form, "btnCVSaveXYReport_Click");
                     App.Click(form, "btnCVSaveXYText_Click");
                 });
+                using (var direct = Direct())
+                {
+                    Assert.Equal(WithoutDate(File.ReadAllBytes(file)), WithoutDate(direct.SendQueryBytes(":CV:WAVE:BIN:TRAN?")));
+                }
             }
-            Assert.True(new FileInfo(Path.Combine(folder, "CVWAVE0000.CVW")).Length > 0);
             Assert.True(File.ReadAllLines(Path.Combine(folder, "CVREPORT0000.CSV")).Length > 1);
             Assert.True(File.ReadAllLines(Path.Combine(folder, "CVTEXT0000.CSV")).Length > 1);
         }
@@ -229,9 +238,7 @@ namespace CS8KSimpleRemote.Tests
                     Assert.Contains("NODE_COMMON.comment=\"say \"\"hi\"\"\"", File.ReadAllLines(file));
 
                     App.Show(form, "tabSetup", "tcTemplate", 1);
-                    var list = App.Get<FileListView>(form, "flvTemplate");
-                    list.UpdateFileList(folder);
-                    Select(list, "SETUP0000.CTT");
+                    Select(App.Get<FileListView>(form, "flvTemplate"), "SETUP0000.CTT");
                     WithDialog<TemplateEditor>(() => App.Click(form, "butEditTemplate_Click"), editor =>
                     {
                         Assert.Equal("say \"hi\"", editor.Comment);
@@ -261,9 +268,7 @@ namespace CS8KSimpleRemote.Tests
                 {
                     App.Click(form, "butGetReference_Click");
                     App.Show(form, "tabReference", "tcReference", 1);
-                    var list = App.Get<FileListView>(form, "flvReference");
-                    list.UpdateFileList(folder);
-                    Select(list, "REF0000.CSV");
+                    Select(App.Get<FileListView>(form, "flvReference"), "REF0000.CSV");
                     App.Click(form, "butRefToHigh_Click");
                     Assert.Contains("Reference sent: " + Path.Combine(folder, "REF0000.CSV"), App.Log(form));
                 });
@@ -287,14 +292,11 @@ namespace CS8KSimpleRemote.Tests
                 {
                     App.Show(form, "tabFILE");
                     var csList = App.Get<LANVOVIK.WAVERUNNER.UTILITY.CSFileListView>(form, "flvCSFile");
-                    csList.UpdateFileList("INTERNAL/DATA");
                     Assert.Equal(new[] { "SCREEN0001.PNG", "XY0001.CSV" }, csList.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
                     App.Get<Company.Windows.Forms.ComboBoxEx>(form, "cbCSFileFilter").SelectedIndex = (int)FILE_FILTER.PNG;
                     Assert.Equal(new[] { "SCREEN0001.PNG" }, csList.Items.Cast<ListViewItem>().Select(i => i.Text));
 
-                    var pcList = App.Get<FileListView>(form, "flvPCFile");
-                    pcList.UpdateFileList(folder);
-                    Select(pcList, "up.txt");
+                    Select(App.Get<FileListView>(form, "flvPCFile"), "up.txt");
                     App.Click(form, "butUpload_Click");
                     App.Get<Company.Windows.Forms.ComboBoxEx>(form, "cbCSFileFilter").SelectedIndex = (int)FILE_FILTER.ALL;
                     Select(csList, "XY0001.CSV");

@@ -69,6 +69,7 @@ namespace CS8KSimpleRemote.Tests
                 var tabs = App.Get<TabControl>(form, "tcMain");
                 mode.SelectedIndex = 1;
                 Assert.Equal(new[] { "tabCVWaveform", "tabScreenCapture", "tabFILE", "tabConsole" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Name));
+                Assert.True(tabs.SelectedTab.Visible);
                 mode.SelectedIndex = 0;
                 Assert.Equal(new[] { "tabWaveform", "tabSetup", "tabReference", "tabScreenCapture", "tabFILE", "tabConsole" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Name));
             });

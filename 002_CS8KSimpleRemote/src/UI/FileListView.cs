@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -56,6 +57,16 @@ namespace Talvolia
                 }
             }
             EndUpdate();
+        }
+
+        /// <summary>A list that comes into view lists its folder again, with the files saved meanwhile.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && CurrentPath != null)
+            {
+                UpdateFileList(CurrentPath);
+            }
         }
     }
 }
