@@ -36,7 +36,8 @@ namespace CS8KSimpleRemote
 
     /// <summary>
     /// What a transfer thread works on and leaves behind: the device, the command or query, the
-    /// data sent or received, and the result, which the thread sets only on failure.
+    /// data sent or received, and the result, which the thread sets only on failure. A transfer
+    /// can be aborted from its progress dialog or its abortChecker unless abortable is cleared.
     /// </summary>
     public class CommThreadParams
     {
@@ -45,7 +46,7 @@ namespace CS8KSimpleRemote
         public byte[] data_array;
         public COMM_RESULT rslt = COMM_RESULT.SUCCESS;
         public bool showProgress = true;
-        public bool abortable = false;
+        public bool abortable = true;
         public object abortChecker = null;
 
         public CommThreadParams(ScopeController dev, string cmdqry, byte[] data)
