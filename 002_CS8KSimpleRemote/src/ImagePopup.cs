@@ -18,9 +18,11 @@ namespace CS8KSimpleRemote
             ShowInTaskbar = false;
             picture.Dock = DockStyle.Fill;
             picture.SizeMode = PictureBoxSizeMode.Zoom;
+            // The image is copied while its stream is open: a bitmap may read its stream later.
             using (MemoryStream stream = new MemoryStream(File.ReadAllBytes(filePath)))
+            using (Image image = Image.FromStream(stream))
             {
-                picture.Image = new Bitmap(stream);
+                picture.Image = new Bitmap(image);
             }
             ClientSize = new Size(System.Math.Min(picture.Image.Width, 1024), System.Math.Min(picture.Image.Height, 768));
             Controls.Add(picture);

@@ -105,6 +105,7 @@ namespace CS8KSimpleRemote.Tests
         {
             string folder = App.UseNewFolder();
             string viewed = null;
+            Color corner = Color.Empty;
             using (StandIn())
             {
                 App.Run(form =>
@@ -116,8 +117,21 @@ namespace CS8KSimpleRemote.Tests
                         App.Click(form, "butCapt_Click");
                     }
                     App.Show(form, "tabScreenCapture", "tcImage", 1);
-                    Select(App.Get<FileListView>(form, "flvImage"), "IMAGE0000.PNG");
-                    WithDialog<ImagePopup>(() => App.Click(form, "butView_Click"), popup => { viewed = popup.Text; popup.Close(); });
+                    Select(App.Get<FileListView>(form, "flvImage"), "IMAGE0002.JPG");
+                    WithDialog<ImagePopup>(() => App.Click(form, "butView_Click"), popup =>
+                    {
+                        viewed = popup.Text;
+                        var picture = popup.Controls.OfType<PictureBox>().Single();
+                        // What the popup shows on the screen: the top left of the captured image.
+                        picture.Refresh();
+                        using (var shown = new Bitmap(8, 8))
+                        using (var graphics = Graphics.FromImage(shown))
+                        {
+                            graphics.CopyFromScreen(picture.PointToScreen(Point.Empty), Point.Empty, shown.Size);
+                            corner = shown.GetPixel(2, 2);
+                        }
+                        popup.Close();
+                    });
                 });
             }
             var formats = new[] { Tuple.Create("IMAGE0000.PNG", ImageFormat.Png), Tuple.Create("IMAGE0001.BMP", ImageFormat.Bmp), Tuple.Create("IMAGE0002.JPG", ImageFormat.Jpeg) };
@@ -128,7 +142,8 @@ namespace CS8KSimpleRemote.Tests
                     Assert.Equal(file.Item2.Guid, image.RawFormat.Guid);
                 }
             }
-            Assert.Equal("IMAGE0000.PNG", viewed);
+            Assert.Equal("IMAGE0002.JPG", viewed);
+            Assert.Equal(Color.Black.ToArgb(), corner.ToArgb());
         }
 
         [Fact]
