@@ -1,7 +1,7 @@
 // Stand-in for a TALVOLIA instrument: the CS-8xxx curve tracers. It keeps a set of measured
 // curves (drain, gate, SMU and sense values for each gate step and drain point), C-V curves,
 // setup nodes (the template), four reference slots and two file stores, and gives them in the
-// formats described in the README. Block replies carry no "\n" after their data.
+// formats described in the README.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -79,7 +79,7 @@ namespace ScopeStandIn
             this.On(":WAVE:BIN:TRAN?", c => this.Standard() ? this.WaveformFile(c.ArgList) : this.Refuse());
             this.OnBlock(":WAVE:BIN:TRAN", c => { this.LoadWaveform(c.Block); return null; });
             this.On(":WAVE:XY:TRAN?", c => this.Standard() ? this.XyCsv(c.ArgList) : this.Refuse());
-            this.On(":WAVE:YT:COUN?", c => this.Standard() ? this.YtRecords(c.ArgList).Count.ToString(CultureInfo.InvariantCulture) : "0");
+            this.On(":WAVE:YT:COUN?", c => this.Standard() ? this.YtRecords(c.ArgList, true).Count.ToString(CultureInfo.InvariantCulture) : "0");
             this.On(":WAVE:YT:TRAN?", c => this.Standard() ? this.YtCsv(c.ArgList) : this.Refuse());
 
             this.On(":CV:WAVE:BIN:TRAN?", c => this.Cv() ? this.CvFile() : this.Refuse());
@@ -117,8 +117,6 @@ namespace ScopeStandIn
             this.On(":FILE:TRAN?", c => this.FileRead(c.ArgList));
             this.OnBlock(":FILE:TRAN", c => { this.FileWrite(c.ArgList, c.Block); return null; });
         }
-
-        public override bool BlockDelimiter { get { return false; } }
 
         public FileStore Files { get; private set; }
 

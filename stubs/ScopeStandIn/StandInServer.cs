@@ -179,7 +179,7 @@ namespace ScopeStandIn
 
         /// <summary>
         /// Text replies of one line are joined with ';' into one line ending in "\n"; a binary
-        /// reply goes as "#8" + 8 digits + data + "\n" (no "\n" from the CS-8xxx models), written at once.
+        /// reply goes as "#8" + 8 digits (from 10^8 bytes on "#9" + 9 digits) + data + "\n", written at once.
         /// </summary>
         private void Write(Stream stream, List<object> replies)
         {
@@ -191,16 +191,20 @@ namespace ScopeStandIn
                 {
                     texts.Add(text);
                 }
+                else if (reply is LengthPrefixed prefixed)
+                {
+                    this.Trace(">> {0} bytes after their length", prefixed.Data.Length);
+                    output.Write(BitConverter.GetBytes(prefixed.Data.Length + 4), 0, 4);
+                    output.Write(prefixed.Data, 0, prefixed.Data.Length);
+                }
                 else if (reply is byte[] data)
                 {
                     this.Trace(">> block of {0} bytes", data.Length);
-                    var header = Encoding.ASCII.GetBytes(string.Format("#8{0:D8}", data.Length));
+                    var header = Encoding.ASCII.GetBytes(data.Length < 100000000
+                        ? string.Format("#8{0:D8}", data.Length) : string.Format("#9{0:D9}", data.Length));
                     output.Write(header, 0, header.Length);
                     output.Write(data, 0, data.Length);
-                    if (this.instrument.BlockDelimiter)
-                    {
-                        output.WriteByte((byte)'\n');
-                    }
+                    output.WriteByte((byte)'\n');
                 }
             }
             if (texts.Count > 0)
@@ -230,6 +234,12 @@ namespace ScopeStandIn
                 }
             }
         }
+    }
+
+    /// <summary>A binary reply sent as a 4-byte little-endian length (counting itself) and the data.</summary>
+    internal sealed class LengthPrefixed
+    {
+        public byte[] Data;
     }
 
     /// <summary>

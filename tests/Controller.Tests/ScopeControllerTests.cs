@@ -42,6 +42,23 @@ namespace Controller.Tests
             }
         }
 
+        [Fact]
+        public void ConnectsOverASerialPort()
+        {
+            using (var scope = new ScopeStandIn.StandInServer("DS-5304", 0, "127.0.0.1"))
+            {
+                scope.Start();
+                using (var port = new SerialPort(scope.Port))
+                {
+                    var controller = new ScopeController();
+                    Assert.True(controller.Connect("COM," + port.Name + ",38400,NONE,8,1", 3000));
+                    Assert.StartsWith("TALVOLIA,DS-5304,", controller.SendQuery("*IDN?"));
+                    Assert.Equal(4, controller.GetWaveform().GetLength(0));
+                    Assert.True(controller.Disconnect());
+                }
+            }
+        }
+
         [Theory]
         [InlineData("TCP,127.0.0.1,{0}", 2000, true)]
         [InlineData("tcp,127.0.0.1,{0},us-ascii", 2000, true)]
@@ -139,7 +156,7 @@ namespace Controller.Tests
         [InlineData("DS-5424", 4)]
         [InlineData("DS-5524", 4)]
         [InlineData("DS-5424A", 4)]
-        [InlineData("DS-5622A", 2)]
+        [InlineData("DS-5624", 4)]
         [InlineData("DS-5722", 0)]
         public void WaveformFilesAreReadByTheirModelsLayout(string model, int rows)
         {
@@ -157,6 +174,8 @@ namespace Controller.Tests
                 Assert.Equal(rows + 1, waveform.GetLength(0));
                 Assert.Equal(WaveformFiles.Time(5), waveform[0, 5], 12);
                 Assert.Equal(WaveformFiles.Volts(5), waveform[1, 5], 9);
+                if (rows == 4)
+                    Assert.Equal(WaveformFiles.Volts3(5, model.StartsWith("DS-56")), waveform[3, 5], 9);
                 Assert.Equal(new double[1, 1], new ScopeController().GetWaveformFromFile(path + ".none", false));
             }
             finally
