@@ -409,7 +409,7 @@ namespace CS8KSimpleRemote.Tests
         }
 
         [Fact]
-        public void AnEmptyReplyFailsTheExport()
+        public void AnIndexWithoutDataIsReportedAsNoData()
         {
             string folder = App.UseNewFolder();
             using (StandIn())
@@ -419,7 +419,7 @@ namespace CS8KSimpleRemote.Tests
                     App.Get<RadioButton>(form, "rbYTCSVSecondaryIndexSelected").Checked = true;
                     App.Get<LANVOVIK.ValueBox>(form, "vbYTCSVSecondaryIndex").Value = 99;
                     App.Click(form, "butSaveYTCSV_Click");
-                    Assert.Contains("Saving the YT data failed.", App.Log(form));
+                    Assert.Contains("There is no data.", App.Log(form));
                 });
             }
             Assert.False(File.Exists(Path.Combine(folder, "YT0000.CSV")));
