@@ -12,9 +12,9 @@ namespace Talvolia
 
     /// <summary>
     /// A console: the typed text is sent with Write (OnCmdSend) or Query (OnQuery, shown only with
-    /// RecvByRead), split into several commands at the Delimiter. Sent and received lines are kept
-    /// in the history below and, with SendLog and RecvLog, logged through OnPutLog with their
-    /// prefixes. An error text is logged and handed to OnError.
+    /// RecvByRead). Sent and received lines are kept in the history below and, with SendLog and
+    /// RecvLog, logged through OnPutLog with their prefixes. An error text is logged and handed to
+    /// OnError. Delimiter holds the line ending chosen by the owner; the owner's link adds it.
     /// </summary>
     public class SimpleReadWritePanel : UserControl
     {
@@ -78,29 +78,22 @@ namespace Talvolia
 
         private void Send(bool query)
         {
-            string[] delimiters = { "\r\n", "\n\r", "\r", "\n" };
-            string[] commands = Delimiter.Value == DELIM.NONE
-                ? new string[] { tbCommand.Text }
-                : tbCommand.Text.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
-            foreach (string command in commands)
+            string command = tbCommand.Text;
+            string response = string.Empty;
+            ReadWriteHandler handler = query ? OnQuery : OnCmdSend;
+            string error = handler == null ? string.Empty : handler(command, ref response);
+            AddLine(SendLog, SendLogPrefix, command);
+            if (!string.IsNullOrEmpty(error))
             {
-                string response = string.Empty;
-                ReadWriteHandler handler = query ? OnQuery : OnCmdSend;
-                string error = handler == null ? string.Empty : handler(command, ref response);
-                AddLine(SendLog, SendLogPrefix, command);
-                if (!string.IsNullOrEmpty(error))
+                AddLine(true, string.Empty, error);
+                if (OnError != null)
                 {
-                    AddLine(true, string.Empty, error);
-                    if (OnError != null)
-                    {
-                        OnError(error, ref response);
-                    }
-                    return;
+                    OnError(error, ref response);
                 }
-                if (query)
-                {
-                    AddLine(RecvLog, RecvLogPrefix, response);
-                }
+            }
+            else if (query)
+            {
+                AddLine(RecvLog, RecvLogPrefix, response);
             }
         }
 
