@@ -73,21 +73,21 @@ namespace ScopeStandIn
             this.On(":ACQ:CONS?", c => this.Node("NODE_ACQ.constant"));
             this.On(":ACQ:CONS", c => { this.SetNode("NODE_ACQ.constant", c.Args.ToUpperInvariant()); return null; });
 
-            this.On(":SCOP:TRAN?", c => this.ScreenImage(c.ArgList));
+            this.OnBlockReply(":SCOP:TRAN?", c => this.ScreenImage(c.ArgList));
 
             this.On(":WAVE:AVAI?", c => this.Standard() ? this.Secondaries.ToString(CultureInfo.InvariantCulture) : "0");
-            this.On(":WAVE:BIN:TRAN?", c => this.Standard() ? this.WaveformFile(c.ArgList) : this.Refuse());
+            this.OnBlockReply(":WAVE:BIN:TRAN?", c => this.Standard() ? this.WaveformFile(c.ArgList) : this.Refuse());
             this.OnBlock(":WAVE:BIN:TRAN", c => { this.LoadWaveform(c.Block); return null; });
-            this.On(":WAVE:XY:TRAN?", c => this.Standard() ? this.XyCsv(c.ArgList) : this.Refuse());
+            this.OnBlockReply(":WAVE:XY:TRAN?", c => this.Standard() ? this.XyCsv(c.ArgList) : this.Refuse());
             this.On(":WAVE:YT:COUN?", c => this.Standard() ? this.YtRecords(c.ArgList, true).Count.ToString(CultureInfo.InvariantCulture) : "0");
-            this.On(":WAVE:YT:TRAN?", c => this.Standard() ? this.YtCsv(c.ArgList) : this.Refuse());
+            this.OnBlockReply(":WAVE:YT:TRAN?", c => this.Standard() ? this.YtCsv(c.ArgList) : this.Refuse());
 
-            this.On(":CV:WAVE:BIN:TRAN?", c => this.Cv() ? this.CvFile() : this.Refuse());
+            this.OnBlockReply(":CV:WAVE:BIN:TRAN?", c => this.Cv() ? this.CvFile() : this.Refuse());
             this.OnBlock(":CV:WAVE:BIN:TRAN", c => { this.LoadCv(c.Block); return null; });
-            this.On(":CV:WAVE:REPO:TRAN?", c => this.Cv() ? this.CvReport(c.ArgList) : this.Refuse());
-            this.On(":CV:WAVE:CV:TRAN?", c => this.Cv() ? this.CvText(c.ArgList) : this.Refuse());
+            this.OnBlockReply(":CV:WAVE:REPO:TRAN?", c => this.Cv() ? this.CvReport(c.ArgList) : this.Refuse());
+            this.OnBlockReply(":CV:WAVE:CV:TRAN?", c => this.Cv() ? this.CvText(c.ArgList) : this.Refuse());
 
-            this.On(":TEMP:TRAN?", c => this.Template(c.Args));
+            this.OnBlockReply(":TEMP:TRAN?", c => this.Template(c.Args));
             this.OnBlock(":TEMP:TRAN", c => { this.LoadTemplate(c.Block); return null; });
 
             foreach (var slot in ReferenceSlots)
@@ -105,7 +105,7 @@ namespace ScopeStandIn
                     }
                     return null;
                 });
-                this.On(name + "?", c =>
+                this.OnBlockReply(name + "?", c =>
                 {
                     byte[] data;
                     return this.references.TryGetValue(name, out data) ? data : new byte[0];
@@ -114,7 +114,7 @@ namespace ScopeStandIn
 
             this.On(":FILE:LIST?", c => this.FileList(c.ArgList));
             this.On(":FILE:INFO?", c => this.FileInfo(c.ArgList));
-            this.On(":FILE:TRAN?", c => this.FileRead(c.ArgList));
+            this.OnBlockReply(":FILE:TRAN?", c => this.FileRead(c.ArgList));
             this.OnBlock(":FILE:TRAN", c => { this.FileWrite(c.ArgList, c.Block); return null; });
         }
 

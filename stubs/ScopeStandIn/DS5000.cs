@@ -40,7 +40,7 @@ namespace ScopeStandIn
             this.aSeries = model.EndsWith("A");
             this.Reset();
 
-            this.On("$$SET?", c => Encoding.ASCII.GetBytes(this.setup.Render()));
+            this.OnBlockReply("$$SET?", c => Encoding.ASCII.GetBytes(this.setup.Render()));
             this.OnBlock("$$SET", c =>
             {
                 if (c.Block == null || this.setup.Apply(Encoding.ASCII.GetString(c.Block)) == 0)
@@ -49,12 +49,12 @@ namespace ScopeStandIn
                 }
                 return null;
             });
-            this.On("$$WFM?", c => this.WaveformFile());
-            this.On("TSCRN?", c => this.ScreenImage(c.Args));
+            this.OnBlockReply("$$WFM?", c => this.WaveformFile());
+            this.OnBlockReply("TSCRN?", c => this.ScreenImage(c.Args));
 
             // The pass/fail mask: kept as it was sent, given back on the query.
             this.OnBlock("DMSK", c => { this.mask = c.Block ?? new byte[0]; return null; });
-            this.On("DMSK?", c => this.mask);
+            this.OnBlockReply("DMSK?", c => this.mask);
 
             // The waveform source and the number of points asked for; the query gives how many
             // points the source channel has to give (none while it is not displayed).

@@ -26,7 +26,7 @@ namespace ScopeStandIn
             this.On(":HARDCOPY", c => null);
             this.On(":MEASURE:CLEAR", c => null);
             this.On(":TRIGGER:STATUS?", c => this.running ? (this.Setting(":TRIGGER:" + this.Setting(":TRIGGER:MODE").ToUpperInvariant() + ":SWEEP").Equals("Auto", StringComparison.OrdinalIgnoreCase) ? "AUTO" : "RUN") : "STOP");
-            this.On(":WAVEFORM:DATA?", c => new LengthPrefixed { Data = this.Waveform(c.Args) });
+            this.OnBlockReply(":WAVEFORM:DATA?", c => new LengthPrefixed { Data = this.Waveform(c.Args) }, new LengthPrefixed { Data = new byte[0] });
             var measures = new Dictionary<string, Func<Measurement, double>>
             {
                 { "VPP", m => m.Max - m.Min }, { "VMAX", m => m.Max }, { "VMIN", m => m.Min },

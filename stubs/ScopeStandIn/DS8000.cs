@@ -94,7 +94,7 @@ namespace ScopeStandIn
             this.On("DTBORD", c => { this.highFirst = c.Args.ToUpperInvariant() != "L/H"; return null; });
             this.On("DTBORD?", c => this.highFirst ? "H/L" : "L/H");
             this.On("DTINF?", c => this.Information());
-            this.On("DTWAVE?", c => this.Samples());
+            this.OnBlockReply("DTWAVE?", c => this.Samples());
         }
 
         protected override void Reset()

@@ -27,6 +27,7 @@ namespace ScopeStandIn
 
         private readonly Dictionary<string, Func<Command, object>> handlers = new Dictionary<string, Func<Command, object>>();
         private readonly HashSet<string> blockCommands = new HashSet<string>();
+        private readonly Dictionary<string, object> emptyReplies = new Dictionary<string, object>();
         private readonly Dictionary<string, string> settings = new Dictionary<string, string>();
         private string lastHeader = string.Empty;
         private int esr;
@@ -96,6 +97,13 @@ namespace ScopeStandIn
             this.handlers[header.ToUpperInvariant()] = handler;
         }
 
+        /// <summary>Registers a query answered by a block; a refused argument gets an empty one.</summary>
+        protected void OnBlockReply(string header, Func<Command, object> handler, object empty = null)
+        {
+            this.On(header, handler);
+            this.emptyReplies[header.ToUpperInvariant()] = empty ?? new byte[0];
+        }
+
         /// <summary>Registers a command that is followed by a block.</summary>
         protected void OnBlock(string header, Func<Command, object> handler)
         {
@@ -155,9 +163,11 @@ namespace ScopeStandIn
                 }
                 catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
                 {
-                    // A malformed argument: the instrument flags it and, for a query, still answers.
-                    this.esr |= command.IsQuery ? QueryError : ExecutionError;
-                    reply = command.IsQuery ? string.Empty : null;
+                    // A malformed or refused argument: the instrument flags it and, for a query, still
+                    // answers, with an empty block where a block is due.
+                    object empty;
+                    this.esr |= ExecutionError;
+                    reply = !command.IsQuery ? null : this.emptyReplies.TryGetValue(command.Header + "?", out empty) ? empty : string.Empty;
                 }
                 if (reply != null)
                 {
