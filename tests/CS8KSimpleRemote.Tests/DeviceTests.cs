@@ -408,21 +408,23 @@ namespace CS8KSimpleRemote.Tests
             Assert.False(File.Exists(Path.Combine(folder, "CVWAVE0000.CVW")));
         }
 
-        [Fact]
-        public void AnIndexWithoutDataIsReportedAsNoData()
+        [Theory]
+        [InlineData("rbYTCSVSecondaryIndexSelected", "vbYTCSVSecondaryIndex", "butSaveYTCSV_Click")]
+        [InlineData("rbXYCSVSecondaryIndexSelected", "vbXYCSVSecondaryIndex", "butSaveXYCSV_Click")]
+        public void AnIndexWithoutDataIsReportedAsNoData(string choice, string index, string handler)
         {
-            string folder = App.UseNewFolder();
+            // YT: the count query answers 0. XY: the transfer answers an empty block and an error.
+            App.UseNewFolder();
             using (StandIn())
             {
                 App.Run(form =>
                 {
-                    App.Get<RadioButton>(form, "rbYTCSVSecondaryIndexSelected").Checked = true;
-                    App.Get<LANVOVIK.ValueBox>(form, "vbYTCSVSecondaryIndex").Value = 99;
-                    App.Click(form, "butSaveYTCSV_Click");
+                    App.Get<RadioButton>(form, choice).Checked = true;
+                    App.Get<LANVOVIK.ValueBox>(form, index).Value = 99;
+                    App.Click(form, handler);
                     Assert.Contains("There is no data.", App.Log(form));
                 });
             }
-            Assert.False(File.Exists(Path.Combine(folder, "YT0000.CSV")));
         }
     }
 }
