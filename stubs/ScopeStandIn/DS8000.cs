@@ -54,7 +54,6 @@ namespace ScopeStandIn
             this.On("MLEN?", c => this.memoryLength.ToString(CultureInfo.InvariantCulture));
             for (int n = 1; n <= channels; n++)
             {
-                var input = this.inputs[n - 1];
                 var prefix = string.Format("C{0}:", n);
                 int ch = n;
                 this.On(prefix + "VDIV", c => { this.inputs[ch - 1].VoltsPerDiv = Text.ParseNumber(c.Args); return null; });
@@ -95,7 +94,7 @@ namespace ScopeStandIn
             this.On("DTBORD", c => { this.highFirst = c.Args.ToUpperInvariant() != "L/H"; return null; });
             this.On("DTBORD?", c => this.highFirst ? "H/L" : "L/H");
             this.On("DTINF?", c => this.Information());
-            this.On("DTWAVE?", c => this.Samples());
+            this.OnBlockReply("DTWAVE?", c => this.Samples());
         }
 
         protected override void Reset()
