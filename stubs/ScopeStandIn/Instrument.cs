@@ -23,7 +23,7 @@ namespace ScopeStandIn
     internal abstract class Instrument
     {
         /// <summary>Event status register bits.</summary>
-        protected const int OperationComplete = 1, QueryError = 4, ExecutionError = 16, CommandError = 32;
+        protected const int OperationComplete = 1, QueryError = 4, ExecutionError = 16;
 
         private readonly Dictionary<string, Func<Command, object>> handlers = new Dictionary<string, Func<Command, object>>();
         private readonly HashSet<string> blockCommands = new HashSet<string>();
