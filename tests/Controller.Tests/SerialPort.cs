@@ -6,7 +6,7 @@ using System.Threading;
 namespace Controller.Tests
 {
     /// <summary>
-    /// A serial port to a TCP instrument: socat's pseudo-terminal at /tmp/lib-tty-port, gone on Dispose.
+    /// A serial port to a TCP instrument: socat's pseudo-terminal at /tmp/scope-tty-port, gone on Dispose.
     /// </summary>
     sealed class SerialPort : IDisposable
     {
@@ -14,7 +14,9 @@ namespace Controller.Tests
 
         public SerialPort(int port)
         {
-            Name = "/tmp/lib-tty-" + port;
+            Name = "/tmp/scope-tty-" + port;
+            // A link left by an earlier run with this port would be taken for socat's before socat makes its own.
+            File.Delete(Name);
             socat = Process.Start(new ProcessStartInfo("socat", $"pty,link={Name},raw,echo=0 tcp:127.0.0.1:{port}") { UseShellExecute = false });
             for (int i = 0; i < 50 && !File.Exists(Name); i++)
                 Thread.Sleep(100);
@@ -24,8 +26,10 @@ namespace Controller.Tests
 
         public void Dispose()
         {
+            // Kill is SIGKILL under Mono: socat can't remove its link itself.
             socat.Kill();
             socat.WaitForExit();
+            File.Delete(Name);
         }
     }
 }
