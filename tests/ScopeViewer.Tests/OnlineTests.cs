@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Controller;
+using Controller.Tests;
 using ScopeStandIn;
 using ScopeViewer.Properties;
 using Xunit;
@@ -274,33 +275,22 @@ namespace ScopeViewer.Tests
             using (var scope = new StandInServer(model, 0, "127.0.0.1"))
             {
                 scope.Start();
-                var name = "/tmp/viewer-tty-" + scope.Port;
-                using (var socat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("socat", "pty,link=" + name + ",raw,echo=0 tcp:127.0.0.1:" + scope.Port) { UseShellExecute = false }))
+                using (var port = new SerialPort(scope.Port))
                 {
-                    try
+                    var settings = Settings.Default;
+                    settings.Model = setting;
+                    settings.RemoteInterface = RemoteInterfaces.COM;
+                    settings.ComPortName = port.Name;
+                    settings.ComBaudRate = 9600;
+                    settings.ControlItems.Clear();
+                    Ui.WithMainForm(form =>
                     {
-                        for (int i = 0; i < 50 && !File.Exists(name); i++)
-                            Thread.Sleep(100);
-                        var settings = Settings.Default;
-                        settings.Model = setting;
-                        settings.RemoteInterface = RemoteInterfaces.COM;
-                        settings.ComPortName = name;
-                        settings.ComBaudRate = 9600;
-                        settings.ControlItems.Clear();
-                        Ui.WithMainForm(form =>
-                        {
-                            Connect(form);
-                            Assert.Equal("Online (" + name + ")", Ui.Field<ToolStripStatusLabel>(form, "onlineToolStripStatusLabel").Text);
-                            Ui.Call(form, "newToolStripButton_Click", null, None);
-                            dynamic setup = ((WaveformForm)form.MdiChildren.Single()).Setup;
-                            Assert.Equal(model, (string)setup.Model);
-                        });
-                    }
-                    finally
-                    {
-                        socat.Kill();
-                        socat.WaitForExit();
-                    }
+                        Connect(form);
+                        Assert.Equal("Online (" + port.Name + ")", Ui.Field<ToolStripStatusLabel>(form, "onlineToolStripStatusLabel").Text);
+                        Ui.Call(form, "newToolStripButton_Click", null, None);
+                        dynamic setup = ((WaveformForm)form.MdiChildren.Single()).Setup;
+                        Assert.Equal(model, (string)setup.Model);
+                    });
                 }
             }
         }
