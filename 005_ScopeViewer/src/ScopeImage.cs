@@ -189,6 +189,26 @@ namespace ScopeViewer
             return 0;
         }
 
+        /// <summary>
+        /// The drag of the cursor hit at e, kept within a surface of the given size and handed to
+        /// that cursor's setter, or null when no cursor is hit.
+        /// </summary>
+        internal static Action<Point> ActionCursor(Point e, Size size, int x1, int y1, int x2, int y2, Action<int> setX1, Action<int> setX2, Action<int> setY1, Action<int> setY2)
+        {
+            switch (HitCursor(e, x1, y1, x2, y2))
+            {
+                case 1:
+                    return (location) => { setX1((location.X - MarkerWidth).Clamp(0, size.Width)); };
+                case 2:
+                    return (location) => { setX2((location.X - MarkerWidth).Clamp(0, size.Width)); };
+                case 3:
+                    return (location) => { setY1(location.Y.Clamp(0, size.Height)); };
+                case 4:
+                    return (location) => { setY2(location.Y.Clamp(0, size.Height)); };
+            }
+            return null;
+        }
+
         internal static System.Windows.Forms.Cursor SetCursor(Point e, int x1, int y1, int x2, int y2)
         {
             switch (HitCursor(e, x1, y1, x2, y2))
