@@ -120,7 +120,7 @@ namespace MaskCreator
                             }
                         }
                     }
-                    catch (EndOfStreamException)
+                    catch (Exception e) when (e is EndOfStreamException || e is OverflowException)
                     {
                         points = null;
                         return false;

@@ -88,6 +88,14 @@ namespace MaskCreator.Tests
             Assert.Null(points);
         }
 
+        [Fact]
+        public void RecallRefusesAFileWhoseOutlineLengthReadsNegative()
+        {
+            var data = Enumerable.Repeat((byte)0xFF, 9000).ToArray();
+            Assert.False(Setup.Recall(data, out var points, out _));
+            Assert.Null(points);
+        }
+
         [Theory]
         [InlineData(@"/home/user/MASK_01-a.msk", true)]
         [InlineData(@"mask.MSK", true)]

@@ -81,5 +81,11 @@ namespace ScopeViewer.Tests
             try { Assert.Throws<InvalidOperationException>(() => new SetupDS5600(path)); }
             finally { File.Delete(path); }
         }
+
+        [Fact]
+        public void TheDS5400DocumentRefusesADS54xxAFile()
+        {
+            Assert.Throws<InvalidOperationException>(() => Open("DS-5402A", true, p => new SetupDS5400(p)));
+        }
     }
 }

@@ -335,7 +335,7 @@ namespace ScopeViewer.DS5400
         private decimal[] Rescale_a { get; set; }
         private decimal[] Rescale_b { get; set; }
 
-        static private readonly string RegexPattern = "(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-54)(?<Bandwidth>\\d)(?<Channels>\\d))";
+        static private readonly string RegexPattern = "(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-54)(?<Bandwidth>\\d)(?<Channels>\\d))\\b";
         static private readonly string s = "[END OF SETUP]";
         static private readonly string channelPattern = "\\[Channel(?<Channel>\\d)]";
         static private readonly string categoryPattern = "^\\[.*]$";
