@@ -93,6 +93,14 @@ namespace ScopeViewer
         }
 
         /// <summary>
+        /// The width is the one the panel gives (ItemWidth); only the height follows the rows.
+        /// </summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size proposedSize)
+        {
+            return new System.Drawing.Size(this.Width, base.GetPreferredSize(proposedSize).Height);
+        }
+
+        /// <summary>
         /// The null check is needed because the base constructor sets Size, raising this override
         /// before flowLayoutPanel exists.
         /// </summary>

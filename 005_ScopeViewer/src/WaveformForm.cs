@@ -386,8 +386,29 @@ namespace ScopeViewer
             // time stamp and the note.
             Panel panel = Settings.Default.ImageWithReadoutPanels ? this.panel1 : this.panel2;
             // The caller owns and must dispose the returned bitmap.
-            Bitmap bitmap = new Bitmap(panel.Width, panel.Height);
-            panel.DrawToBitmap(bitmap, new Rectangle(new Point(), panel.Size));
+            return DrawToBitmap(panel);
+        }
+
+        /// <summary>
+        /// Mono's Control.DrawToBitmap paints the control alone, so its children are painted over
+        /// it here, back to front, each cut to its parent's area.
+        /// </summary>
+        private static Bitmap DrawToBitmap(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(new Point(), control.Size));
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                for (int i = control.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control child = control.Controls[i];
+                    if (child.Visible && child.Width > 0 && child.Height > 0)
+                    {
+                        using (Bitmap image = DrawToBitmap(child))
+                            graphics.DrawImage(image, child.Location);
+                    }
+                }
+            }
             return bitmap;
         }
 

@@ -239,8 +239,13 @@ namespace ScopeViewer.Tests
 
                     Ui.AnswerFileDialog(png);
                     Ui.Call(form, "exportImageToolStripButton_Click", null, None);
-                    using (var image = Image.FromFile(png))
+                    using (var image = new Bitmap(png))
+                    {
                         Assert.Equal(Ui.Field<Panel>(document, "panel2").Size, image.Size);
+                        // The picture box's trace is in the image, in channel 1's colour.
+                        var yellow = Color.FromArgb(ArgbSetup.ChannelArgb4[0]).ToArgb();
+                        Assert.Contains(Enumerable.Range(0, image.Width), x => Enumerable.Range(0, image.Height).Any(y => image.GetPixel(x, y).ToArgb() == yellow));
+                    }
 
                     Ui.AnswerFileDialog(csv);
                     Ui.Call(form, "exportCsvToolStripButton_Click", null, None);

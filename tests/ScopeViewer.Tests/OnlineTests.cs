@@ -178,6 +178,37 @@ namespace ScopeViewer.Tests
         }
 
         [Fact]
+        public void EveryReadoutOfTheControlWindowCanBeScrolledTo()
+        {
+            using (StartScope("DS-5624A", Models.DS5600))
+            {
+                Ui.WithMainForm(form =>
+                {
+                    var control = Connect(form);
+                    Ui.Call(control, "showAddItemFormToolStripButton_Click", null, None);
+                    var properties = Ui.Field<PropertiesForm>(control, "propertiesForm");
+                    var tree = Ui.Field<TreeView>(properties.Panel, "treeView");
+                    foreach (var group in new[] { "Trigger", "Horizontal", "Acquisition", "Display", "System" })
+                    {
+                        tree.SelectedNode = tree.Nodes[0].Nodes[group];
+                        Ui.Call(properties, "addButton_Click", null, None);
+                    }
+                    properties.Close();
+                    Ui.Call(control, "refreshToolStripButton_Click", null, None);
+
+                    // Each value keeps the panel's item width, and the panel scrolls to the last
+                    // group's buttons.
+                    var container = Ui.Field<ReadoutContainerPanel>(Ui.Field<ReadoutPanel>(control, "readoutPanel"), "readoutContainerPanel");
+                    Assert.All(All(container).OfType<ReadoutItemEx>(), i => Assert.Equal(container.ItemWidth, i.Width));
+                    var stop = container.Controls.OfType<MethodButton>().Single(b => b.Name == "System,Stop");
+                    Assert.False(container.ClientRectangle.Contains(stop.Bounds));
+                    container.ScrollControlIntoView(stop);
+                    Assert.True(container.ClientRectangle.Contains(stop.Bounds));
+                });
+            }
+        }
+
+        [Fact]
         public void SaveAndOpenSetupGoThroughTheInstrument()
         {
             var path = Ui.TempFile(".set");
