@@ -39,6 +39,11 @@ namespace ScopeViewer
 		/// </summary>
 		private Size clientSize;
 		private Point location;
+		/// <summary>
+		/// Set when the user confirms Exit: the documents closed from then on are reopened at the
+		/// next start.
+		/// </summary>
+		private bool exiting;
 		
 		private System.Windows.Forms.Timer statusTimer;
 		private System.Windows.Forms.Timer refreshTimer;
@@ -402,6 +407,7 @@ namespace ScopeViewer
 				if (settings.SetupPaths == null)
 					settings.SetupPaths = new StringCollection();
 				settings.SetupPaths.Clear();
+				this.exiting = true;
 			} else {
 				e.Cancel = true;
 			}
@@ -682,8 +688,9 @@ namespace ScopeViewer
 						// A document closed by the user is forgotten. One closed by any other
 						// reason, such as the main window closing, has its saved path recorded so
 						// ScopeViewerForm_Load reopens it. Unsaved documents without an existing
-						// file are not recorded.
-						if (e.CloseReason != CloseReason.UserClosing && File.Exists(saveForm.Path)) {
+						// file are not recorded. Mono reports UserClosing to the children that the
+						// main window's closing closes, hence the exiting flag.
+						if ((e.CloseReason != CloseReason.UserClosing || this.exiting) && File.Exists(saveForm.Path)) {
 							Settings.Default.SetupPaths.Add(saveForm.Path);
 							Settings.Default.Save();
 						}

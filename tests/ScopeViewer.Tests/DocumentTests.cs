@@ -132,6 +132,39 @@ namespace ScopeViewer.Tests
         }
 
         [Fact]
+        public void DocumentsOpenAtExitAreReopenedAtTheNextStart()
+        {
+            Settings.Default.Model = Models.DS5600;
+            var wfm = WaveformFile("DS-5624A");
+            var kept = Ui.TempFile(".d56");
+            var closed = Ui.TempFile(".d56");
+            try
+            {
+                Ui.WithMainForm(form =>
+                {
+                    foreach (var path in new[] { kept, closed })
+                    {
+                        Import(form, wfm);
+                        Ui.AnswerFileDialog(path);
+                        Ui.Call(form, "saveToolStripButton_Click", Ui.Field<ToolStripMenuItem>(form, "saveAsToolStripMenuItem"), None);
+                    }
+                    // The user closes one document and exits with the other open.
+                    form.MdiChildren.Last().Close();
+                    Ui.AnswerMessageBox(DialogResult.Yes);
+                    Ui.Call(form, "exitToolStripMenuItem_Click", null, None);
+                });
+                Ui.WithMainForm(form =>
+                    Assert.Equal(new[] { Path.GetFileNameWithoutExtension(kept) }, form.MdiChildren.Select(f => f.Text)));
+            }
+            finally
+            {
+                Settings.Default.SetupPaths.Clear();
+                foreach (var f in new[] { wfm, kept, closed })
+                    File.Delete(f);
+            }
+        }
+
+        [Fact]
         public void ReadoutsAreDraggedFromThePropertiesPaneMovedAndRemoved()
         {
             Settings.Default.Model = Models.DS5600;
