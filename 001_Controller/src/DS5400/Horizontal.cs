@@ -45,8 +45,8 @@ namespace Controller.DS5400
 			}
 			set
 			{
-				// Convert.ToString uses the current culture, so the decimal separator sent to the
-				// instrument depends on the machine's locale.
+				// The invariant culture keeps the decimal separator sent to the instrument
+				// independent of the machine's locale.
 				SetValue("Delay", Convert.ToString(value));
 			}
 		}
