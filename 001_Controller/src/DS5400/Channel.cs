@@ -284,8 +284,8 @@ namespace Controller.DS5400
 			get
 			{
 				var value = DSO.GetDecimalValue(Category, "Rescale(b)");
-				// Uses Probe rather than ProbeValue, so under Auto the attenuation factor is 1.
-				value = value * Rescale_a * GetProbeAtten(Probe);
+				// Uses ProbeValue, so under Auto the attenuation comes from the detected probe.
+				value = value * Rescale_a * GetProbeAtten(ProbeValue);
 				if (Invert == ON_OFF.On)
 					value *= -1.0M;
 				return value;

@@ -213,9 +213,9 @@ namespace Controller.DS5400A
             get
             {
                 decimal decimalValue = DSO.GetDecimalValue(Category, "Rescale(b)");
-                // This uses Probe rather than ProbeValue, so with Auto_Setup the attenuation here
-                // is 1.
-                decimalValue = decimalValue * Rescale_a * GetProbeAtten(Probe);
+                // This uses ProbeValue, so with Auto_Setup the attenuation comes from the
+                // auto-detected probe.
+                decimalValue = decimalValue * Rescale_a * GetProbeAtten(ProbeValue);
                 if (Invert == ON_OFF.On)
                     decimalValue *= -1.0M;
                 return decimalValue;

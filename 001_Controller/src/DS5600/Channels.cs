@@ -124,6 +124,6 @@ namespace Controller.DS5600
         [Unit("V")]
         [Digit(3)]
         [DisplayName("Rescale b")]
-        public decimal Rescale_b { get { var value = DSO.GetDecimalValue(Category, "Rescale(b)"); value = value * Rescale_a * GetProbeAtten(Probe); if (Invert == ON_OFF.On) { value *= -1.0m; } return value; } set { SetValue("Rescale(b)", global::System.Convert.ToString(value)); } }
+        public decimal Rescale_b { get { var value = DSO.GetDecimalValue(Category, "Rescale(b)"); value = value * Rescale_a * GetProbeAtten(ProbeValue); if (Invert == ON_OFF.On) { value *= -1.0m; } return value; } set { SetValue("Rescale(b)", global::System.Convert.ToString(value)); } }
     }
 }
