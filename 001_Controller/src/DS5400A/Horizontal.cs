@@ -26,8 +26,8 @@ namespace Controller.DS5400A {
 		[Digit(5)]
 		public decimal Delay {
 			get { return DSO.GetDecimalValue(Category, "Delay"); }
-			// Convert.ToString uses the current culture, so the decimal separator in the sent
-			// command follows it.
+			// Convert.ToString uses the invariant culture, so the sent command always has a
+			// '.' decimal separator.
 			set { SetValue("Delay", Convert.ToString(value)); }
 		}
 		[Hidden]
