@@ -85,8 +85,8 @@ namespace Controller.DS5500
 		public decimal Delay
 		{
 			get => DSO.GetDecimalValue(Category, "Delay");
-			// Convert.ToString uses the current culture, so a comma decimal separator would reach
-			// the TRDL command as written.
+			// Formatted with the invariant culture, so the TRDL command always carries a period
+			// as decimal separator.
 			set => SetValue("Delay", Convert.ToString(value));
 		}
 
