@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Controller.DS5500
 {
@@ -18,7 +19,7 @@ namespace Controller.DS5500
 				if (value == ON_OFF.Off)
 					SetValue("Holdoff", 0.ToString());
 				else
-					SetValue("Holdoff", 0.000000200m.ToString());
+					SetValue("Holdoff", 0.000000200m.ToString(CultureInfo.InvariantCulture));
 			}
 		}
 		
@@ -28,7 +29,7 @@ namespace Controller.DS5500
 		public virtual decimal HoldoffTime
 		{
 			get { return DSO.GetDecimalValue(Category, "Holdoff"); }
-			set { SetValue("Holdoff", value.ToString()); }
+			set { SetValue("Holdoff", value.ToString(CultureInfo.InvariantCulture)); }
 		}
 	}
 }

@@ -88,7 +88,7 @@ namespace Controller.DS5600
         [Editable]
         [Unit("V")]
         [Digit(3)]
-        public decimal Volts { get { var value = DSO.GetDecimalValue(Category, "Volts/div"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Rescale == ON_OFF.On) { value *= Rescale_a; } } return value; } set { SetValue("Volts", global::System.Convert.ToString(value)); } }
+        public decimal Volts { get { var value = DSO.GetDecimalValue(Category, "Volts/div"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Rescale == ON_OFF.On) { value *= Rescale_a; } } return value; } set { SetValue("Volts", Convert.ToString(value)); } }
         [Editable]
         public Coupling Coupling { get { return EnumAttribute.Parse<Coupling>(DSO.GetString(Category, "Coupling")); } set { SetValue("Coupling", EnumAttribute.ToString(value)); } }
         [Editable]
@@ -107,7 +107,7 @@ namespace Controller.DS5600
         [Editable]
         [Unit("V")]
         [Digit(3)]
-        public decimal Offset { get { var value = DSO.GetDecimalValue(Category, "Offset"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Invert == ON_OFF.On) { value *= -1.0m; } if (Rescale == ON_OFF.On) { value = value * Rescale_a - Rescale_b; } } return value; } set { SetValue("Offset", global::System.Convert.ToString(value)); } }
+        public decimal Offset { get { var value = DSO.GetDecimalValue(Category, "Offset"); if (value != decimal.MinValue && value != decimal.MaxValue) { value = GetProbeAtten(ProbeValue) * value; if (Invert == ON_OFF.On) { value *= -1.0m; } if (Rescale == ON_OFF.On) { value = value * Rescale_a - Rescale_b; } } return value; } set { SetValue("Offset", Convert.ToString(value)); } }
         [Hidden]
         public decimal Offset_noInv { get { return GetOffset(Offset, Invert); } }
         /// <summary>
@@ -119,11 +119,11 @@ namespace Controller.DS5600
         [Editable]
         [Exponent(0.01, 1, -6, 3, 2)]
         [DisplayName("Rescale a")]
-        public decimal Rescale_a { get { return DSO.GetDecimalEValue(Category, "Rescale(a)"); } set { SetValue("Rescale(a)", global::System.Convert.ToString(value)); } }
+        public decimal Rescale_a { get { return DSO.GetDecimalEValue(Category, "Rescale(a)"); } set { SetValue("Rescale(a)", Convert.ToString(value)); } }
         [Editable]
         [Unit("V")]
         [Digit(3)]
         [DisplayName("Rescale b")]
-        public decimal Rescale_b { get { var value = DSO.GetDecimalValue(Category, "Rescale(b)"); value = value * Rescale_a * GetProbeAtten(ProbeValue); if (Invert == ON_OFF.On) { value *= -1.0m; } return value; } set { SetValue("Rescale(b)", global::System.Convert.ToString(value)); } }
+        public decimal Rescale_b { get { var value = DSO.GetDecimalValue(Category, "Rescale(b)"); value = value * Rescale_a * GetProbeAtten(ProbeValue); if (Invert == ON_OFF.On) { value *= -1.0m; } return value; } set { SetValue("Rescale(b)", Convert.ToString(value)); } }
     }
 }
