@@ -283,13 +283,13 @@ namespace Controller.RemoteInterfaces
                 throw new ArgumentOutOfRangeException();
             int readBytes = 0, totalBytes = 0;
 
-            do
+            while (totalBytes < length)
             {
                 readBytes = NetworkStream.Read(buffer, totalBytes, length - totalBytes);
                 if (readBytes == 0)
                     throw new IOException();
                 totalBytes += readBytes;
-            } while (totalBytes < length);
+            }
             return length;
         }
 
