@@ -58,7 +58,7 @@ namespace Controller
         {
             get
             {
-                return RemoteInterface.IsOpen;
+                return RemoteInterface != null && RemoteInterface.IsOpen;
             }
         }
 
