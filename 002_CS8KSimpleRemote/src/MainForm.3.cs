@@ -46,11 +46,11 @@ namespace CS8KSimpleRemote
                         String otherOptions = "";
                         if (this.TargetYTType.Value == CTW_YT.ALL)
                         {
-                            // Only the DC and GB boxes decide whether ALL is kept. If just SMU or
-                            // SE boxes are checked, the type falls to NONE and those tokens are
-                            // never sent.
+                            // Any checked channel box keeps ALL; with none checked, the type
+                            // falls to NONE.
                             if (this.cbDCVoltAll.Checked || this.cbDCCurrAll.Checked || 
-                                this.cbGBVoltAll.Checked || this.cbGBCurrAll.Checked)
+                                this.cbGBVoltAll.Checked || this.cbGBCurrAll.Checked ||
+                                this.cbSMUVoltAll.Checked || this.cbSMUCurrAll.Checked || this.cbSECurrAll.Checked)
                             {
                                 List<String> options = new List<String>();
                                 if (this.cbDCVoltAll.Checked) options.Add("DRAIN_V");
@@ -62,7 +62,7 @@ namespace CS8KSimpleRemote
                                 if (this.cbSECurrAll.Checked) options.Add("SE_I");
                                 // The leading comma joins the token list onto the type argument;
                                 // the list is never empty here because the guard above needs at
-                                // least one DC/GB box.
+                                // least one checked box.
                                 otherOptions = "," + String.Join(",", options.ToArray());
                             }
                             else
@@ -73,7 +73,7 @@ namespace CS8KSimpleRemote
                         SetTimeout(scopeCtrl, 240000, 240000);
                         // Builds the query from the selected type plus any per-channel tokens;
                         // with ALL and DC volt plus GB current checked this gives ":WAVE:BIN:TRAN?
-                        // ALL,DRAIN_V,GATE_I". With ALL and none of the DC/GB boxes checked, the
+                        // ALL,DRAIN_V,GATE_I". With ALL and none of the channel boxes checked, the
                         // type becomes NONE and no tokens are appended.
                         String qstr = String.Format(":WAVE:BIN:TRAN? {0}{1}", ytType, otherOptions);
                         CommThreadParams param = new CommThreadParams(scopeCtrl, qstr, null);
@@ -96,12 +96,14 @@ namespace CS8KSimpleRemote
                             {
                                 try
                                 {
-                                    // Only UnauthorizedAccessException is turned into ERR_FILE;
-                                    // any other IO exception leaves through the finally block,
-                                    // which still disconnects and re-enables the button.
+                                    // Access and IO errors while writing are turned into ERR_FILE.
                                     File.WriteAllBytes(waveformFilePath, recvData);
                                 }
                                 catch (UnauthorizedAccessException)
+                                {
+                                    commRsult = COMM_RESULT.ERR_FILE;
+                                }
+                                catch (IOException)
                                 {
                                     commRsult = COMM_RESULT.ERR_FILE;
                                 }

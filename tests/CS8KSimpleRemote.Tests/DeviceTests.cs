@@ -159,10 +159,18 @@ namespace CS8KSimpleRemote.Tests
                     Select(App.Get<FileListView>(form, "flvBinaryWaveform"), "WAVE0000.CTW");
                     App.Click(form, "butRecallWaveform_Click");
                     Assert.Contains("Waveform recalled.", App.Log(form));
+                    // ALL with only an SMU box checked keeps ALL and names that item.
+                    form.TargetYTType.Value = CTW_YT.ALL;
+                    foreach (string box in new[] { "cbDCVoltAll", "cbDCCurrAll", "cbGBVoltAll", "cbGBCurrAll", "cbSMUVoltAll" })
+                    {
+                        App.Get<CheckBox>(form, box).Checked = box == "cbSMUVoltAll";
+                    }
+                    App.Click(form, "butSaveWaveform_Click");
                 });
                 using (var direct = Direct())
                 {
                     Assert.Equal(WithoutDate(File.ReadAllBytes(Path.Combine(folder, "WAVE0000.CTW"))), WithoutDate(direct.SendQueryBytes(":WAVE:BIN:TRAN? NONE")));
+                    Assert.Equal(WithoutDate(File.ReadAllBytes(Path.Combine(folder, "WAVE0001.CTW"))), WithoutDate(direct.SendQueryBytes(":WAVE:BIN:TRAN? ALL,SMU_V")));
                 }
             }
         }
