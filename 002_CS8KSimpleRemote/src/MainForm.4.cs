@@ -327,6 +327,10 @@ namespace CS8KSimpleRemote
                                     {
                                         rslt = COMM_RESULT.ERR_FILE;
                                     }
+                                    catch (IOException)
+                                    {
+                                        rslt = COMM_RESULT.ERR_FILE;
+                                    }
 
                                     // The file number advances only after a successful write, so a
                                     // failed save reuses the same name next time.
@@ -784,6 +788,10 @@ namespace CS8KSimpleRemote
                                 {
                                     rslt = COMM_RESULT.ERR_FILE;
                                 }
+                                catch (IOException)
+                                {
+                                    rslt = COMM_RESULT.ERR_FILE;
+                                }
 
                                 if (rslt != COMM_RESULT.SUCCESS)
                                 {
@@ -940,6 +948,10 @@ namespace CS8KSimpleRemote
                                     File.WriteAllBytes(ouputPath, responseData);
                                 }
                                 catch (UnauthorizedAccessException)
+                                {
+                                    rslt = COMM_RESULT.ERR_FILE;
+                                }
+                                catch (IOException)
                                 {
                                     rslt = COMM_RESULT.ERR_FILE;
                                 }
