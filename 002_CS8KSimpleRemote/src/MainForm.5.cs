@@ -79,6 +79,10 @@ namespace CS8KSimpleRemote
                                 {
                                     rslt = COMM_RESULT.ERR_FILE;
                                 }
+                                catch (IOException)
+                                {
+                                    rslt = COMM_RESULT.ERR_FILE;
+                                }
 
                                 // Step the number only after a successful write, so a failed save
                                 // keeps the same name for the next try.
