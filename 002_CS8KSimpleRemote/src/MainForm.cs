@@ -703,8 +703,8 @@ namespace CS8KSimpleRemote
 
             Socket s = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
             IAsyncResult result = s.BeginConnect(ip, 5198, null, null);
-            // The wait is fixed at 500 ms and ignores the timeout parameter, so passing a
-            // different timeout changes nothing.
+            // The connect wait is fixed at 500 ms and ignores the timeout parameter, which
+            // applies only to the reply wait below.
             if (!result.AsyncWaitHandle.WaitOne(500))
             {
                 s.Close();
@@ -735,8 +735,18 @@ namespace CS8KSimpleRemote
             byte[] readbuf = new byte[1024];
             // Only a single Receive into a 1024-byte buffer is done. A reply longer than that, or
             // one split across packets, is parsed from whatever arrived first. If the device never
-            // answers, Receive blocks for the socket's default timeout.
-            int nbytes = s.Receive(readbuf);
+            // answers, Receive gives up after the timeout parameter and the probe returns false.
+            s.ReceiveTimeout = timeout;
+            int nbytes;
+            try
+            {
+                nbytes = s.Receive(readbuf);
+            }
+            catch (SocketException)
+            {
+                s.Close();
+                return false;
+            }
             string buf = Encoding.UTF8.GetString(readbuf, 0, nbytes).Trim();
 
             Regex reg = new Regex(RegexPatternTalvolia);
