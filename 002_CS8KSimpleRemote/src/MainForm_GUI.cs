@@ -85,15 +85,19 @@ namespace CS8KSimpleRemote
             if (!checkExcelExists())
             {
                 rbXYCSVExcel.Checked = false;
+                rbXYCSVCSV.Checked = true;
                 rbXYCSVExcel.Enabled = false;
                 
                 rbYTCSVExcel.Checked = false;
+                rbYTCSVCSV.Checked = true;
                 rbYTCSVExcel.Enabled = false;
 
                 rbCVCSVTextExcel.Checked = false;
+                rbCVCSVTextCSV.Checked = true;
                 rbCVCSVTextExcel.Enabled = false;
                 
                 rbCVCSVReportExcel.Checked = false;
+                rbCVCSVReportCSV.Checked = true;
                 rbCVCSVReportExcel.Enabled = false;
             }
             

@@ -151,6 +151,13 @@ namespace CS8KSimpleRemote.Tests
                 }
                 Assert.Equal(".CSV", App.Get<FileNamePanel>(form, "pnlXYCSVFilename").strExt);
             });
+            // An Excel choice kept from before falls back to CSV.
+            App.Settings["XYFormatCSV"] = false;
+            App.Run(form =>
+            {
+                Assert.True(App.Get<RadioButton>(form, "rbXYCSVCSV").Checked);
+                Assert.Equal(".CSV", App.Get<FileNamePanel>(form, "pnlXYCSVFilename").strExt);
+            });
         }
     }
 }
