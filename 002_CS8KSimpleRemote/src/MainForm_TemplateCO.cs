@@ -82,6 +82,10 @@ namespace CS8KSimpleRemote
 							{
 								rslt = COMM_RESULT.ERR_FILE;
 							}
+							catch (IOException)
+							{
+								rslt = COMM_RESULT.ERR_FILE;
+							}
 
 							if (rslt == COMM_RESULT.SUCCESS)
 							{
