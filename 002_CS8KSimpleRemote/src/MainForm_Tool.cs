@@ -166,6 +166,8 @@ namespace CS8KSimpleRemote {
 											string dstFilePath1 = useExcel ? Path.GetTempFileName() : dstFilePath;
 											try {
 												File.WriteAllBytes(dstFilePath1, data_array);
+											} catch (IOException) {
+												ret = COMM_RESULT.ERR_FILE;
 											} catch (UnauthorizedAccessException) {
 												ret = COMM_RESULT.ERR_FILE;
 											}
@@ -377,6 +379,8 @@ namespace CS8KSimpleRemote {
 											string dstFilePath1 = useExcel ? Path.GetTempFileName() : dstFilePath;
 											try {
 												File.WriteAllBytes(dstFilePath1, data_array);
+											} catch (IOException) {
+												ret = COMM_RESULT.ERR_FILE;
 											} catch (UnauthorizedAccessException) {
 												ret = COMM_RESULT.ERR_FILE;
 											}
@@ -514,6 +518,9 @@ namespace CS8KSimpleRemote {
 
             try {
                 File.WriteAllBytes(dstFilePath, param.data_array);
+            } catch (IOException) {
+                addMsg = dstFilePath;
+                comm_rslt = COMM_RESULT.ERR_FILE;
             } catch (UnauthorizedAccessException) {
                 addMsg = dstFilePath;
                 comm_rslt = COMM_RESULT.ERR_FILE;
