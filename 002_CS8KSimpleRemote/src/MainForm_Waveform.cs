@@ -98,8 +98,12 @@ namespace CS8KSimpleRemote
 								}
 								catch (System.UnauthorizedAccessException)
 								{
-									// Only access-denied errors are mapped here; any other
+									// Access-denied and I/O errors are mapped here; any other
 									// exception escapes, and the finally block still disconnects.
+									rslt = COMM_RESULT.ERR_FILE;
+								}
+								catch (IOException)
+								{
 									rslt = COMM_RESULT.ERR_FILE;
 								}
 
