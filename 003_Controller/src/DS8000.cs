@@ -411,7 +411,7 @@ namespace Controller
 
                 string suffix = m.Groups["suffix"].Value;
                 int exp = this.m_suffix[suffix];
-                decimal rtn = decimal.Parse(m.Groups["num"].Value, System.Globalization.NumberStyles.Float);
+                decimal rtn = decimal.Parse(m.Groups["num"].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                 // Powers of ten are applied one step at a time to keep decimal arithmetic exact.
                 // Below 1e-28 a value underflows to 0.
                 for (int i = 0; i < Math.Abs(exp); i++)
