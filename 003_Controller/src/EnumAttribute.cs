@@ -132,9 +132,8 @@ namespace Controller {
                 // Out-of-range or undeclared values fall back to the first entry instead of
                 // throwing.
                 var index = Array.IndexOf(Enum.GetValues(enumType), value);
-                // The text returned is taken from the parse table, not the toString table, so both
-                // must agree for round trips.
-                var toStringTable = attribute.parseTable;
+                // The text returned is taken from the toString table.
+                var toStringTable = attribute.toStringTable;
                 if (index < 0 || index >= toStringTable.Length) {
                     index = 0;
                 }
@@ -162,9 +161,9 @@ namespace Controller {
                 return (T)Enum.GetValues(typeof(T)).GetValue(0);
             }
             if (attribute != null && attribute.parseTable != null) {
-                // Matching is case-insensitive and uses the toString table, while the guard above
-                // checks the parse table; unknown text maps to the first value.
-                index = Array.FindIndex(attribute.toStringTable, name => text.Equals(name, StringComparison.CurrentCultureIgnoreCase));
+                // Matching is case-insensitive and uses the parse table; unknown text maps to the
+                // first value.
+                index = Array.FindIndex(attribute.parseTable, name => text.Equals(name, StringComparison.CurrentCultureIgnoreCase));
                 if (index < 0) {
                     index = 0;
                 }
