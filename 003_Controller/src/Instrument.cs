@@ -75,15 +75,19 @@ namespace Controller
             // Subscribes to Closed so a dropped link is relayed through RemoteInterfaceClosed.
             private set
             {
-                this.remoteInterface = value;
                 if (value != null)
                 {
+                    this.remoteInterface = value;
                     this.remoteInterface.Closed += this.OnRemoteInterfaceClosed;
                 }
                 else
                 {
-                    // Here value is null, so this dereferences the null field.
-                    this.remoteInterface.Closed -= this.OnRemoteInterfaceClosed;
+                    // Here value is null, so unsubscribe from the previous interface before clearing it.
+                    if (this.remoteInterface != null)
+                    {
+                        this.remoteInterface.Closed -= this.OnRemoteInterfaceClosed;
+                    }
+                    this.remoteInterface = value;
                 }
             }
         }
