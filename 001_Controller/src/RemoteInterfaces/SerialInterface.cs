@@ -251,6 +251,8 @@ namespace Controller.RemoteInterfaces
                     int length = 0;
                     if (match.Success)
                         int.TryParse(match.Groups["Length"].Value, out length);
+                    else
+                        return null;
 
                     outBuffer = new byte[length];
                     Read(outBuffer, length);

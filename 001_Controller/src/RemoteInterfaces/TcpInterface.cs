@@ -197,6 +197,8 @@ namespace Controller.RemoteInterfaces
                     int length = 0;
                     if (match.Success)
                         int.TryParse(match.Groups["Length"].Value, out length);
+                    else
+                        return null;
 
                     var buffer = new byte[length];
                     Read(buffer, length);

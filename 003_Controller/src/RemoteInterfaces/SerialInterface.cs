@@ -242,6 +242,10 @@ namespace Controller.RemoteInterfaces
                     {
                         int.TryParse(m.Groups["Length"].Value, out length);
                     }
+                    else
+                    {
+                        return null;
+                    }
 
                     // 波形データ読み取り
                     // バッファを初期化

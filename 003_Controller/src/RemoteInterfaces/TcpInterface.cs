@@ -209,7 +209,7 @@ namespace Controller.RemoteInterfaces
                     Read(data, data.Length);
                     string temp = this.Encoding.GetString(data);
                     // Takes "#8" or "#9" followed by that many length digits. Any other header
-                    // gives an empty array with no payload read.
+                    // gives null with no payload read.
                     Match m = Regex.Match(temp, @"#(?<Digits>[89])");
 
                     int length = 0;
@@ -222,6 +222,10 @@ namespace Controller.RemoteInterfaces
                             {
                                 return null;
                             }
+                    }
+                    else
+                    {
+                        return null;
                     }
                     
                     byte[] buffer = new byte[length];
