@@ -55,6 +55,9 @@ namespace Controller.Tests
                     Assert.StartsWith("TALVOLIA,DS-5304,", controller.SendQuery("*IDN?"));
                     Assert.Equal(4, controller.GetWaveform().GetLength(0));
                     Assert.True(controller.Disconnect());
+                    // 115200 baud, and a parity without data and stop bits.
+                    Assert.True(controller.Connect("COM," + port.Name + ",115200,NONE", 3000));
+                    Assert.True(controller.Disconnect());
                 }
             }
         }

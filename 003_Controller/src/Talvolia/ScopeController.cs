@@ -89,9 +89,9 @@ namespace Talvolia {
             // can match, so reading "PORT" always refers to the branch that succeeded.
             var tcpOpt = @"(?<TCP>TCP,(?<IP>\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3})(,(?<PORT>\d{1,5})(,(?<ENCODE>[^, ]+))?)?)";
             var usbOpt = @"(?<USB>USB(,(?<SERIAL>[^,]+))?)";
-            // Baud is limited to 300 through 38400, and parity, data bits and stop bits may only
-            // be given together as one block.
-            var comOpt = @"(?<COM>COM,(?<PORT>[^,]+)(,(?<BAUD>(3|6|12|24|48|96|192|384)00)(,(?<PARITY>(NONE|EVEN|ODD)),(?<DATABITS>7|8),(?<STOP>1|2))?)?)";
+            // Baud is limited to 300 through 38400 or 115200, and parity, data bits and stop bits
+            // may each be left off from the end.
+            var comOpt = @"(?<COM>COM,(?<PORT>[^,]+)(,(?<BAUD>(3|6|12|24|48|96|192|384|1152)00)(,(?<PARITY>(NONE|EVEN|ODD))(,(?<DATABITS>7|8)(,(?<STOP>1|2))?)?)?)?)";
             // Anchored at both ends and case-insensitive, so "tcp,..." matches but trailing text
             // makes the whole parameter invalid.
             var regex = new Regex(string.Format("^({0}|{1}|{2})$", tcpOpt, usbOpt, comOpt), RegexOptions.IgnoreCase);
