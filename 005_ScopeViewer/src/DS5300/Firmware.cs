@@ -934,7 +934,7 @@ namespace ScopeViewer.DS5300
             GetStartAddressAndTime(out int begin, out int end, out long time);
             long tim10_width = tim10 / canvasSize.Width;
 
-            while ((index + begin) * ratio < (index + end) * ratio)
+            while ((index + begin) * ratio <= end * ratio && (index + begin + 1) * ratio <= data.Length)
             {
                 int h = (int)((-Left + time) / tim10_width);
 

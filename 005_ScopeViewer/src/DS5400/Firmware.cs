@@ -1088,10 +1088,9 @@ namespace ScopeViewer.DS5400
             // canvas width, e.g. 1 ms/div gives 10 ms / 500 = 20 µs per pixel.
             long dot_time = this.tim10 / this.canvasSize.Width;
             long time_stamp = start_time;
-            // The interval factor is the same on both sides, so this reduces to index + start_addr
-            // < index + end_addr, which is true for every index whenever start_addr < end_addr;
-            // the loop therefore ends through the Right check, not this condition.
-            while ((index + start_addr) * interval < (index + end_addr) * interval)
+            // The loop stops at end_addr or at the end of the sample buffer, whichever comes first,
+            // unless the Right check below ends it sooner.
+            while (index + start_addr <= end_addr && (index + start_addr + 1) * interval <= data.Length)
             {
                 // X is measured from the left screen edge, so -Left shifts time_stamp into the
                 // range 0..width; a sample at time Left lands on x = 0.
