@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Globalization;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System;
@@ -135,13 +136,13 @@ namespace ScopeViewer
 			{
 				for (int index = 0; index < WaveformLength; index++)
 				{
-					builder.AppendFormat("{0}", left);
+					builder.AppendFormat(CultureInfo.InvariantCulture, "{0}", left);
 					foreach (var element in voltages)
 					{
 						if (element != null)
 						{
 							builder.Append(Comma);
-							builder.AppendFormat("{0}", element[index]);
+							builder.AppendFormat(CultureInfo.InvariantCulture, "{0}", element[index]);
 						}
 					}
 					// The time accumulates in decimal, so adding the step 600 times does not drift

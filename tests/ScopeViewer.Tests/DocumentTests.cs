@@ -280,8 +280,12 @@ namespace ScopeViewer.Tests
                         Assert.Contains(Enumerable.Range(0, image.Width), x => Enumerable.Range(0, image.Height).Any(y => image.GetPixel(x, y).ToArgb() == yellow));
                     }
 
+                    // Under a locale with a decimal comma too, the samples keep their '.'.
+                    var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
                     Ui.AnswerFileDialog(csv);
                     Ui.Call(form, "exportCsvToolStripButton_Click", null, None);
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
                     // Without a header the file starts with the samples, one row a point.
                     var first = File.ReadLines(csv).First();
                     Assert.Equal(4, first.Split(',').Length);

@@ -4,6 +4,7 @@ namespace ScopeViewer.DS5300
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Net;
     using System.Runtime.InteropServices;
@@ -579,9 +580,9 @@ namespace ScopeViewer.DS5300
             {
                 sb.Append($"ModelName{sep}{model}\n");
                 sb.Append($"Acquisition Time{sep}{CreateDateTime()}\n");
-                sb.Append($"Time/div(second){sep}{tim / atto}\n");
-                sb.Append($"Delay(second){sep}{delay / atto}\n");
-                sb.Append($"Delta(second){sep}{spclk / atto}\n");
+                sb.Append(FormattableString.Invariant($"Time/div(second){sep}{tim / atto}\n"));
+                sb.Append(FormattableString.Invariant($"Delay(second){sep}{delay / atto}\n"));
+                sb.Append(FormattableString.Invariant($"Delta(second){sep}{spclk / atto}\n"));
 
                 var infType = "Acquisition Mode";
                 var infValue = string.Empty;
@@ -639,7 +640,7 @@ namespace ScopeViewer.DS5300
                 {
                     if (c != null)
                     {
-                        sb.Append($"{c.CH} {infType}{sep}{c.vdiv}\n");
+                        sb.Append(FormattableString.Invariant($"{c.CH} {infType}{sep}{c.vdiv}\n"));
                     }
                 }
 
@@ -648,7 +649,7 @@ namespace ScopeViewer.DS5300
                 {
                     if (c != null)
                     {
-                        sb.Append($"{c.CH} {infType}{sep}{c.offset}\n");
+                        sb.Append(FormattableString.Invariant($"{c.CH} {infType}{sep}{c.offset}\n"));
                     }
                 }
 
@@ -688,7 +689,7 @@ namespace ScopeViewer.DS5300
                         // プローブ倍率
                         value *= probe[j];
 
-                        sb.Append(value);
+                        sb.Append(value.ToString(CultureInfo.InvariantCulture));
                     }
                     if (j != 3)
                         sb.Append(sep);

@@ -3,6 +3,7 @@ using Controller.DS5400;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -675,9 +676,9 @@ namespace ScopeViewer.DS5400
             {
                 sb.Append(string.Format("ModelName{0}{1}\n", s, model));
                 sb.Append(string.Format("Acquisition Time{0}{1}\n", s, CreateDateTime()));
-                sb.Append(string.Format("Time/div(second){0}{1}\n", s, (decimal)tim / atto));
-                sb.Append(string.Format("Delay(second){0}{1}\n", s, (decimal)delay / atto));
-                sb.Append(string.Format("Delta(second){0}{1}\n", s, (decimal)spclk / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", s, (decimal)tim / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", s, (decimal)delay / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", s, (decimal)spclk / atto));
                 string name = "Acquisition Mode";
                 string value = string.Empty;
                 // The checks run in order, so a capture with several mode bits is labelled by the
@@ -730,13 +731,13 @@ namespace ScopeViewer.DS5400
                 foreach (var info in ch_info)
                 {
                     if (info == null) { continue; }
-                    sb.Append(string.Format("{0} {1}{2}{3}\n", info.CH, name, s, info.vdiv));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", info.CH, name, s, info.vdiv));
                 }
                 name = "Offset";
                 foreach (var info in ch_info)
                 {
                     if (info == null) { continue; }
-                    sb.Append(string.Format("{0} {1}{2}{3}\n", info.CH, name, s, info.offset));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", info.CH, name, s, info.offset));
                 }
                 sb.Append(string.Format("Points{0}{1}\n", s, memLength));
                 if (numChannels == 2)
@@ -772,7 +773,7 @@ namespace ScopeViewer.DS5400
                             value = (value + Rescale_b[ch]) * Rescale_a[ch];
                         }
                         value *= probe[ch];
-                        sb.Append(value);
+                        sb.Append(value.ToString(CultureInfo.InvariantCulture));
                     }
                     if (ch != 3)
                     {

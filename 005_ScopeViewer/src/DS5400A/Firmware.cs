@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -319,9 +320,9 @@ namespace ScopeViewer.DS5400A
             {
                 sb.Append(string.Format("ModelName{0}{1}\n", separator, model));
                 sb.Append(string.Format("Acquisition Time{0}{1}\n", separator, CreateDateTime()));
-                sb.Append(string.Format("Time/div(second){0}{1}\n", separator, ((decimal)tim) / atto));
-                sb.Append(string.Format("Delay(second){0}{1}\n", separator, ((decimal)delay) / atto));
-                sb.Append(string.Format("Delta(second){0}{1}\n", separator, ((decimal)spclk) / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", separator, ((decimal)tim) / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", separator, ((decimal)delay) / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", separator, ((decimal)spclk) / atto));
 
                 var head = "Acquisition Mode";
                 var data = string.Empty;
@@ -366,14 +367,14 @@ namespace ScopeViewer.DS5400A
                 foreach (var c in ch)
                 {
                     if (c == null) continue;
-                    sb.Append(string.Format("{0} {1}{2}{3}\n", c.CH, head, separator, c.vdiv));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", c.CH, head, separator, c.vdiv));
                 }
                 head = "Offset";
                 data = string.Empty;
                 foreach (var c in ch)
                 {
                     if (c == null) continue;
-                    sb.Append(string.Format("{0} {1}{2}{3}\n", c.CH, head, separator, c.offset));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", c.CH, head, separator, c.offset));
                 }
                 sb.Append(string.Format("Points{0}{1}\n", separator, mleng));
                 if (numChannels == 2) sb.Append(string.Format("Ch1 {0}Ch2 {0}\n", separator));
@@ -398,7 +399,7 @@ namespace ScopeViewer.DS5400A
                         if (Rescale[c] == ON_OFF.On)
                             y = (y + Rescale_b[c]) * Rescale_a[c];
                         y *= probe[c];
-                        sb.Append(y);
+                        sb.Append(y.ToString(CultureInfo.InvariantCulture));
                     }
                     if (c != 3) sb.Append(separator);
                 }
@@ -622,7 +623,7 @@ namespace ScopeViewer.DS5400A
             GetStartAddressAndTime(out start_addr, out end_addr, out start_time);
             int x, y;
             var sPeriod = tim10 / canvasSize.Width;
-            for (var ts = start_time; (cp + start_addr) * bpv < (cp + end_addr) * bpv;)
+            for (var ts = start_time; (cp + start_addr) * bpv <= end_addr * bpv && (cp + start_addr + 1) * bpv <= data.Length;)
             {
                 x = (int)((-Left + ts) / sPeriod);
                 y = invert ? canvasSize.Height - s8Pixel(data, (cp + start_addr) * bpv) : s8Pixel(data, (cp + start_addr) * bpv);

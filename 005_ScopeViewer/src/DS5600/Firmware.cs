@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -535,9 +536,9 @@ namespace ScopeViewer.DS5600
             {
                 str.Append(string.Format("ModelName{0}{1}\n", seperator, model));
                 str.Append(string.Format("Acquisition Time{0}{1}\n", seperator, CreateDateTime()));
-                str.Append(string.Format("Time/div(second){0}{1}\n", seperator, ((decimal)tim / atto)));
-                str.Append(string.Format("Delay(second){0}{1}\n", seperator, ((decimal)delay / atto)));
-                str.Append(string.Format("Delta(second){0}{1}\n", seperator, (decimal)spclk / atto));
+                str.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", seperator, ((decimal)tim / atto)));
+                str.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", seperator, ((decimal)delay / atto)));
+                str.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", seperator, (decimal)spclk / atto));
 
                 string item = "Acquisition Mode";
                 string val = string.Empty;
@@ -586,7 +587,7 @@ namespace ScopeViewer.DS5600
                     if(ch == null)
                         continue;
 
-                    str.Append(string.Format("{0} {1}{2}{3}\n", ch.CH, item, seperator, ch.vdiv));
+                    str.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", ch.CH, item, seperator, ch.vdiv));
                 }
 
                 item = "Offset";
@@ -595,7 +596,7 @@ namespace ScopeViewer.DS5600
                     if(ch == null)
                         continue;
 
-                    str.Append(string.Format("{0} {1}{2}{3}\n", ch.CH, item, seperator, ch.offset));
+                    str.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", ch.CH, item, seperator, ch.offset));
                 }
 
                 str.Append(string.Format("Points{0}{1}\n", seperator, recordCount));
@@ -638,7 +639,7 @@ namespace ScopeViewer.DS5600
 
                             temperature = temperature * probe[m];
 
-                            str.Append(temperature);
+                            str.Append(temperature.ToString(CultureInfo.InvariantCulture));
                         }
                     }
 
