@@ -5,6 +5,7 @@ using Controller.DS5500;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -798,7 +799,7 @@ internal class Firmware
 
         var nowTime = start_time;
 
-        while ((count + start) * step < (count + end) * step)
+        while ((count + start) * step <= end * step && (count + start + 1) * step <= data.Length)
         {
             var x = (int)((-Left + nowTime) / samplingTime);
             int y;
@@ -909,9 +910,9 @@ internal class Firmware
         {
             sb.Append($"ModelName{delimiter}{model}\n");
             sb.Append($"Acquisition Time{delimiter}{CreateDateTime()}\n");
-            sb.Append($"Time/div(second){delimiter}{tim / atto}\n");
-            sb.Append($"Delay(second){delimiter}{delay / atto}\n");
-            sb.Append($"Delta(second){delimiter}{spclk / atto}\n");
+            sb.Append(FormattableString.Invariant($"Time/div(second){delimiter}{tim / atto}\n"));
+            sb.Append(FormattableString.Invariant($"Delay(second){delimiter}{delay / atto}\n"));
+            sb.Append(FormattableString.Invariant($"Delta(second){delimiter}{spclk / atto}\n"));
 
             var s = "Acquisition Mode";
             var method = string.Empty;
@@ -963,7 +964,7 @@ internal class Firmware
             {
                 if (chInfo is not null)
                 {
-                    sb.Append($"{chInfo.CH} {s}{delimiter}{chInfo.vdiv}\n");
+                    sb.Append(FormattableString.Invariant($"{chInfo.CH} {s}{delimiter}{chInfo.vdiv}\n"));
                 }
             }
 
@@ -972,7 +973,7 @@ internal class Firmware
             {
                 if (chInfo is not null)
                 {
-                    sb.Append($"{chInfo.CH} {s}{delimiter}{chInfo.offset}\n");
+                    sb.Append(FormattableString.Invariant($"{chInfo.CH} {s}{delimiter}{chInfo.offset}\n"));
                 }
             }
 
@@ -1010,7 +1011,7 @@ internal class Firmware
                         v = (v + Rescale_b[j]) * Rescale_a[j];
                     }
                     v *= probe[j];
-                    sb.Append(v);
+                    sb.Append(v.ToString(CultureInfo.InvariantCulture));
                 }
                 if (j != 3)
                 {
