@@ -883,7 +883,7 @@ namespace ScopeViewer.DS5600
             GetStartAddressAndTime(out start, out end, out time);
             var resolution = (tim * 10 / canvasSize.Width);
             long org_bg = time;
-            while (((offset + start) * address_coeff) < ((offset + end) * address_coeff))
+            while ((offset + start) <= end && ((offset + start + 1) * address_coeff) <= data.Length)
             {
                 int x = (int)((-this.Left + org_bg) / resolution);
                 int y;
