@@ -67,7 +67,7 @@ namespace ScopeViewer
                     controlList.Add(item);
 
                     Object tgobj2 = pinfos[i].GetValue(tgobj, null);
-                    PropertyInfo[] pinfos2 = GetProperties(tgobj2);
+                    PropertyInfo[] pinfos2 = (tgobj2 == null) ? new PropertyInfo[] { } : GetProperties(tgobj2);
                     // Only leaf Level1 rows and Level2 rows forward refresh and status events; a
                     // Level1 row with children gets no subscriptions.
                     if (pinfos2.Length == 0) {
