@@ -147,7 +147,7 @@ namespace ScopeViewer
         public void RemoveAll()
         {
             System.Windows.Forms.Control.ControlCollection ctrlCollection = this.readoutContainerPanel.Controls;
-            for (int i = 0; i < ctrlCollection.Count; i++) {
+            for (int i = ctrlCollection.Count - 1; i >= 0; i--) {
                 Control ctrl = ctrlCollection[i];
                 // Only group panels are removed; method buttons stay.
                 if (ctrl is ReadoutGroupPanel) {
