@@ -111,16 +111,16 @@ namespace ScopeViewer
 			var builder = new StringBuilder();
 			var timebase = this.Timebase;
 
-			// The header checks Display on its own and does not read the null slots in 'voltages'.
+			// The header follows the null slots in 'voltages', so it matches the row columns.
 			if (Properties.Settings.Default.CsvWithHeader == true)
 			{
 				builder.Append(@"Timebase");
-				if (this.Channels.Channel1.Display == Controller.DS5100A.ON_OFF.OFF)
+				if (voltages[0] != null)
 				{
 					builder.Append(Comma);
 					builder.Append(@"Channel1");
 				}
-				if (this.Channels.Channel2.Display == Controller.DS5100A.ON_OFF.OFF)
+				if (voltages[1] != null)
 				{
 					builder.Append(Comma);
 					builder.Append(@"Channel2");
@@ -157,6 +157,12 @@ namespace ScopeViewer
 				File.WriteAllText(path, builder.ToString());
 			}
 			catch (IOException)
+			{
+				text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
+				icon = MessageBoxIcon.Error;
+				return false;
+			}
+			catch (UnauthorizedAccessException)
 			{
 				text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
 				icon = MessageBoxIcon.Error;

@@ -175,6 +175,12 @@ namespace ScopeViewer
         icon = MessageBoxIcon.Error;
         return false;
       }
+      catch (UnauthorizedAccessException)
+      {
+        text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
+        icon = MessageBoxIcon.Error;
+        return false;
+      }
 
       text = string.Empty;
       icon = MessageBoxIcon.None;
