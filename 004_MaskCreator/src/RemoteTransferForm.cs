@@ -101,19 +101,19 @@ namespace MaskCreator
             this.progressBar.Visible = true;
             // Connect receives "USB" or "TCP,<host>". Any other interface setting leaves the
             // string empty.
-            string dribInterface = string.Empty;
+            string connectParameter = string.Empty;
             switch (setting.RemoteInterface)
             {
                 case RemoteInterfaces.USB:
-                    dribInterface = "USB";
+                    connectParameter = "USB";
                     break;
                 case RemoteInterfaces.TCP:
-                    dribInterface = string.Format("TCP,{0}", setting.TcpHost);
+                    connectParameter = string.Format("TCP,{0}", setting.TcpHost);
                     break;
                 default:
                     break;
             }
-            var transferInfo = new TransferInfo(setting.TrasferFromDso, dribInterface);
+            var transferInfo = new TransferInfo(setting.TrasferFromDso, connectParameter);
             transferInfo.MaskAreas = this.MaskAreas;
             this.backgroundWorker.RunWorkerAsync(transferInfo);
         }
@@ -233,7 +233,6 @@ namespace MaskCreator
 
             if (transferInfo.FromDso)
             {
-                int n = 0;
                 this.backgroundWorker.ReportProgress(80, ProgressMessages.REMOTE_STATUS_TRANSFERING);
                 var bytes = controller.SendQueryBytes("DMSK?");
                 // A null response counts as a communication error.
@@ -248,7 +247,7 @@ namespace MaskCreator
                 }
 
                 Point[][] points;
-                result = Setup.Recall(bytes, out points, out n);
+                result = Setup.Recall(bytes, out points, out _);
                 // Checked after decoding, so even a successful read is discarded once cancel is
                 // requested.
                 if (this.backgroundWorker.CancellationPending)
