@@ -46,7 +46,7 @@ namespace ScopeStandIn
             {
                 for (int k = 0; k <= 10; k++)
                 {
-                    long decade = (long)Math.Round(1e15 / Math.Pow(10, k));
+                    long decade = (long)Math.Round(Femto / Math.Pow(10, k));
                     table.AddRange(new[] { decade, decade / 2, decade * 2 / 5, decade / 5 });
                 }
                 table.Add(10000);

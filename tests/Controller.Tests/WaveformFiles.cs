@@ -13,24 +13,24 @@ namespace Controller.Tests
     {
         public static byte[] Build(string model)
         {
-            var ds5600 = model.StartsWith("DS-56") || model.EndsWith("A");
+            var newLayout = model.StartsWith("DS-56") || model.EndsWith("A");
             var text = "ModelName = TALVOLIA " + model + "\n[Channel1]\nProbe = 10:1\nDisplay = On\nRescale = On\n"
                 + "Rescale(a) = +2.000e+0\nRescale(b) = +500mV\n[Channel2]\nProbe = Auto\nAuto Probe = 1:1\nDisplay = Off\n"
                 + "[Channel3]\nDisplay = On\nProbe = 1:1\nAuto Probe = 5:1\n[Trigger]\nHoldoff = Off\n[END OF SETUP]";
-            var timeBase = ds5600 ? 60 : 56;
-            var header = new byte[timeBase + 32];
+            var channelBase = newLayout ? 60 : 56;
+            var header = new byte[channelBase + 32];
             Put(header, 28, 10);                                // mleng
             Put(header, 32, 16);                                // BankSize
-            header[ds5600 ? 49 : 45] = 1;                       // wvinf: normal
-            header[ds5600 ? 50 : 48] = 23;                      // tim: 1 us/div
-            header[ds5600 ? 51 : 49] = (byte)(ds5600 ? 30 : 24);// spclk: 1 us
-            Put(header, timeBase, 3200);                        // CH1 offset: 1 div
-            header[timeBase + 4] = 3;                           // 1 V/div
-            header[timeBase + 5] = 1;
-            header[timeBase + 8 + 4] = 3;
-            header[timeBase + 8 + 5] = 1;
-            header[timeBase + 16 + 4] = 3;
-            header[timeBase + 16 + 5] = 1;
+            header[newLayout ? 49 : 45] = 1;                       // wvinf: normal
+            header[newLayout ? 50 : 48] = 23;                      // tim: 1 us/div
+            header[newLayout ? 51 : 49] = (byte)(newLayout ? 30 : 24);// spclk: 1 us
+            Put(header, channelBase, 3200);                        // CH1 offset: 1 div
+            header[channelBase + 4] = 3;                           // 1 V/div
+            header[channelBase + 5] = 1;
+            header[channelBase + 8 + 4] = 3;
+            header[channelBase + 8 + 5] = 1;
+            header[channelBase + 16 + 4] = 3;
+            header[channelBase + 16 + 5] = 1;
             var stream = new MemoryStream();
             stream.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
             stream.WriteByte(0);
