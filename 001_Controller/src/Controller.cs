@@ -266,9 +266,9 @@ namespace Controller
         /// <summary>
         /// Does nothing when called with false. Close runs only while the link reports it is open.
         /// </summary>
-        protected void Dispose(bool disposed)
+        protected void Dispose(bool disposing)
         {
-            if (disposed)
+            if (disposing)
             {
                 if (DSO.RemoteInterface != null && DSO.RemoteInterface.IsOpen)
                 {

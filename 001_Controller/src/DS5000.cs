@@ -258,10 +258,10 @@ namespace Controller
             for (int ch = 1; ch <= NumChannels; ch++)
             {
                 string response;
-                int data;
+                int points;
                 RemoteInterface.SendCommand(string.Format("WAVESRC CH{0};DTPOINTS 1", ch));
                 RemoteInterface.SendQuery("DTPOINTS?", out response);
-                if (int.TryParse(response, out data) && data > 0)
+                if (int.TryParse(response, out points) && points > 0)
                 {
                     return true;
                 }

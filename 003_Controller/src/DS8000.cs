@@ -289,11 +289,11 @@ namespace Controller
                     // hdiv 1e-6 give 1000 samples, and the first time is -(1001/2)/1e9 - delay =
                     // -500.5 ns - delay.
                     decimal timeWidth = (sampling * (12 * hdiv));
-                    decimal multipiedTimeDiv = 1 / sampling;
-                    decimal firstTime = (timeWidth + 1) / -2 * multipiedTimeDiv - delay;
+                    decimal sampleInterval = 1 / sampling;
+                    decimal firstTime = (timeWidth + 1) / -2 * sampleInterval - delay;
                     for(int i=0; i < memory_length; i++)
                     {
-                        times = firstTime + (decimal)i * multipiedTimeDiv;
+                        times = firstTime + (decimal)i * sampleInterval;
                         waveform[0, i] = (double)times;
                     }
                 }

@@ -52,7 +52,7 @@ namespace Controller.DS5100A
 		public IStorage Storage { get; private set; }
 		#endregion
 
-		#region Amin functions
+		#region EnumInfo tables
 
 		/// <summary>
 		/// Each table pairs enum members, in declaration order, with the strings sent to the
@@ -240,7 +240,7 @@ namespace Controller.DS5100A
 		/// </summary>
 		private bool Unlock() => base.SendCommand(":KEY:LOCK DISable");
 		#endregion
-		#region Ass Setup
+		#region GetSetup
 		public override bool GetSetup(ISetup setup)
 		{
 			// Copying a setup onto itself is a no-op and reports success without any I/O.

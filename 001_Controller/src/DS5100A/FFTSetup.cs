@@ -23,9 +23,9 @@ namespace Controller.DS5100A
 		{
 			// The root is prefixed to the subcommand, so the display setting goes through the FFT
 			// subsystem.
-			string r = ":FFT";
+			string root = ":FFT";
 			Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>{
-				{ "Display", new CommandInfo(r, $":DISPlay {{0}}", $":DISPlay?")}
+				{ "Display", new CommandInfo(root, $":DISPlay {{0}}", $":DISPlay?")}
 				};
 		}
 

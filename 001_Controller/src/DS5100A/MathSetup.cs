@@ -22,9 +22,9 @@ namespace Controller.DS5100A
 			base(instrument)
 		{
 			// The same shape as the FFT container, but the commands go under the Math root.
-			string r = ":Math";
+			string root = ":Math";
 			Properties = new global::System.Collections.Generic.Dictionary<string, CommandInfo>{
-				{ "Display", new CommandInfo(r, $":DISPlay {{0}}", $":DISPlay?")}
+				{ "Display", new CommandInfo(root, $":DISPlay {{0}}", $":DISPlay?")}
 				};
 		}
 

@@ -12,19 +12,19 @@ namespace Controller.DS5400
 			: base(instrument, string.Format("Channel{0}", index + 1))
 		{
 			// The index is zero-based, so index 0 addresses "C1:".
-			var path = string.Format("C{0}:", index + 1);
+			var header = string.Format("C{0}:", index + 1);
 			Properties = new System.Collections.Generic.Dictionary<string, CommandInfo>
 			{
-				{ "Probe", new CommandInfo(path, "PROBE {0}", "PROBE?") },
-				{ "Volts", new CommandInfo(path, "VDIV {0}", "VDIV?") },
-				{ "Coupling", new CommandInfo(path, "CPL {0}", "CPL?") },
-				{ "Display", new CommandInfo(path, "TRA {0}", "TRA?") },
-				{ "Bandwidth", new CommandInfo(path, "BWL {0}", "BWL?") },
-				{ "Offset", new CommandInfo(path, "OFST {0}", "OFST?") },
-				{ "Invert", new CommandInfo(path, "INV {0}", "INV?") },
-				{ "Rescale", new CommandInfo(path, "RSCL {0}", "RSCL?") },
-				{ "Rescale(a)", new CommandInfo(path, "RSCA {0}", "RSCA?") },
-				{ "Rescale(b)", new CommandInfo(path, "RSCB {0}", "RSCB?") },
+				{ "Probe", new CommandInfo(header, "PROBE {0}", "PROBE?") },
+				{ "Volts", new CommandInfo(header, "VDIV {0}", "VDIV?") },
+				{ "Coupling", new CommandInfo(header, "CPL {0}", "CPL?") },
+				{ "Display", new CommandInfo(header, "TRA {0}", "TRA?") },
+				{ "Bandwidth", new CommandInfo(header, "BWL {0}", "BWL?") },
+				{ "Offset", new CommandInfo(header, "OFST {0}", "OFST?") },
+				{ "Invert", new CommandInfo(header, "INV {0}", "INV?") },
+				{ "Rescale", new CommandInfo(header, "RSCL {0}", "RSCL?") },
+				{ "Rescale(a)", new CommandInfo(header, "RSCA {0}", "RSCA?") },
+				{ "Rescale(b)", new CommandInfo(header, "RSCB {0}", "RSCB?") },
 			};
 		}
 

@@ -402,7 +402,7 @@ namespace Controller.DS5600
         {
             // Waveform data counts as present as soon as any channel reports a point count above
             // zero.
-            int data;
+            int points;
             string response;
             for (int ch = 1; ch <= NumChannels; ch++)
             {
@@ -410,7 +410,7 @@ namespace Controller.DS5600
                 // this changes the instrument's current source and point setting.
                 RemoteInterface.SendCommand(string.Format("WAVESRC CH{0};DTPOINTS 1", ch));
                 RemoteInterface.SendQuery("DTPOINTS?", out response);
-                if (!string.IsNullOrEmpty(response) && Int32.TryParse(response, out data) && data > 0)
+                if (!string.IsNullOrEmpty(response) && Int32.TryParse(response, out points) && points > 0)
                 {
                     return true;
                 }
@@ -496,7 +496,7 @@ namespace Controller.DS5600
             pos = ArrayUtilities.BinarySearch(source, pattern);
             // Sends the data up to the end marker but not the marker itself; with no marker, the
             // whole buffer is sent.
-            int length = (pos < 0) ? (int)source.Length : pos;
+            int length = (pos < 0) ? source.Length : pos;
 
 
             return RemoteInterface.SendCommand("$$SET", source, 0, length);

@@ -83,14 +83,13 @@ namespace Controller.DS5600
             }
             tokens.Reverse();
             StringBuilder sb = new StringBuilder();
-            foreach (String v in tokens)
+            foreach (String bitGroup in tokens)
             {
                 try
                 {
                     // A group that is not plain binary, such as one holding X, becomes a single
                     // "X". For example, "1010XX1" becomes "5X".
-                    UInt32 r = Convert.ToUInt32(v, 2);
-                    sb.Append(r.ToString("X"));
+                    sb.Append(Convert.ToUInt32(bitGroup, 2).ToString("X"));
                 }
                 catch (FormatException)
                 {
@@ -126,8 +125,7 @@ namespace Controller.DS5600
         {
             get
             {
-                int data = this.DSO.GetIntValue(this.SubCategory, "Data Length");
-                return data;
+                return this.DSO.GetIntValue(this.SubCategory, "Data Length");
             }
 
             // The current data is trimmed to the new byte count before the send.

@@ -235,8 +235,8 @@ namespace Controller.RemoteInterfaces
                     byte[] header = new byte[10];
                     this.Read(header, header.Length);
                     //データ数の読みD取り
-                    string temp = Encoding.ASCII.GetString(header);
-                    Match m = Regex.Match(temp, @"#8(?<Length>\d{8})");
+                    string headerText = Encoding.ASCII.GetString(header);
+                    Match m = Regex.Match(headerText, @"#8(?<Length>\d{8})");
                     int length = 0;
                     if (m.Success)
                     {

@@ -207,10 +207,10 @@ namespace Controller.RemoteInterfaces
                     byte[] data = new byte[2];
 
                     Read(data, data.Length);
-                    string temp = this.Encoding.GetString(data);
+                    string headerText = this.Encoding.GetString(data);
                     // Takes "#8" or "#9" followed by that many length digits. Any other header
                     // gives null with no payload read.
-                    Match m = Regex.Match(temp, @"#(?<Digits>[89])");
+                    Match m = Regex.Match(headerText, @"#(?<Digits>[89])");
 
                     int length = 0;
                     if (m.Success)

@@ -49,7 +49,7 @@ namespace Talvolia {
         /// <summary>
         /// Instrument information.
         /// </summary>
-        private Instrument Tmi;
+        private Instrument instrument;
 
         /// <summary>
         /// Time difference between trigger position and reference position.
@@ -81,7 +81,7 @@ namespace Talvolia {
         public bool Connect(string param, int timeout) {
             // A second Connect on a live instance is refused; callers must Disconnect first, and a
             // negative timeout is rejected before any port is opened.
-            if (string.IsNullOrEmpty(param) || timeout < 0 || this.remoteInterface != null || this.Tmi != null) {
+            if (string.IsNullOrEmpty(param) || timeout < 0 || this.remoteInterface != null || this.instrument != null) {
                 return false;
             }
             
@@ -112,7 +112,7 @@ namespace Talvolia {
                         // Queries are terminated with a line feed; the encoding name is passed
                         // through as given.
                         this.remoteInterface = new TcpInterface(m.Groups["IP"].Value, port, "\n", timeout, encode);
-                        this.Tmi = CreateInstrument(string.Empty);
+                        this.instrument = CreateInstrument(string.Empty);
                     }
                 } else if (m.Groups["USB"].Success) {
                     var serial = string.Empty;
@@ -128,8 +128,8 @@ namespace Talvolia {
                             Parity.None, 8, StopBits.One, "\n", false, false, System.IO.Ports.Handshake.None, timeout);
                         // On a miss, CreateInstrument calls Disconnect, which clears
                         // remoteInterface before the next port is tried.
-                        this.Tmi = CreateInstrument(serial);
-                        if (this.Tmi != null) {
+                        this.instrument = CreateInstrument(serial);
+                        if (this.instrument != null) {
                             break;
                         }
                     }
@@ -167,16 +167,16 @@ namespace Talvolia {
                     this.remoteInterface = new SerialInterface(
                         port, baud,
                         parity, dataBits, stopBits, "\n", false, false, System.IO.Ports.Handshake.RequestToSend, timeout);
-                    this.Tmi = CreateInstrument(string.Empty);
+                    this.instrument = CreateInstrument(string.Empty);
                 }
             }
             
             // Keeps the two fields in step: a failed connect leaves both null so a later Connect
             // is not refused.
-            if (this.Tmi == null) {
+            if (this.instrument == null) {
                 this.remoteInterface = null;
             }
-            return this.Tmi != null;
+            return this.instrument != null;
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace Talvolia {
         /// <returns>Returns <c>true</c> on success, <c>false</c> otherwise.</returns>
         public bool Disconnect() {
             // Cleared first so the public methods see the link as gone even if Close throws.
-            this.Tmi = null;
+            this.instrument = null;
             if (this.remoteInterface != null && this.remoteInterface.IsOpen) {
                 this.remoteInterface.Close(CloseReason.UserClosing);
             }
@@ -199,8 +199,8 @@ namespace Talvolia {
         /// <param name="command">SCPI command.</param>
         /// <returns>Returns <c>true</c> on success, <c>false</c> otherwise.</returns>
         public bool SendCommand(string command) {
-            return this.Tmi != null && this.Tmi.IsOpen
-                    && this.Tmi.SendCommand(command);
+            return this.instrument != null && this.instrument.IsOpen
+                    && this.instrument.SendCommand(command);
         }
 
         /// <summary>
@@ -210,8 +210,8 @@ namespace Talvolia {
         /// <param name="buffer">The binary data after the SCPI command.</param>
         /// <returns>True on success, false otherwise.</returns>
         public bool SendCommandBytes(string command, byte[] buffer) {
-            return this.Tmi != null && this.Tmi.IsOpen
-                    && this.Tmi.SendCommand(command, buffer);
+            return this.instrument != null && this.instrument.IsOpen
+                    && this.instrument.SendCommand(command, buffer);
         }
 
         /// <summary>
@@ -220,10 +220,10 @@ namespace Talvolia {
         /// <param name="query">SCPI query.</param>
         /// <returns>Response.</returns>
         public string SendQuery(string query) {
-            if (this.Tmi != null && this.Tmi.IsOpen) {
+            if (this.instrument != null && this.instrument.IsOpen) {
                 // The response is returned as given by the instrument call, without a null check
                 // here.
-                this.Tmi.SendQuery(query, out var response);
+                this.instrument.SendQuery(query, out var response);
                 return response;
             }
             return "";
@@ -235,8 +235,8 @@ namespace Talvolia {
         /// <param name="query">SCPI query.</param>
         /// <returns>Response.</returns>
         public byte[] SendQueryBytes(string query) {
-            if (this.Tmi != null && this.Tmi.IsOpen) {
-                return this.Tmi.SendQuery(query);
+            if (this.instrument != null && this.instrument.IsOpen) {
+                return this.instrument.SendQuery(query);
             }
             return new byte[0];
         }
@@ -245,7 +245,7 @@ namespace Talvolia {
         /// </summary>
         /// <returns>Waveform. [Channel,Data] Array.</returns>
         public double[,] GetWaveform() {
-            if (this.Tmi is DSO dso) {
+            if (this.instrument is DSO dso) {
                 // Both waveform calls overwrite triggerSkew, so TriggerSkew reflects whichever
                 // acquisition or file load ran last.
                 return dso.GetWaveform(false, out this.triggerSkew);
@@ -261,7 +261,7 @@ namespace Talvolia {
         /// </summary>
         /// <returns>Waveform. [Channel,Data] Array.</returns>
         public double[,] GetWaveformWithTimes() {
-            if (this.Tmi is DSO dso) {
+            if (this.instrument is DSO dso) {
                 return dso.GetWaveform(true, out this.triggerSkew);
             }
 
@@ -339,23 +339,23 @@ namespace Talvolia {
                 var talvolia = new Regex(RegexPatternTalvolia);
                 var matchTalvolia = talvolia.Match(IDN);
                 if (matchTalvolia.Success) {
-                    var s = matchTalvolia.Groups["Serial"].Value;
-                    var m = matchTalvolia.Groups["Model"].Value;
+                    var idnSerial = matchTalvolia.Groups["Serial"].Value;
+                    var idnModel = matchTalvolia.Groups["Model"].Value;
                     // The requested string may match either the serial or the model, so
                     // "USB,DS-5424" selects by model.
                     if (string.IsNullOrEmpty(serial)
-                        || serial.Equals(s) || serial.Equals(m)) {
+                        || serial.Equals(idnSerial) || serial.Equals(idnModel)) {
                         var ds5xxx = new Regex(RegexPatternDS5xxx);
-                        var inst = ds5xxx.Match(m);
+                        var ds5Match = ds5xxx.Match(idnModel);
                         var ds8xxx = new Regex(RegexPatternDS8xxx);
-                        var inst8 = ds8xxx.Match(m);
+                        var ds8Match = ds8xxx.Match(idnModel);
                         // DS-5 models are tried before DS-8; a recognised DS-5 or DS-8 model with
                         // an unsupported channel count falls through to Disconnect instead of the
                         // generic Instrument.
-                        if (inst.Success) {
-                            var series = inst.Groups["Series"].Value;
-                            int.TryParse(inst.Groups["Channels"].Value, out var channels);
-                            var isASeries = inst.Groups["IsASeries"].Value.Equals("A");
+                        if (ds5Match.Success) {
+                            var series = ds5Match.Groups["Series"].Value;
+                            int.TryParse(ds5Match.Groups["Channels"].Value, out var channels);
+                            var isASeries = ds5Match.Groups["IsASeries"].Value.Equals("A");
                             if (channels == 2 || channels == 4) {
                                 if (series.Equals("DS-53")) {
                                     return new DS5300(channels, this.remoteInterface);
@@ -371,8 +371,8 @@ namespace Talvolia {
                                     return new DS5600(channels, this.remoteInterface);
                                 }
                             }
-                        } else if (inst8.Success) {
-                            int.TryParse(inst8.Groups["Channels"].Value, out var channels);
+                        } else if (ds8Match.Success) {
+                            int.TryParse(ds8Match.Groups["Channels"].Value, out var channels);
                             if (channels == 8 || channels == 4) {
                                 return new DS8000(channels, this.remoteInterface);
                             }
@@ -383,7 +383,7 @@ namespace Talvolia {
                         }
                     }
                 }
-                // Disconnect nulls remoteInterface and Tmi, which is what lets the USB loop try a
+                // Disconnect nulls remoteInterface and instrument, which is what lets the USB loop try a
                 // fresh port.
                 this.Disconnect();
             }
@@ -398,14 +398,14 @@ namespace Talvolia {
                 // -1 signals that no instrument is open; negative values written to the setter are
                 // ignored.
                 var result = -1;
-                if (this.Tmi != null && this.Tmi.IsOpen) {
-                    result = this.Tmi.SendTimeout;
+                if (this.instrument != null && this.instrument.IsOpen) {
+                    result = this.instrument.SendTimeout;
                 }
                 return result;
             }
             set {
-                if (this.Tmi != null && this.Tmi.IsOpen && 0 <= value) {
-                    this.Tmi.SendTimeout = value;
+                if (this.instrument != null && this.instrument.IsOpen && 0 <= value) {
+                    this.instrument.SendTimeout = value;
                 }
             }
         }
@@ -417,14 +417,14 @@ namespace Talvolia {
         public int ReceiveTimeout {
             get {
                 var result = -1;
-                if (this.Tmi != null && this.Tmi.IsOpen) {
-                    result = this.Tmi.ReceiveTimeout;
+                if (this.instrument != null && this.instrument.IsOpen) {
+                    result = this.instrument.ReceiveTimeout;
                 }
                 return result;
             }
             set {
-                if (this.Tmi != null && this.Tmi.IsOpen && 0 <= value) {
-                    this.Tmi.ReceiveTimeout = value;
+                if (this.instrument != null && this.instrument.IsOpen && 0 <= value) {
+                    this.instrument.ReceiveTimeout = value;
                 }
             }
         }

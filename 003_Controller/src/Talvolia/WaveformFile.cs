@@ -134,8 +134,8 @@ namespace Talvolia {
                         ds56 = model.Groups["Series"].Value == "6";
                     }
                     if (row.StartsWith("[")) {
-                        var ch = Regex.Match(row, @"^\[Channel(?<Channel>[1-4])\]");
-                        channel = ch.Success ? int.Parse(ch.Groups["Channel"].Value) - 1 : -1;
+                        var channelMatch = Regex.Match(row, @"^\[Channel(?<Channel>[1-4])\]");
+                        channel = channelMatch.Success ? int.Parse(channelMatch.Groups["Channel"].Value) - 1 : -1;
                         continue;
                     }
                     var m = rowRegex.Match(row);
@@ -256,10 +256,10 @@ namespace Talvolia {
                     if (file[chInfo + 5] != 1 || !display[ch]) {
                         continue;
                     }
-                    var scale = (decimal)vdivTable[(sbyte)file[chInfo + 4]] / Femto;
+                    var scale = vdivTable[(sbyte)file[chInfo + 4]] / Femto;
                     var offset = (int)U32(file, chInfo) / OffsetPerDiv * scale;
                     // A probe without a ratio is the detected one (Auto Probe); so is 1:1 on a DS-56xx.
-                    var p = probe[ch] != 0 && !(ds56 && probe[ch] == 1) ? probe[ch] : autoProbe[ch];
+                    var probeRatio = probe[ch] != 0 && !(ds56 && probe[ch] == 1) ? probe[ch] : autoProbe[ch];
                     for (var i = 0; i < count; i++) {
                         var at = bank + (startAddr + i) * coeff;
                         if (at < bank || at + coeff > bank + bankBytes) {
@@ -270,7 +270,7 @@ namespace Talvolia {
                         if (rescale[ch]) {
                             v = (v + rescaleB[ch]) * rescaleA[ch];
                         }
-                        waveform[ch + row0, i] = (double)(v * p);
+                        waveform[ch + row0, i] = (double)(v * probeRatio);
                     }
                 }
                 return waveform;
