@@ -40,10 +40,9 @@ namespace Talvolia {
 				return EnumAttribute.Parse<ON_OFF>(txtResponse) == ON_OFF.On;
 			}
 			set {
-				bool Value = value;
 				string txtResponse;
 				// Disable display, then disable all display related functions to speed up the capture.
-				if (!Value) {
+				if (!value) {
 					RemoteInterface.SendQuery("DISP?", out txtResponse);
 					// Only an exact, case-sensitive "OFF" reply skips the sequence; any other
 					// reply runs it.
@@ -78,7 +77,7 @@ namespace Talvolia {
 				}
 
 				// Runs for both values; switching on restores none of the features disabled above.
-				RemoteInterface.SendCommand("DISP " + (Value ? "ON" : "OFF"));
+				RemoteInterface.SendCommand("DISP " + (value ? "ON" : "OFF"));
 				RemoteInterface.SendQuery("DISP?", out txtResponse);
 			}
 		}

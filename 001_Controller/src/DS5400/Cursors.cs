@@ -29,8 +29,7 @@ namespace Controller.DS5400
 			}
 			set
 			{
-				var str = EnumAttribute.ToString(value);
-				SetValue("Type", str);
+				SetValue("Type", EnumAttribute.ToString(value));
 			}
 		}
 
@@ -42,8 +41,7 @@ namespace Controller.DS5400
 				// queried again on each access to Position.
 				if (DSO.Display.Type == DisplayType.YT)
 				{
-					var type = (YtCursorType)Type;
-					switch (type)
+					switch ((YtCursorType)Type)
 					{
 						case YtCursorType.Time:
 							return new YtCursorPosition_DH(DSO);
@@ -60,8 +58,7 @@ namespace Controller.DS5400
 				}
 				else
 				{
-					var type = (XyCursorType)Type;
-					switch (type)
+					switch ((XyCursorType)Type)
 					{
 						case XyCursorType.Amplitude_X:
 							return new XyCursorPosition_DH(DSO);

@@ -29,7 +29,7 @@ namespace Controller.DS5400
         [DisplayName("→Time")]
         public virtual Decimal HoldoffTime
         {
-            get { return DSO.GetDecimalValue(Category, string.Format("Holdoff", Source)); }
+            get { return DSO.GetDecimalValue(Category, "Holdoff"); }
             set { SetValue("Holdoff", Convert.ToString(value)); }
         }
 

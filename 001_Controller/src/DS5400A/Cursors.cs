@@ -31,7 +31,7 @@ namespace Controller.DS5400A
                 // type, so the result has to be cast back by the caller.
                 return DSO.Display.Type == DisplayType.Yt ?
                     (Enum)EnumAttribute.Parse<YtCursorType>(DSO.GetString(Category, "Type")) :
-                    (Enum)EnumAttribute.Parse<XyCursorType>(DSO.GetString(Category, "Type"));
+                    EnumAttribute.Parse<XyCursorType>(DSO.GetString(Category, "Type"));
             }
             // The value must belong to the enum that matches the current display type.
             set { SetValue("Type", EnumAttribute.ToString(value)); }

@@ -19,7 +19,7 @@ namespace Controller.DS5400A {
 		[Editable]
 		public Time Time {
 			get { return EnumAttribute.Parse<Time>(DSO.GetString(Category, "Time/div")); }
-			set { SetValue("Time", EnumAttribute.ToString((Enum)value)); }
+			set { SetValue("Time", EnumAttribute.ToString(value)); }
 		}
 		[Editable]
 		[Unit("s")]

@@ -62,7 +62,7 @@ namespace Controller.DS5600
         [Editable]
         public Probe Probe { get { return EnumAttribute.Parse<Probe>(DSO.GetString(Category, "Probe")); } set { SetValue("Probe", EnumAttribute.ToString(value)); } }
         [Hidden]
-        public Probe AutoProbe { get { var probe = EnumAttribute.Parse<Probe>(DSO.GetString(Category, "Auto Probe")); return probe; } }
+        public Probe AutoProbe { get { return EnumAttribute.Parse<Probe>(DSO.GetString(Category, "Auto Probe")); } }
         /// <summary>
         /// A probe setting of x1 falls back to the probe the instrument detects itself.
         /// </summary>

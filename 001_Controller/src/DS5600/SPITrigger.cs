@@ -138,8 +138,7 @@ namespace Controller.DS5600
         {
             get
             {
-                int d = this.DSO.GetIntValue(this.SubCategory, "Num Bits");
-                return d;
+                return this.DSO.GetIntValue(this.SubCategory, "Num Bits");
             }
 
             // Length and pattern go out together in TSDAT. The current pattern is refitted to the
@@ -154,8 +153,7 @@ namespace Controller.DS5600
                 String data = this.DSO.GetString(this.SubCategory, "Data");
                 // The stored pattern is fitted to the current bit count, so callers always see
                 // exactly NumBits characters.
-                data = GetData(this.NumBits, data);
-                return data;
+                return GetData(this.NumBits, data);
             }
 
             // The new pattern is fitted to the current bit count before sending. Set NumBits first
@@ -195,8 +193,7 @@ namespace Controller.DS5600
         {
             get
             {
-                decimal d = this.DSO.GetDecimalValue(this.SubCategory, "Timeout");
-                return d;
+                return this.DSO.GetDecimalValue(this.SubCategory, "Timeout");
             }
 
             // TSTO takes one value only, so the timeout does not go through the five-field TSPI
