@@ -755,7 +755,6 @@ namespace CS8KSimpleRemote
             if (m.Success)
             {
                 string strType = m.Groups["Model"].Value;
-                string strSerial = m.Groups["Serial"].Value;
                 strVersion = m.Groups["Version"].Value;
 
                 reg = new Regex(RegexPatternCS8K);
@@ -811,8 +810,6 @@ namespace CS8KSimpleRemote
             {
                 string strMajor = m.Groups["Major"].Value;
                 string strMinor = m.Groups["Minor"].Value;
-                // The optional Info group is read but plays no part in the comparison.
-                string strInfo = m.Groups["Info"].Success ? m.Groups["Info"].Value : string.Empty;
 
                 // int.Parse can throw if the Major or Minor group captures digits that overflow
                 // Int32.

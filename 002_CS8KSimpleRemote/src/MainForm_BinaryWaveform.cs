@@ -15,7 +15,7 @@ namespace CS8KSimpleRemote
         private void butSaveWaveform_Click(object sender, EventArgs e)
         {
             ScopeController scopeCtrl = new ScopeController();
-            String ifc = GetConnectResource();
+            String resource = GetConnectResource();
             String eventReg = String.Empty;
             COMM_RESULT commRsult = COMM_RESULT.SUCCESS;
 
@@ -25,16 +25,16 @@ namespace CS8KSimpleRemote
             String waveformFilePath = this.pnlWaveformFolder.ActualSelectedPath + this.pnlWaveformFilename.Filename;
             if (!this.OverwriteConfirm(waveformFilePath)) return;
 
-            String ipAddress = String.Empty;
+            String strVersion = String.Empty;
             CS8K_MODEL cs8kModel = CS8K_MODEL.UNKNOWN;
             // The timeout passed to testConnect is 500 here, against 100 for the title reload,
             // which runs on every type selection change.
-            if (testConnect(tbIPAddress.Text, ref ipAddress, ref cs8kModel, 500))
+            if (testConnect(tbIPAddress.Text, ref strVersion, ref cs8kModel, 500))
             {
                 butSaveWaveform.Enabled = false;
                 try
                 {
-                    commRsult = testMeasModeCompatibility(scopeCtrl, ipAddress, ifc);
+                    commRsult = testMeasModeCompatibility(scopeCtrl, strVersion, resource);
                     if (commRsult == COMM_RESULT.SUCCESS)
                     {
                         canConnect = Connectability.VALID;
@@ -213,14 +213,14 @@ namespace CS8KSimpleRemote
         private void ReloadSaveYTTitles(Boolean bMsg = true)
         {
             ScopeController scopeCtrl = new ScopeController();
-            String ifc = GetConnectResource();
-            String eventReg = String.Empty;
+            String resource = GetConnectResource();
+            String reply = String.Empty;
             COMM_RESULT commRsult = COMM_RESULT.SUCCESS;
             String reloadSource = String.Empty;
 
-            String ipAddress = String.Empty;
+            String strVersion = String.Empty;
             CS8K_MODEL cs8kModel = CS8K_MODEL.UNKNOWN;
-            if (testConnect(tbIPAddress.Text, ref ipAddress, ref cs8kModel, 100))
+            if (testConnect(tbIPAddress.Text, ref strVersion, ref cs8kModel, 100))
             {
                 butYTTitleReloadAll.Enabled = false;
                 butYTTitleReloadDisplayed.Enabled = false;
@@ -230,7 +230,7 @@ namespace CS8KSimpleRemote
                 Boolean sourceGBValid = true;
                 try
                 {
-                    commRsult = testMeasModeCompatibility(scopeCtrl, ipAddress, ifc);
+                    commRsult = testMeasModeCompatibility(scopeCtrl, strVersion, resource);
                     if (commRsult == COMM_RESULT.SUCCESS)
                     {
                         canConnect = Connectability.VALID;
@@ -238,122 +238,122 @@ namespace CS8KSimpleRemote
 
                         // The availability queries and the SMU/SE part below only run when
                         // testVersionCompatibility passes with 3 and 5.
-                        if (testVersionCompatibility(ipAddress, 3, 5))
+                        if (testVersionCompatibility(strVersion, 3, 5))
                         {
-                            eventReg = scopeCtrl.SendQuery(":DSP:AVAI?");
-                            sourceDCValid = eventReg.Equals("1");
-                            eventReg = scopeCtrl.SendQuery(":GSP:AVAI?");
-                            sourceGBValid = eventReg.Equals("1");
+                            reply = scopeCtrl.SendQuery(":DSP:AVAI?");
+                            sourceDCValid = reply.Equals("1");
+                            reply = scopeCtrl.SendQuery(":GSP:AVAI?");
+                            sourceGBValid = reply.Equals("1");
                         }
 
                         // DC source
                         if (sourceDCValid)
                         {
-                            String tmp;
-                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":DSP:VOLT:TITL?"), out tmp);
+                            String title;
+                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":DSP:VOLT:TITL?"), out title);
                             // One title feeds the same channel's box on the all, displayed, YT CSV
                             // and XY CSV panels, so those four stay in step.
-                            cbDCVoltAll.Text = cbDCVoltDisplayed.Text = cbYTCSVDCVolt.Text = cbXYCSVDCVolt.Text = tmp;
-                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":DSP:CURR:TITL?"), out tmp);
-                            cbDCCurrAll.Text = cbDCCurrDisplayed.Text = cbYTCSVDCCurr.Text = cbXYCSVDCCurr.Text = tmp;
+                            cbDCVoltAll.Text = cbDCVoltDisplayed.Text = cbYTCSVDCVolt.Text = cbXYCSVDCVolt.Text = title;
+                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":DSP:CURR:TITL?"), out title);
+                            cbDCCurrAll.Text = cbDCCurrDisplayed.Text = cbYTCSVDCCurr.Text = cbXYCSVDCCurr.Text = title;
                         }
                         // GB source
                         if (sourceGBValid)
                         {
-                            String tmp;
-                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":GSP:VOLT:TITL?"), out tmp);
-                            cbGBVoltAll.Text = cbGBVoltDisplayed.Text = cbYTCSVGBVolt.Text = cbXYCSVGBVolt.Text = tmp;
-                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":GSP:CURR:TITL?"), out tmp);
-                            cbGBCurrAll.Text = cbGBCurrDisplayed.Text = cbYTCSVGBCurr.Text = cbXYCSVGBCurr.Text = tmp;
+                            String title;
+                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":GSP:VOLT:TITL?"), out title);
+                            cbGBVoltAll.Text = cbGBVoltDisplayed.Text = cbYTCSVGBVolt.Text = cbXYCSVGBVolt.Text = title;
+                            Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":GSP:CURR:TITL?"), out title);
+                            cbGBCurrAll.Text = cbGBCurrDisplayed.Text = cbYTCSVGBCurr.Text = cbXYCSVGBCurr.Text = title;
                         }
 
                         // All of visibility
-                        eventReg = scopeCtrl.SendQuery(":DISP:YT:DRAIN_V:VISI?");
-                        cbDCVoltDisplayed.Checked = eventReg.Equals("1") ? true : false;
-                        eventReg = scopeCtrl.SendQuery(":DISP:YT:DRAIN_I:VISI?");
-                        cbDCCurrDisplayed.Checked = eventReg.Equals("1") ? true : false;
-                        eventReg = scopeCtrl.SendQuery(":DISP:YT:GATE_V:VISI?");
-                        cbGBVoltDisplayed.Checked = eventReg.Equals("1") ? true : false;
-                        eventReg = scopeCtrl.SendQuery(":DISP:YT:GATE_I:VISI?");
-                        cbGBCurrDisplayed.Checked = eventReg.Equals("1") ? true : false;
+                        reply = scopeCtrl.SendQuery(":DISP:YT:DRAIN_V:VISI?");
+                        cbDCVoltDisplayed.Checked = reply.Equals("1") ? true : false;
+                        reply = scopeCtrl.SendQuery(":DISP:YT:DRAIN_I:VISI?");
+                        cbDCCurrDisplayed.Checked = reply.Equals("1") ? true : false;
+                        reply = scopeCtrl.SendQuery(":DISP:YT:GATE_V:VISI?");
+                        cbGBVoltDisplayed.Checked = reply.Equals("1") ? true : false;
+                        reply = scopeCtrl.SendQuery(":DISP:YT:GATE_I:VISI?");
+                        cbGBCurrDisplayed.Checked = reply.Equals("1") ? true : false;
 
-                        if (testVersionCompatibility(ipAddress, 3, 5))
+                        if (testVersionCompatibility(strVersion, 3, 5))
                         {
                             // SMU source
-                            eventReg = scopeCtrl.SendQuery(":SMU:AVAI?");
-                            if (eventReg.Equals("1"))
+                            reply = scopeCtrl.SendQuery(":SMU:AVAI?");
+                            if (reply.Equals("1"))
                             {
-                                String tmp;
-                                Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":SMU:VOLT:TITL?"), out tmp);
-                                cbSMUVoltAll.Text = cbSMUVoltDisplayed.Text = cbYTCSVSMUVolt.Text = cbXYCSVSMUVolt.Text = tmp;
-                                Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":SMU:CURR:TITL?"), out tmp);
-                                cbSMUCurrAll.Text = cbSMUCurrDisplayed.Text = cbYTCSVSMUCurr.Text = cbXYCSVSMUCurr.Text = tmp;
+                                String title;
+                                Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":SMU:VOLT:TITL?"), out title);
+                                cbSMUVoltAll.Text = cbSMUVoltDisplayed.Text = cbYTCSVSMUVolt.Text = cbXYCSVSMUVolt.Text = title;
+                                Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":SMU:CURR:TITL?"), out title);
+                                cbSMUCurrAll.Text = cbSMUCurrDisplayed.Text = cbYTCSVSMUCurr.Text = cbXYCSVSMUCurr.Text = title;
                             }
                             // SE source
-                            eventReg = scopeCtrl.SendQuery(":SEMU:AVAI?");
-                            if (eventReg.Equals("1"))
+                            reply = scopeCtrl.SendQuery(":SEMU:AVAI?");
+                            if (reply.Equals("1"))
                             {
-                                String tmp;
-                                Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":SEMU:CURR:TITL?"), out tmp);
-                                cbSECurrAll.Text = cbSECurrDisplayed.Text = cbYTCSVSECurr.Text = cbXYCSVSECurr.Text = tmp;
+                                String title;
+                                Funcs.QuotedStr2Str(scopeCtrl.SendQuery(":SEMU:CURR:TITL?"), out title);
+                                cbSECurrAll.Text = cbSECurrDisplayed.Text = cbYTCSVSECurr.Text = cbXYCSVSECurr.Text = title;
                             }
                             // All of visibility
-                            eventReg = scopeCtrl.SendQuery(":DISP:YT:SMU_V:VISI?");
-                            cbSMUVoltDisplayed.Checked = eventReg.Equals("1") ? true : false;
-                            eventReg = scopeCtrl.SendQuery(":DISP:YT:SMU_I:VISI?");
-                            cbSMUCurrDisplayed.Checked = eventReg.Equals("1") ? true : false;
-                            eventReg = scopeCtrl.SendQuery(":DISP:YT:SE_I:VISI?");
-                            cbSECurrDisplayed.Checked = eventReg.Equals("1") ? true : false;
+                            reply = scopeCtrl.SendQuery(":DISP:YT:SMU_V:VISI?");
+                            cbSMUVoltDisplayed.Checked = reply.Equals("1") ? true : false;
+                            reply = scopeCtrl.SendQuery(":DISP:YT:SMU_I:VISI?");
+                            cbSMUCurrDisplayed.Checked = reply.Equals("1") ? true : false;
+                            reply = scopeCtrl.SendQuery(":DISP:YT:SE_I:VISI?");
+                            cbSECurrDisplayed.Checked = reply.Equals("1") ? true : false;
 
                             // DC item option valid?
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_CDSP.v_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_CDSP.v_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbDCVoltAll.Checked = cbDCVoltDisplayed.Checked = cbYTCSVDCVolt.Checked = cbXYCSVDCVolt.Checked = false;
-                            cbDCVoltAll.Visible = cbDCVoltDisplayed.Visible = cbYTCSVDCVolt.Visible = cbXYCSVDCVolt.Visible = eventReg.Equals("1") ? true : false;
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_CDSP.i_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            cbDCVoltAll.Visible = cbDCVoltDisplayed.Visible = cbYTCSVDCVolt.Visible = cbXYCSVDCVolt.Visible = reply.Equals("1") ? true : false;
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_CDSP.i_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbDCCurrAll.Checked = cbDCCurrDisplayed.Checked = cbYTCSVDCCurr.Checked = cbXYCSVDCCurr.Checked = false;
-                            cbDCCurrAll.Visible = cbDCCurrDisplayed.Visible = cbYTCSVDCCurr.Visible = cbXYCSVDCCurr.Visible = eventReg.Equals("1") ? true : false;
+                            cbDCCurrAll.Visible = cbDCCurrDisplayed.Visible = cbYTCSVDCCurr.Visible = cbXYCSVDCCurr.Visible = reply.Equals("1") ? true : false;
                             // GB item option valid?
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_GBSP.v_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_GBSP.v_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbGBVoltAll.Checked = cbGBVoltDisplayed.Checked = cbYTCSVGBVolt.Checked = cbXYCSVGBVolt.Checked = false;
-                            cbGBVoltAll.Visible = cbGBVoltDisplayed.Visible = cbYTCSVGBVolt.Visible = cbXYCSVGBVolt.Visible = eventReg.Equals("1") ? true : false;
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_GBSP.i_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            cbGBVoltAll.Visible = cbGBVoltDisplayed.Visible = cbYTCSVGBVolt.Visible = cbXYCSVGBVolt.Visible = reply.Equals("1") ? true : false;
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_GBSP.i_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbGBCurrAll.Checked = cbGBCurrDisplayed.Checked = cbYTCSVGBCurr.Checked = cbXYCSVGBCurr.Checked = false;
-                            cbGBCurrAll.Visible = cbGBCurrDisplayed.Visible = cbYTCSVGBCurr.Visible = cbXYCSVGBCurr.Visible = eventReg.Equals("1") ? true : false;
+                            cbGBCurrAll.Visible = cbGBCurrDisplayed.Visible = cbYTCSVGBCurr.Visible = cbXYCSVGBCurr.Visible = reply.Equals("1") ? true : false;
                             // SMU item option valid?
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_EXSP.v_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_EXSP.v_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbSMUVoltAll.Checked = cbSMUVoltDisplayed.Checked = cbYTCSVSMUVolt.Checked = cbXYCSVSMUVolt.Checked = false;
-                            cbSMUVoltAll.Visible = cbSMUVoltDisplayed.Visible = cbYTCSVSMUVolt.Visible = cbXYCSVSMUVolt.Visible = eventReg.Equals("1") ? true : false;
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_EXSP.i_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            cbSMUVoltAll.Visible = cbSMUVoltDisplayed.Visible = cbYTCSVSMUVolt.Visible = cbXYCSVSMUVolt.Visible = reply.Equals("1") ? true : false;
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_EXSP.i_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbSMUCurrAll.Checked = cbSMUCurrDisplayed.Checked = cbYTCSVSMUCurr.Checked = cbXYCSVSMUCurr.Checked = false;
-                            cbSMUCurrAll.Visible = cbSMUCurrDisplayed.Visible = cbYTCSVSMUCurr.Visible = cbXYCSVSMUCurr.Visible = eventReg.Equals("1") ? true : false;
+                            cbSMUCurrAll.Visible = cbSMUCurrDisplayed.Visible = cbYTCSVSMUCurr.Visible = cbXYCSVSMUCurr.Visible = reply.Equals("1") ? true : false;
                             // SE item option valid?
-                            eventReg = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_EXTRA_SENSE.i_acq_enable\"");
-                            if (!eventReg.Equals("1"))
+                            reply = scopeCtrl.SendQuery(":DEBUG:$$ITEM? \"NODE_EXTRA_SENSE.i_acq_enable\"");
+                            if (!reply.Equals("1"))
                                 cbSECurrAll.Checked = cbSECurrDisplayed.Checked = cbYTCSVSECurr.Checked = cbXYCSVSECurr.Checked = false;
-                            cbSECurrAll.Visible = cbSECurrDisplayed.Visible = cbYTCSVSECurr.Visible = cbXYCSVSECurr.Visible = eventReg.Equals("1") ? true : false;
+                            cbSECurrAll.Visible = cbSECurrDisplayed.Visible = cbYTCSVSECurr.Visible = cbXYCSVSECurr.Visible = reply.Equals("1") ? true : false;
 
                             // M+, Sout, CONST option valid?
-                            eventReg = scopeCtrl.SendQuery(":MATH:TYPE?");
+                            reply = scopeCtrl.SendQuery(":MATH:TYPE?");
                             // The math, Sout and constant boxes are shown only when the instrument
                             // reports a setting other than OFF or NONE, and are unchecked when
                             // hidden.
-                            if (eventReg.Equals("OFF"))
+                            if (reply.Equals("OFF"))
                                 cbXYCSVMATH.Checked = false;
-                            cbXYCSVMATH.Visible = eventReg.Equals("OFF") ? false : true;
-                            eventReg = scopeCtrl.SendQuery(":ACQ:SEC?");
-                            if (eventReg.Equals("NONE"))
+                            cbXYCSVMATH.Visible = reply.Equals("OFF") ? false : true;
+                            reply = scopeCtrl.SendQuery(":ACQ:SEC?");
+                            if (reply.Equals("NONE"))
                                 cbXYCSVSout.Checked = false;
-                            cbXYCSVSout.Visible = eventReg.Equals("NONE") ? false : true;
-                            eventReg = scopeCtrl.SendQuery(":ACQ:CONS?");
-                            if (eventReg.Equals("NONE"))
+                            cbXYCSVSout.Visible = reply.Equals("NONE") ? false : true;
+                            reply = scopeCtrl.SendQuery(":ACQ:CONS?");
+                            if (reply.Equals("NONE"))
                                 cbXYCSVConstant.Checked = false;
-                            cbXYCSVConstant.Visible = eventReg.Equals("NONE") ? false : true;
+                            cbXYCSVConstant.Visible = reply.Equals("NONE") ? false : true;
                         }
                         else
                         {
@@ -373,7 +373,7 @@ namespace CS8KSimpleRemote
 
                         // Status is read last, so any error raised by the queries above ends as
                         // ERR_EXEC in the check below.
-                        eventReg = scopeCtrl.SendQuery("*ESR?");
+                        reply = scopeCtrl.SendQuery("*ESR?");
                     }
                 }
                 finally
@@ -383,7 +383,7 @@ namespace CS8KSimpleRemote
                     butYTTitleReloadDisplayed.Enabled = true;
                 }
                 Int32 evReg;
-                if (commRsult == COMM_RESULT.SUCCESS && (!Int32.TryParse(eventReg, out evReg) || evReg != 0))
+                if (commRsult == COMM_RESULT.SUCCESS && (!Int32.TryParse(reply, out evReg) || evReg != 0))
                 {
                     commRsult = COMM_RESULT.ERR_EXEC;
                 }
@@ -439,7 +439,7 @@ namespace CS8KSimpleRemote
         private void butRecallWaveform_Click(object sender, EventArgs e)
         {
             ScopeController scopeCtrl = new ScopeController();
-            String ifc = GetConnectResource();
+            String resource = GetConnectResource();
             String eventReg = String.Empty;
             COMM_RESULT commRsult = COMM_RESULT.SUCCESS;
 
@@ -453,14 +453,14 @@ namespace CS8KSimpleRemote
                 return;
             }
 
-            String ipAddress = String.Empty;
+            String strVersion = String.Empty;
             CS8K_MODEL cs8kModel = CS8K_MODEL.UNKNOWN;
-            if (testConnect(tbIPAddress.Text, ref ipAddress, ref cs8kModel, 500))
+            if (testConnect(tbIPAddress.Text, ref strVersion, ref cs8kModel, 500))
             {
                 butRecallWaveform.Enabled = false;
                 try
                 {
-                    commRsult = testMeasModeCompatibility(scopeCtrl, ipAddress, ifc);
+                    commRsult = testMeasModeCompatibility(scopeCtrl, strVersion, resource);
                     if (commRsult == COMM_RESULT.SUCCESS)
                     {
                         canConnect = Connectability.VALID;
@@ -567,11 +567,11 @@ namespace CS8KSimpleRemote
 
         private void butTestConnection_Click(object sender, EventArgs e)
         {
-            String cs = String.Empty;
-            CS8K_MODEL c8km = CS8K_MODEL.UNKNOWN;
+            String strVersion = String.Empty;
+            CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
             // The resolved address and model are not used here; only reachability updates the log
             // and the canConnect state.
-            if (testConnect(this.tbIPAddress.Text, ref cs, ref c8km, 500))
+            if (testConnect(this.tbIPAddress.Text, ref strVersion, ref model, 500))
             {
                 this.pnlLog.AddLog(String.Format(Properties.Resources.MSG_VALID_ADDRESS, this.tbIPAddress.Text));
                 canConnect = Connectability.VALID;

@@ -25,11 +25,11 @@ namespace CS8KSimpleRemote
             // instrument or writing a log entry.
             if (!OverwriteConfirm(fullPath)) return;
 
-            string model_name = string.Empty;
+            string strVersion = string.Empty;
             CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
 
 
-            if (testConnect(tbIPAddress.Text, ref model_name, ref model, 500))
+            if (testConnect(tbIPAddress.Text, ref strVersion, ref model, 500))
             {
                 // Disabled to block a second click during the transfer. The finally block always
                 // re-enables it.
@@ -37,7 +37,7 @@ namespace CS8KSimpleRemote
                 
                 try
                 {
-                    rslt = testMeasModeCompatibility(scc, model_name, resource);
+                    rslt = testMeasModeCompatibility(scc, strVersion, resource);
 
                     if (rslt == COMM_RESULT.SUCCESS)
                     {

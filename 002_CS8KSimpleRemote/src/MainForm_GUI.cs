@@ -145,18 +145,17 @@ namespace CS8KSimpleRemote
 			string ip_interface = GetConnectResource();
 
 			// ƒGƒ‰[‚Ìå—v‚È—vˆö
-			string strBufESR = string.Empty;
 			COMM_RESULT rslt = COMM_RESULT.SUCCESS;
 
             butConnect.Enabled = false;
 
 			// Scope‚ÉÚ‘±‚Å‚«‚é‚©Hƒl
-            string ip = string.Empty;
-			CS8K_MODEL md = CS8K_MODEL.UNKNOWN;
-			testConnect(tbIPAddress.Text, ref ip, ref md, 500);
+            string strVersion = string.Empty;
+			CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
+			testConnect(tbIPAddress.Text, ref strVersion, ref model, 500);
 			// The result of testConnect is ignored; only a model left as UNTESTED blocks the
 			// connection attempt.
-			if (md != CS8K_MODEL.UNTESTED)
+			if (model != CS8K_MODEL.UNTESTED)
 			{
 				// Scope‚ÉÚ‘±
 				if (!myScope.Connect(ip_interface, decimal.ToInt32(vbTimeout.Value)))
@@ -303,9 +302,9 @@ namespace CS8KSimpleRemote
 		{
 			if (!string.IsNullOrEmpty(flvImage.SelectedFile))
 			{
-                using (ImagePopup ip = new ImagePopup(pnlImageFolder.ActualSelectedPath + flvImage.SelectedFile))
+                using (ImagePopup popup = new ImagePopup(pnlImageFolder.ActualSelectedPath + flvImage.SelectedFile))
                 {
-                    ip.ShowDialog();
+                    popup.ShowDialog();
                 }
 			}
 		}

@@ -36,15 +36,15 @@ namespace CS8KSimpleRemote
 			}
 
 			// Scope‚ÉÚ‘±‚Å‚«‚é‚©Hƒl
-			string ip = string.Empty;
-			CS8K_MODEL md = CS8K_MODEL.UNKNOWN;
-			if (testConnect(tbIPAddress.Text, ref ip, ref md, 500))
+			string strVersion = string.Empty;
+			CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
+			if (testConnect(tbIPAddress.Text, ref strVersion, ref model, 500))
 			{
 				butSaveTemplate.Enabled = false;
 
 				try
 				{
-					rslt = testMeasModeCompatibility(scope, ip, ip_interface);
+					rslt = testMeasModeCompatibility(scope, strVersion, ip_interface);
 					if (rslt == COMM_RESULT.SUCCESS)
 					{
 						canConnect = Connectability.VALID;
@@ -202,15 +202,15 @@ namespace CS8KSimpleRemote
             }
 
 			// Scope‚ÉÚ‘±‚Å‚«‚é‚©Hƒl
-			string ip = string.Empty;
-			CS8K_MODEL md = CS8K_MODEL.UNKNOWN;
-			if (testConnect(tbIPAddress.Text, ref ip, ref md, 500))
+			string strVersion = string.Empty;
+			CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
+			if (testConnect(tbIPAddress.Text, ref strVersion, ref model, 500))
 			{
 				butRecallTemplate.Enabled = false;
 
 				try
 				{
-					rslt = testMeasModeCompatibility(scope, ip, ip_interface);
+					rslt = testMeasModeCompatibility(scope, strVersion, ip_interface);
 					if (rslt == COMM_RESULT.SUCCESS)
 					{
 						canConnect = Connectability.VALID;

@@ -15,39 +15,39 @@ namespace CS8KSimpleRemote {
 		/// </summary>
 		private static bool convertCSVtoXlsx(string src, string dest) {
 			bool ret = true;
-			object excel = null, book = null, sheets = null, sheet = null;
+			object excel = null, workbooks = null, workbook = null;
 			try {
 				Type t_excel = Type.GetTypeFromProgID("Excel.Application");
 				excel = Activator.CreateInstance(t_excel);
 				// DisplayAlerts is turned off so SaveAs overwrites an existing file without a
 				// dialog; overwrite has already been confirmed by the caller.
 				excel.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.SetProperty, null, excel, new object[] { false });
-				sheets = excel.GetType().InvokeMember("Workbooks", System.Reflection.BindingFlags.GetProperty, null, excel, null);
+				workbooks = excel.GetType().InvokeMember("Workbooks", System.Reflection.BindingFlags.GetProperty, null, excel, null);
 				// OpenText is called with UTF-8 (65001) as the file origin, starting at row 1,
 				// delimited parsing, with the comma flag set true and the other delimiters false;
 				// changing the position of any argument shifts its meaning because the call is
 				// positional.
-				sheets.GetType().InvokeMember("OpenText", System.Reflection.BindingFlags.InvokeMethod, null, sheets, new object[] { src, 65001, 1, 1, 1, false, false, false, true, false, false, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing });
+				workbooks.GetType().InvokeMember("OpenText", System.Reflection.BindingFlags.InvokeMethod, null, workbooks, new object[] { src, 65001, 1, 1, 1, false, false, false, true, false, false, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing });
 				// OpenText adds a new workbook to the collection, so the last item (index equal to
 				// Count) is taken as the one just opened.
-				object count = sheets.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty, null, sheets, null);
-				sheet = sheets.GetType().InvokeMember("Item", System.Reflection.BindingFlags.GetProperty, null, sheets, new object[] { count });
+				object count = workbooks.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty, null, workbooks, null);
+				workbook = workbooks.GetType().InvokeMember("Item", System.Reflection.BindingFlags.GetProperty, null, workbooks, new object[] { count });
 				// 51 is the xlOpenXMLWorkbook file format, which makes SaveAs write .xlsx
 				// regardless of the destination extension.
-				sheet.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.InvokeMethod, null, sheet, new object[] { dest, 51 });
-				sheet.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, sheet, null);
+				workbook.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.InvokeMethod, null, workbook, new object[] { dest, 51 });
+				workbook.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, workbook, null);
 				excel.GetType().InvokeMember("Quit", System.Reflection.BindingFlags.InvokeMethod, null, excel, null);
 
 			} catch {
 				ret = false;
 			} finally {
-				if (sheet != null && System.Runtime.InteropServices.Marshal.IsComObject(sheet)) {
-					System.Runtime.InteropServices.Marshal.FinalReleaseComObject(sheet);
-					sheet = null;
+				if (workbook != null && System.Runtime.InteropServices.Marshal.IsComObject(workbook)) {
+					System.Runtime.InteropServices.Marshal.FinalReleaseComObject(workbook);
+					workbook = null;
 				}
-				if (sheets != null && System.Runtime.InteropServices.Marshal.IsComObject(sheets)) {
-					System.Runtime.InteropServices.Marshal.FinalReleaseComObject(sheets);
-					sheets = null;
+				if (workbooks != null && System.Runtime.InteropServices.Marshal.IsComObject(workbooks)) {
+					System.Runtime.InteropServices.Marshal.FinalReleaseComObject(workbooks);
+					workbooks = null;
 				}
 				if (excel != null && System.Runtime.InteropServices.Marshal.IsComObject(excel)) {
 					System.Runtime.InteropServices.Marshal.FinalReleaseComObject(excel);
@@ -72,13 +72,13 @@ namespace CS8KSimpleRemote {
 			dstFilePath = pnlWaveformFolder.ActualSelectedPath + pnlXYCSVFilename.Filename;
 
 			if (!OverwriteConfirm(dstFilePath)) return;
-			string model = string.Empty;
+			string strVersion = string.Empty;
 			CS8K_MODEL usedModel = CS8K_MODEL.UNKNOWN;
-			if (testConnect(tbIPAddress.Text, ref model, ref usedModel, 500)) {
-				if (testVersionCompatibility(model, 1, 15)) {
+			if (testConnect(tbIPAddress.Text, ref strVersion, ref usedModel, 500)) {
+				if (testVersionCompatibility(strVersion, 1, 15)) {
 					butSaveXYCSV.Enabled = false;
 					try {
-						ret = testMeasModeCompatibility(scope, model, resource);
+						ret = testMeasModeCompatibility(scope, strVersion, resource);
 						if (ret == COMM_RESULT.SUCCESS) {
 							canConnect = Connectability.VALID;
 						}
@@ -101,43 +101,43 @@ namespace CS8KSimpleRemote {
 									string itemList = "";
 									// The item list suffix is sent only to firmware 3.5 or later;
 									// older firmware gets the command without it.
-									if (testVersionCompatibility(model, 3, 5)) {
-										List<string> itemA = new List<string>();
+									if (testVersionCompatibility(strVersion, 3, 5)) {
+										List<string> items = new List<string>();
 										if (cbXYCSVDCVolt.Checked) {
-											itemA.Add("DRAIN_V");
+											items.Add("DRAIN_V");
 										}
 										if (cbXYCSVDCCurr.Checked) {
-											itemA.Add("DRAIN_I");
+											items.Add("DRAIN_I");
 										}
 										if (cbXYCSVGBVolt.Checked) {
-											itemA.Add("GATE_V");
+											items.Add("GATE_V");
 										}
 										if (cbXYCSVGBCurr.Checked) {
-											itemA.Add("GATE_I");
+											items.Add("GATE_I");
 										}
 										if (cbXYCSVSMUVolt.Checked) {
-											itemA.Add("SMU_V");
+											items.Add("SMU_V");
 										}
 										if (cbXYCSVSMUCurr.Checked) {
-											itemA.Add("SMU_I");
+											items.Add("SMU_I");
 										}
 										if (cbXYCSVSECurr.Checked) {
-											itemA.Add("SE_I");
+											items.Add("SE_I");
 										}
 										if (cbXYCSVMATH.Checked) {
-											itemA.Add("MATH");
+											items.Add("MATH");
 										}
 										if (cbXYCSVPout.Checked) {
-											itemA.Add("PRIMARY");
+											items.Add("PRIMARY");
 										}
 										if (cbXYCSVSout.Checked) {
-											itemA.Add("SECONDARY");
+											items.Add("SECONDARY");
 										}
 										if (cbXYCSVConstant.Checked) {
-											itemA.Add("CONSTANT");
+											items.Add("CONSTANT");
 										}
-										if (itemA.Count > 0) {
-											itemList = string.Join(",", itemA.ToArray());
+										if (items.Count > 0) {
+											itemList = string.Join(",", items.ToArray());
 										}
 										if (!string.IsNullOrEmpty(itemList)) {
 											// The leading comma lets the list be appended directly
@@ -163,9 +163,9 @@ namespace CS8KSimpleRemote {
 											// For Excel output the raw CSV goes to a temporary
 											// file first and only the converted workbook reaches
 											// dstFilePath.
-											string dstFilePath1 = useExcel ? Path.GetTempFileName() : dstFilePath;
+											string csvFilePath = useExcel ? Path.GetTempFileName() : dstFilePath;
 											try {
-												File.WriteAllBytes(dstFilePath1, data_array);
+												File.WriteAllBytes(csvFilePath, data_array);
 											} catch (IOException) {
 												ret = COMM_RESULT.ERR_FILE;
 											} catch (UnauthorizedAccessException) {
@@ -173,7 +173,7 @@ namespace CS8KSimpleRemote {
 											}
 											if (ret == COMM_RESULT.SUCCESS) {
 												if (useExcel) {
-													if (!convertCSVtoXlsx(dstFilePath1, dstFilePath)) {
+													if (!convertCSVtoXlsx(csvFilePath, dstFilePath)) {
 														ret = COMM_RESULT.ERR_UNKNOWN;
 														// This message is overwritten by the switch below
 														// only for the listed codes; ERR_UNKNOWN has no
@@ -182,7 +182,7 @@ namespace CS8KSimpleRemote {
 													}
 													// The temporary CSV is deleted whether or not the
 													// conversion succeeded.
-													File.Delete(dstFilePath1);
+													File.Delete(csvFilePath);
 												}
 
 												// The filename number advances only after a
@@ -275,23 +275,23 @@ namespace CS8KSimpleRemote {
 			pnlYTCSVFilename.updateFilename();
 			dstFilePath = pnlWaveformFolder.ActualSelectedPath + pnlYTCSVFilename.Filename;
 			if (!OverwriteConfirm(dstFilePath)) return;
-			string model = string.Empty;
+			string strVersion = string.Empty;
 			CS8K_MODEL usedModel = CS8K_MODEL.UNKNOWN;
-			if (testConnect(tbIPAddress.Text, ref model, ref usedModel, 500)) {
-				if (testVersionCompatibility(model, 1, 15)) {
+			if (testConnect(tbIPAddress.Text, ref strVersion, ref usedModel, 500)) {
+				if (testVersionCompatibility(strVersion, 1, 15)) {
 					// The assignment inside the condition records whether firmware 1.18 supports
 					// the time base choice; on older firmware the option is forced to NUMBER and
 					// the TIMESTAMP button is disabled.
-					if (ytNumberSupported = testVersionCompatibility(model, 1, 18)) {
+					if (ytNumberSupported = testVersionCompatibility(strVersion, 1, 18)) {
 						rbYTCSVTimeBaseTimeStamp.Enabled = true;
 					} else {
 						rbYTCSVTimeBaseNumber.Checked = true;
 						rbYTCSVTimeBaseTimeStamp.Enabled = false;
 					}
-					ytIncludeMathSupported = testVersionCompatibility(model, 3, 5);
+					ytIncludeMathSupported = testVersionCompatibility(strVersion, 3, 5);
 					butSaveYTCSV.Enabled = false;
 					try {
-						ret = testMeasModeCompatibility(scope, model, resource);
+						ret = testMeasModeCompatibility(scope, strVersion, resource);
 						if (ret == COMM_RESULT.SUCCESS) {
 							canConnect = Connectability.VALID;
 						}
@@ -330,30 +330,30 @@ namespace CS8KSimpleRemote {
 								}
 								if (ret == COMM_RESULT.SUCCESS) {
 									string itemList = "";
-									List<string> itemA = new List<string>();
+									List<string> items = new List<string>();
 									if (cbYTCSVDCVolt.Checked) {
-										itemA.Add("DRAIN_V");
+										items.Add("DRAIN_V");
 									}
 									if (cbYTCSVDCCurr.Checked) {
-										itemA.Add("DRAIN_I");
+										items.Add("DRAIN_I");
 									}
 									if (cbYTCSVGBVolt.Checked) {
-										itemA.Add("GATE_V");
+										items.Add("GATE_V");
 									}
 									if (cbYTCSVGBCurr.Checked) {
-										itemA.Add("GATE_I");
+										items.Add("GATE_I");
 									}
 									if (cbYTCSVSMUVolt.Checked) {
-										itemA.Add("SMU_V");
+										items.Add("SMU_V");
 									}
 									if (cbYTCSVSMUCurr.Checked) {
-										itemA.Add("SMU_I");
+										items.Add("SMU_I");
 									}
 									if (cbYTCSVSECurr.Checked) {
-										itemA.Add("SE_I");
+										items.Add("SE_I");
 									}
-									if (itemA.Count > 0) {
-										itemList = string.Join(",", itemA.ToArray());
+									if (items.Count > 0) {
+										itemList = string.Join(",", items.ToArray());
 									}
 									if (!string.IsNullOrEmpty(itemList)) {
 										itemList = "," + itemList;
@@ -376,9 +376,9 @@ namespace CS8KSimpleRemote {
 										res = scope.SendQuery("*ESR?");
 										if (data_array != null) {
 											bool useExcel = rbYTCSVExcel.Checked;
-											string dstFilePath1 = useExcel ? Path.GetTempFileName() : dstFilePath;
+											string csvFilePath = useExcel ? Path.GetTempFileName() : dstFilePath;
 											try {
-												File.WriteAllBytes(dstFilePath1, data_array);
+												File.WriteAllBytes(csvFilePath, data_array);
 											} catch (IOException) {
 												ret = COMM_RESULT.ERR_FILE;
 											} catch (UnauthorizedAccessException) {
@@ -386,11 +386,11 @@ namespace CS8KSimpleRemote {
 											}
 											if (ret == COMM_RESULT.SUCCESS) {
 												if (useExcel) {
-													if (!convertCSVtoXlsx(dstFilePath1, dstFilePath)) {
+													if (!convertCSVtoXlsx(csvFilePath, dstFilePath)) {
 														ret = COMM_RESULT.ERR_UNKNOWN;
 														addString = Properties.Resources.RSLT_ERR_EXCEL;
 													}
-													File.Delete(dstFilePath1);
+													File.Delete(csvFilePath);
 												}
 
 												if (pnlYTCSVFilename.IsNumIncrement) {
@@ -479,11 +479,11 @@ namespace CS8KSimpleRemote {
             scope.SendCommand("*CLS");
 
             string cmd = string.Format(":FILE:INFO? {0},{1}", srcStorage, Funcs.Str2QuotedStr(srcPath + srcFile, "\""));
-            string[] ret = Funcs.SplitQuotedString(scope.SendQuery(cmd), ",");
+            string[] info = Funcs.SplitQuotedString(scope.SendQuery(cmd), ",");
 
             long size;
             // :FILE:INFO? must answer with exactly two fields, the first being the size in bytes.
-            if (ret.Length != 2 || !long.TryParse(ret[0], out size)) {
+            if (info.Length != 2 || !long.TryParse(info[0], out size)) {
                 addMsg = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_READ_FINFO;
                 return COMM_RESULT.ERR_UNKNOWN;
             }
@@ -557,10 +557,10 @@ namespace CS8KSimpleRemote {
             string addMsg = string.Empty;
             string log = string.Empty;
 
-            string model = string.Empty;
+            string strVersion = string.Empty;
             CS8K_MODEL usedModel = CS8K_MODEL.UNKNOWN;
-            if (testConnect(tbIPAddress.Text, ref model, ref usedModel, 500)) {
-                if (testVersionCompatibility(model, 1, 15)) {
+            if (testConnect(tbIPAddress.Text, ref strVersion, ref usedModel, 500)) {
+                if (testVersionCompatibility(strVersion, 1, 15)) {
                     butDownload.Enabled = false;
                     try {
 
@@ -709,8 +709,8 @@ namespace CS8KSimpleRemote {
             string esr = scope.SendQuery("*ESR?");
 
             if (comm_rslt == COMM_RESULT.SUCCESS) {
-                int _esr;
-                if (!int.TryParse(esr, out _esr) || _esr != 0) {
+                int esrValue;
+                if (!int.TryParse(esr, out esrValue) || esrValue != 0) {
                     comm_rslt = COMM_RESULT.ERR_EXEC;
                 }
             }

@@ -42,7 +42,7 @@ namespace CS8KSimpleRemote
 
 			string resource = GetConnectResource();
 			COMM_RESULT rslt = COMM_RESULT.SUCCESS;
-			string strTmp = string.Empty;
+			string msg = string.Empty;
 			string filename = string.Empty;
 			string ver = string.Empty;
 			CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
@@ -76,10 +76,10 @@ namespace CS8KSimpleRemote
 
                             //dstPathが正常ではない
                             //先頭が空文字になるので
-                            string[] dsplitTmp = dstPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] dstSegments = dstPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                             // A destination made only of slashes leaves nothing to split. It is
                             // treated as an execution error and no file is sent.
-                            if (dsplitTmp.Length == 0)
+                            if (dstSegments.Length == 0)
                             {
                                 rslt = COMM_RESULT.ERR_EXEC;
                                 goto UpLoadFin;
@@ -87,9 +87,9 @@ namespace CS8KSimpleRemote
                             string mediaPath;
                             // The first path element must name the storage medium exactly,
                             // INTERNAL or USB. Any other root skips the upload with ERR_EXEC.
-                            if (dsplitTmp[0].Equals("INTERNAL"))
+                            if (dstSegments[0].Equals("INTERNAL"))
                                 mediaPath = "INTERNAL";
-                            else if (dsplitTmp[0].Equals("USB"))
+                            else if (dstSegments[0].Equals("USB"))
                                 mediaPath = "USB";
                             else
                             {
@@ -112,7 +112,7 @@ namespace CS8KSimpleRemote
                                 prgFrm.Show();
                                 // The upload routine polls this delegate, so an abort requested in
                                 // the progress window can also stop a file partway through.
-                                getBoolDelgate dele = new getBoolDelgate
+                                getBoolDelgate abortChk = new getBoolDelgate
                                     (
                                         delegate ()
                                         {
@@ -148,7 +148,7 @@ namespace CS8KSimpleRemote
                                         mediaPath,
                                         mediaContentPath,
                                         ref filename,
-                                        dele
+                                        abortChk
                                         );
 
                                     if (rslt != COMM_RESULT.SUCCESS)
@@ -192,32 +192,32 @@ namespace CS8KSimpleRemote
 				// Any connection failure marks the instrument as not connectable until a later
 				// command connects again.
 				case COMM_RESULT.ERR_CONNECT:
-					strTmp = Properties.Resources.RSLT_ERR_CONNECT;
+					msg = Properties.Resources.RSLT_ERR_CONNECT;
 					canConnect = Connectability.INVALID;
 					break;
 				case COMM_RESULT.ERR_CONDITION:
 				case COMM_RESULT.ERR_EXEC:
-					strTmp = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_UPLOAD;
+					msg = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_UPLOAD;
 					break;
 				case COMM_RESULT.ERR_COMM:
-					strTmp = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_COMM;
+					msg = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_COMM;
 					break;
 				case COMM_RESULT.ERR_FILE:
-					strTmp = String.Format(CS8KSimpleRemote.Properties.Resources.RSLT_ERR_FILEREAD, filename);
+					msg = String.Format(CS8KSimpleRemote.Properties.Resources.RSLT_ERR_FILEREAD, filename);
 					break;
 				case COMM_RESULT.ERR_ABORT:
-					strTmp = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_ABORT;
+					msg = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_ABORT;
 					break;
 				case COMM_RESULT.ERR_UNKNOWN:
-					strTmp = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_UNKNOWN;
+					msg = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_UNKNOWN;
 					break;
                 case COMM_RESULT.ERR_VERSION:
-                    strTmp = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_VERSION;
+                    msg = CS8KSimpleRemote.Properties.Resources.RSLT_ERR_VERSION;
                     break;
             }
 
-			// Only a non-empty message is logged, which is why SUCCESS leaves strTmp empty.
-			if (!string.IsNullOrEmpty(strTmp)) pnlLog.AddLog(strTmp);
+			// Only a non-empty message is logged, which is why SUCCESS leaves msg empty.
+			if (!string.IsNullOrEmpty(msg)) pnlLog.AddLog(msg);
 		}
 
 
@@ -260,18 +260,18 @@ namespace CS8KSimpleRemote
             ScopeController controller = new ScopeController();
 
             string resource = GetConnectResource();
-            string strTmp = string.Empty;
+            string strBufESR = string.Empty;
             COMM_RESULT rslt = COMM_RESULT.SUCCESS;
             string msg = string.Empty;
 
             // The filename is refreshed before the path is built so the auto-numbered part is
             // current.
             pnlReferenceFilename.updateFilename();
-            string srcPath = pnlReferenceFolder.ActualSelectedPath + pnlReferenceFilename.Filename;
+            string dstFilePath = pnlReferenceFolder.ActualSelectedPath + pnlReferenceFilename.Filename;
 
             // The overwrite question is asked before any connection is made. Declining returns
             // with no log entry.
-            if (OverwriteConfirm(srcPath) == false)
+            if (OverwriteConfirm(dstFilePath) == false)
             {
                 return;
             }
@@ -312,7 +312,7 @@ namespace CS8KSimpleRemote
                                 byte[] responseData = commThreadParams.data_array;
                                 // Read the event status register after the transfer. A non-zero
                                 // value means the instrument flagged an error.
-                                strTmp = controller.SendQuery("*ESR?");
+                                strBufESR = controller.SendQuery("*ESR?");
 
                                 if (responseData != null)
                                 {
@@ -320,7 +320,7 @@ namespace CS8KSimpleRemote
                                     {
                                         // An existing file at this path is replaced; the user
                                         // already agreed to that above.
-                                        File.WriteAllBytes(srcPath, responseData);
+                                        File.WriteAllBytes(dstFilePath, responseData);
                                     }
 
                                     catch (UnauthorizedAccessException)
@@ -353,10 +353,10 @@ namespace CS8KSimpleRemote
                         controller.Disconnect();
                         butGetReference.Enabled = true;
                     }
-                    int intValue;
+                    int esrValue;
                     // This status check runs only when every earlier step succeeded. An
                     // unparseable or non-zero ESR turns success into ERR_EXEC.
-                    if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strTmp, out intValue) == false || intValue != 0))
+                    if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strBufESR, out esrValue) == false || esrValue != 0))
                     {
                         rslt = COMM_RESULT.ERR_EXEC;
                     }
@@ -370,7 +370,7 @@ namespace CS8KSimpleRemote
             switch (rslt)
             {
                 case COMM_RESULT.SUCCESS:
-                    msg = String.Format(Properties.Resources.RSLT_SUCCESS_REFSAVE, srcPath);
+                    msg = String.Format(Properties.Resources.RSLT_SUCCESS_REFSAVE, dstFilePath);
                     break;
                 case COMM_RESULT.ERR_CONNECT:
                     msg = Properties.Resources.RSLT_ERR_CONNECT;
@@ -386,7 +386,7 @@ namespace CS8KSimpleRemote
                     msg = Properties.Resources.RSLT_ERR_COMM;
                     break;
                 case COMM_RESULT.ERR_FILE:
-                    msg = String.Format(Properties.Resources.RSLT_ERR_FILEWRITE, srcPath);
+                    msg = String.Format(Properties.Resources.RSLT_ERR_FILEWRITE, dstFilePath);
                     break;
                 case COMM_RESULT.ERR_ABORT:
                     msg = Properties.Resources.RSLT_ERR_ABORT;
@@ -411,7 +411,7 @@ namespace CS8KSimpleRemote
             ScopeController controller = new ScopeController();
 
             string resource = GetConnectResource();
-            string strTmp = string.Empty;
+            string strBufESR = string.Empty;
             COMM_RESULT rslt = COMM_RESULT.SUCCESS;
 
             // A missing file is logged and returns before any connection attempt.
@@ -464,7 +464,7 @@ namespace CS8KSimpleRemote
                                     // Wait 100 ms after the send before reading the status
                                     // register.
                                     System.Threading.Thread.Sleep(100);
-                                    strTmp = controller.SendQuery("*ESR?");
+                                    strBufESR = controller.SendQuery("*ESR?");
                                 }
                                 else
                                 {
@@ -479,9 +479,9 @@ namespace CS8KSimpleRemote
                         controller.Disconnect();
                         butRefToDisp.Enabled = true;
                     }
-                    int intValue;
+                    int esrValue;
                     // As with saving, success also needs a status register value that parses to 0.
-                    if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strTmp, out intValue) == false || intValue != 0))
+                    if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strBufESR, out esrValue) == false || esrValue != 0))
                     {
                         rslt = COMM_RESULT.ERR_EXEC;
                     }
@@ -579,13 +579,13 @@ namespace CS8KSimpleRemote
         /// </summary>
         private void cbMeasMode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            const int EYE_TABPAGE_BITFIELD = 125;
+            const int STANDARD_TABPAGE_BITFIELD = 125;
             const int CV_TABPAGE_BITFIELD = 114;
             // The constants are bit masks passed as they are to the tab page manager.
             switch (cbMeasMode.SelectedIndex)
             {
                 case 0:
-                    tabPageManager.ChangeTabPagesVisible(EYE_TABPAGE_BITFIELD);
+                    tabPageManager.ChangeTabPagesVisible(STANDARD_TABPAGE_BITFIELD);
                     break;
                 default:
                     tabPageManager.ChangeTabPagesVisible(CV_TABPAGE_BITFIELD);
@@ -602,7 +602,7 @@ namespace CS8KSimpleRemote
             ScopeController controller = new ScopeController();
 
             string resource = GetConnectResource();
-            string strTmp = string.Empty;
+            string strBufESR = string.Empty;
             COMM_RESULT rslt = COMM_RESULT.SUCCESS;
 
             // The selected file is not checked for emptiness. An empty selection gives the folder
@@ -646,7 +646,7 @@ namespace CS8KSimpleRemote
                                 // Reading ESR together with *CLS clears any earlier error before
                                 // the transfer. Its value is replaced below only if the transfer
                                 // succeeds.
-                                strTmp = controller.SendQuery("*ESR?;*CLS");
+                                strBufESR = controller.SendQuery("*ESR?;*CLS");
                                 string cmd = ":CV:WAVE:BIN:TRAN";
                                 CommThreadParams commThreadParams = new CommThreadParams(controller, cmd, data);
                                 // The write runs on a worker thread. commThreadParams.rslt holds
@@ -658,7 +658,7 @@ namespace CS8KSimpleRemote
                                     // Wait 500 ms after the transfer before reading the status
                                     // register.
                                     System.Threading.Thread.Sleep(500);
-                                    strTmp = controller.SendQuery("*ESR?");
+                                    strBufESR = controller.SendQuery("*ESR?");
                                 }
                             }
                             else
@@ -674,10 +674,10 @@ namespace CS8KSimpleRemote
                     controller.Disconnect();
                     btnCVWaveformRecall.Enabled = true;
                 }
-                int intValue;
+                int esrValue;
                 // If the transfer failed, rslt is already an error and the ESR value is not
                 // checked.
-                if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strTmp, out intValue) == false || intValue != 0))
+                if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strBufESR, out esrValue) == false || esrValue != 0))
                 {
                     rslt = COMM_RESULT.ERR_EXEC;
                 }
@@ -730,7 +730,7 @@ namespace CS8KSimpleRemote
             ScopeController controller = new ScopeController();
 
             string resource = GetConnectResource();
-            string strTmp = string.Empty;
+            string strBufESR = string.Empty;
             COMM_RESULT rslt = COMM_RESULT.SUCCESS;
             string dstPath = string.Empty;
             string msg = string.Empty;
@@ -758,20 +758,20 @@ namespace CS8KSimpleRemote
                         canConnect = Connectability.VALID;
 
                         controller.SendCommand("*CLS");
-                        string arg1 = "";
-                        string arg2 = "";
+                        string condition = "";
+                        string cgsCds = "";
                         // ON/OFF for each checkbox selects what the instrument includes in the
                         // report.
-                        arg1 = cbCVCSVReportCondition.Checked ? "ON" : "OFF";
-                        arg2 = cbCVCSVReportCgsCds.Checked ? "ON" : "OFF";
-                        string cltCmd = string.Format(":CV:WAVE:REPO:TRAN? {0},{1}", arg1, arg2);
+                        condition = cbCVCSVReportCondition.Checked ? "ON" : "OFF";
+                        cgsCds = cbCVCSVReportCgsCds.Checked ? "ON" : "OFF";
+                        string cltCmd = string.Format(":CV:WAVE:REPO:TRAN? {0},{1}", condition, cgsCds);
                         CommThreadParams commThreadParams = new CommThreadParams(controller, cltCmd, null);
                         StartCommThread(commThreadParams, BinaryReadThreadFunc);
                         rslt = commThreadParams.rslt;
                         if (rslt == COMM_RESULT.SUCCESS)
                         {
                             byte[] responseData = commThreadParams.data_array;
-                            strTmp = controller.SendQuery("*ESR?");
+                            strBufESR = controller.SendQuery("*ESR?");
 
                             if (responseData != null)
                             {
@@ -836,10 +836,10 @@ namespace CS8KSimpleRemote
                     btnCVSaveXYReport.Enabled = true;
                 }
             CloseExit:
-                int retVal;
+                int esrValue;
                 // Reached both normally and by the jump. An unparseable or non-zero ESR turns
                 // success into ERR_EXEC.
-                if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strTmp, out retVal) == false || retVal != 0))
+                if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strBufESR, out esrValue) == false || esrValue != 0))
                 {
                     rslt = COMM_RESULT.ERR_EXEC;
                 }
@@ -895,7 +895,7 @@ namespace CS8KSimpleRemote
             ScopeController controller = new ScopeController();
 
             string resource = GetConnectResource();
-            string strTmp = string.Empty;
+            string strBufESR = string.Empty;
             COMM_RESULT rslt = COMM_RESULT.SUCCESS;
             string dstPath = string.Empty;
             string msg = string.Empty;
@@ -922,19 +922,19 @@ namespace CS8KSimpleRemote
                         canConnect = Connectability.VALID;
 
                         controller.SendCommand("*CLS");
-                        string arg1 = "";
+                        string condition = "";
                         // The combo box text is inserted into the query as it is, so its entries
                         // must be valid instrument arguments.
-                        string arg2 = cbCVCSVTextTarget.Text;
-                        arg1 = cbCVCSVTextCondition.Checked ? "ON" : "OFF";
-                        string cltCmd = string.Format(":CV:WAVE:CV:TRAN? {0},{1}", arg1, arg2);
+                        string target = cbCVCSVTextTarget.Text;
+                        condition = cbCVCSVTextCondition.Checked ? "ON" : "OFF";
+                        string cltCmd = string.Format(":CV:WAVE:CV:TRAN? {0},{1}", condition, target);
                         CommThreadParams commThreadParams = new CommThreadParams(controller, cltCmd, null);
                         StartCommThread(commThreadParams, BinaryReadThreadFunc);
                         rslt = commThreadParams.rslt;
                         if (rslt == COMM_RESULT.SUCCESS)
                         {
                             byte[] responseData = commThreadParams.data_array;
-                            strTmp = controller.SendQuery("*ESR?");
+                            strBufESR = controller.SendQuery("*ESR?");
 
                             if (responseData != null)
                             {
@@ -998,9 +998,9 @@ namespace CS8KSimpleRemote
                     btnCVSaveXYText.Enabled = true;
                 }
             CloseExit:
-                int retVal;
+                int esrValue;
                 // Success also needs the ESR reply to parse to 0.
-                if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strTmp, out retVal) == false || retVal != 0))
+                if (rslt == COMM_RESULT.SUCCESS && (int.TryParse(strBufESR, out esrValue) == false || esrValue != 0))
                 {
                     rslt = COMM_RESULT.ERR_EXEC;
                 }

@@ -37,9 +37,9 @@ namespace CS8KSimpleRemote
 			}
 
 			// Scope‚ÉÚ‘±‚Å‚«‚é‚©Hƒl
-			string ip = string.Empty;
-			CS8K_MODEL md = CS8K_MODEL.UNKNOWN;
-			if (testConnect(tbIPAddress.Text, ref ip, ref md, 500))
+			string strVersion = string.Empty;
+			CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
+			if (testConnect(tbIPAddress.Text, ref strVersion, ref model, 500))
 			{
 				butCaptureScreen.Enabled = false;
 
