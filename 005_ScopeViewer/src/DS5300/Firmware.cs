@@ -205,7 +205,7 @@ namespace ScopeViewer.DS5300
         }
 
         private const long SVMNG_DEF_OFS_DIV = 3200L;
-        private readonly static decimal atto = 1_000_000_000_000_000;
+        private readonly static decimal femto = 1_000_000_000_000_000;
         private readonly static string RegexPattern = @"(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-53)(?<Bandwidth>\d)(?<Channels>\d))";
         private readonly static string EndOfSetup = "[END OF SETUP]";
         private readonly Size canvasSize = new Size(500, 400);
@@ -363,7 +363,7 @@ namespace ScopeViewer.DS5300
             numChannels = 0;
             Firmware firmware = new Firmware();
             byte[] endOfSetupBytes = Encoding.ASCII.GetBytes(EndOfSetup);
-            int mode;
+            int headerOffset;
 
             int channel = -1;
 
@@ -439,16 +439,16 @@ namespace ScopeViewer.DS5300
             }
 
             // 和データの終端をサーチ
-            mode = ArrayUtilities.BinarySearch(array, endOfSetupBytes);
-            if (mode < 0 || string.IsNullOrEmpty(model))
+            headerOffset = ArrayUtilities.BinarySearch(array, endOfSetupBytes);
+            if (headerOffset < 0 || string.IsNullOrEmpty(model))
             {
                 return null;
             }
 
-            mode += endOfSetupBytes.Length; // [END OF SETUP]の長さ分を加算
-            mode++; // 0x00多い
+            headerOffset += endOfSetupBytes.Length; // [END OF SETUP]の長さ分を加算
+            headerOffset++; // 0x00多い
 
-            if (mode > array.Length - Marshal.SizeOf(typeof(XWAV_TDE_WAVEINF)))
+            if (headerOffset > array.Length - Marshal.SizeOf(typeof(XWAV_TDE_WAVEINF)))
             {
                 return null;
             }
@@ -457,7 +457,7 @@ namespace ScopeViewer.DS5300
             try
             {
                 /* ヘッダを退避 */
-                long headerAddress = pinnedHandle.AddrOfPinnedObject().ToInt64() + mode;
+                long headerAddress = pinnedHandle.AddrOfPinnedObject().ToInt64() + headerOffset;
                 IntPtr headerPtr = new IntPtr(headerAddress);
                 firmware.Swavinfo = (XWAV_TDE_WAVEINF)Marshal.PtrToStructure(headerPtr, typeof(XWAV_TDE_WAVEINF));
                 firmware.Swavinfo = Endianness.NetworkToHostOrder(firmware.Swavinfo);
@@ -471,7 +471,7 @@ namespace ScopeViewer.DS5300
                 /* データ本体の格納（確保したメモリサイズも通知）*/
                 firmware.Waveforms = new byte[4][];
 
-                long waveOffset = mode + Marshal.SizeOf(typeof(XWAV_TDE_WAVEINF));
+                long waveOffset = headerOffset + Marshal.SizeOf(typeof(XWAV_TDE_WAVEINF));
 
                 if (numChannels > firmware.Waveforms.Length
                     || waveOffset + (long)BankSize * numChannels > array.Length)
@@ -521,8 +521,8 @@ namespace ScopeViewer.DS5300
 
         public void CreateTimebaseSetup(TimebaseSetup timebase)
         {
-            timebase.Scale = tim / atto;
-            timebase.Offset = delay / atto;
+            timebase.Scale = tim / femto;
+            timebase.Offset = delay / femto;
         }
 
         public DateTime CreateDateTime()
@@ -580,9 +580,9 @@ namespace ScopeViewer.DS5300
             {
                 sb.Append($"ModelName{sep}{model}\n");
                 sb.Append($"Acquisition Time{sep}{CreateDateTime()}\n");
-                sb.Append(FormattableString.Invariant($"Time/div(second){sep}{tim / atto}\n"));
-                sb.Append(FormattableString.Invariant($"Delay(second){sep}{delay / atto}\n"));
-                sb.Append(FormattableString.Invariant($"Delta(second){sep}{spclk / atto}\n"));
+                sb.Append(FormattableString.Invariant($"Time/div(second){sep}{tim / femto}\n"));
+                sb.Append(FormattableString.Invariant($"Delay(second){sep}{delay / femto}\n"));
+                sb.Append(FormattableString.Invariant($"Delta(second){sep}{spclk / femto}\n"));
 
                 var infType = "Acquisition Mode";
                 var infValue = string.Empty;
@@ -710,7 +710,7 @@ namespace ScopeViewer.DS5300
             }[index];
 
         private decimal GetScale(int index) =>
-            vdivTable[GetChInfo(index).vdiv] / atto;
+            vdivTable[GetChInfo(index).vdiv] / femto;
 
         private decimal GetOffset(int index) =>
             (decimal)GetChInfo(index).offset / SVMNG_DEF_OFS_DIV * GetScale(index);

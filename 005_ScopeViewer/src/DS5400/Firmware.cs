@@ -15,10 +15,10 @@ namespace ScopeViewer.DS5400
     internal class Firmware
     {
         /// <summary>
-        /// Despite its name this is 1e15, so table entries hold seconds times 1e15 (femtoseconds);
+        /// This is 1e15, so table entries hold seconds times 1e15 (femtoseconds);
         /// 1 s gives 1000000000000000, and every time value in this class uses that unit.
         /// </summary>
-        private const decimal atto = 1000000000000000m;
+        private const decimal femto = 1000000000000000m;
         /// <summary>
         /// Offset units per vertical division, so offset 3200 is one division, and offset / 3200 *
         /// V/div gives volts.
@@ -27,103 +27,103 @@ namespace ScopeViewer.DS5400
         private readonly Size canvasSize = new Size(500, 400);
         private readonly long[] spclkTable =
         {
-            (long)(1 * atto),
-            (long)(0.5m * atto),
-            (long)(0.4m * atto),
-            (long)(0.2m * atto),
-            (long)(0.1m * atto),
-            (long)(0.05m * atto),
-            (long)(0.04m * atto),
-            (long)(0.02m * atto),
-            (long)(0.01m * atto),
-            (long)(0.005m * atto),
-            (long)(0.004m * atto),
-            (long)(0.002m * atto),
-            (long)(0.001m * atto),
-            (long)(0.0005m * atto),
-            (long)(0.0004m * atto),
-            (long)(0.0002m * atto),
-            (long)(0.0001m * atto),
-            (long)(0.00005m * atto),
-            (long)(0.00004m * atto),
-            (long)(0.00002m * atto),
-            (long)(0.00001m * atto),
-            (long)(0.000005m * atto),
-            (long)(0.000004m * atto),
-            (long)(0.000002m * atto),
-            (long)(0.000001m * atto),
-            (long)(0.0000005m * atto),
-            (long)(0.0000004m * atto),
-            (long)(0.0000002m * atto),
-            (long)(0.0000001m * atto),
-            (long)(0.00000005m * atto),
-            (long)(0.00000004m * atto),
-            (long)(0.00000002m * atto),
-            (long)(0.00000001m * atto),
-            (long)(0.000000005m * atto),
-            (long)(0.000000004m * atto),
-            (long)(0.000000002m * atto),
-            (long)(0.000000001m * atto),
-            (long)(0.0000000005m * atto),
-            (long)(0.0000000004m * atto),
-            (long)(0.0000000002m * atto),
-            (long)(0.0000000001m * atto),
-            (long)(0.00000000005m * atto),
-            (long)(0.00000000004m * atto),
-            (long)(0.00000000002m * atto),
-            (long)(0.00000000001m * atto),
+            (long)(1 * femto),
+            (long)(0.5m * femto),
+            (long)(0.4m * femto),
+            (long)(0.2m * femto),
+            (long)(0.1m * femto),
+            (long)(0.05m * femto),
+            (long)(0.04m * femto),
+            (long)(0.02m * femto),
+            (long)(0.01m * femto),
+            (long)(0.005m * femto),
+            (long)(0.004m * femto),
+            (long)(0.002m * femto),
+            (long)(0.001m * femto),
+            (long)(0.0005m * femto),
+            (long)(0.0004m * femto),
+            (long)(0.0002m * femto),
+            (long)(0.0001m * femto),
+            (long)(0.00005m * femto),
+            (long)(0.00004m * femto),
+            (long)(0.00002m * femto),
+            (long)(0.00001m * femto),
+            (long)(0.000005m * femto),
+            (long)(0.000004m * femto),
+            (long)(0.000002m * femto),
+            (long)(0.000001m * femto),
+            (long)(0.0000005m * femto),
+            (long)(0.0000004m * femto),
+            (long)(0.0000002m * femto),
+            (long)(0.0000001m * femto),
+            (long)(0.00000005m * femto),
+            (long)(0.00000004m * femto),
+            (long)(0.00000002m * femto),
+            (long)(0.00000001m * femto),
+            (long)(0.000000005m * femto),
+            (long)(0.000000004m * femto),
+            (long)(0.000000002m * femto),
+            (long)(0.000000001m * femto),
+            (long)(0.0000000005m * femto),
+            (long)(0.0000000004m * femto),
+            (long)(0.0000000002m * femto),
+            (long)(0.0000000001m * femto),
+            (long)(0.00000000005m * femto),
+            (long)(0.00000000004m * femto),
+            (long)(0.00000000002m * femto),
+            (long)(0.00000000001m * femto),
             };
         private readonly long[] timTable =
         {
-            (long)(50 * atto),
-            (long)(20 * atto),
-            (long)(10 * atto),
-            (long)(5 * atto),
-            (long)(2 * atto),
-            (long)(1 * atto),
-            (long)(0.5m * atto),
-            (long)(0.2m * atto),
-            (long)(0.1m * atto),
-            (long)(0.05m * atto),
-            (long)(0.02m * atto),
-            (long)(0.01m * atto),
-            (long)(0.005m * atto),
-            (long)(0.002m * atto),
-            (long)(0.001m * atto),
-            (long)(0.0005m * atto),
-            (long)(0.0002m * atto),
-            (long)(0.0001m * atto),
-            (long)(0.00005m * atto),
-            (long)(0.00002m * atto),
-            (long)(0.00001m * atto),
-            (long)(0.000005m * atto),
-            (long)(0.000002m * atto),
-            (long)(0.000001m * atto),
-            (long)(0.0000005m * atto),
-            (long)(0.0000002m * atto),
-            (long)(0.0000001m * atto),
-            (long)(0.00000005m * atto),
-            (long)(0.00000002m * atto),
-            (long)(0.00000001m * atto),
-            (long)(0.000000005m * atto),
-            (long)(0.000000002m * atto),
-            (long)(0.000000001m * atto),
-            (long)(0.0000000005m * atto)
+            (long)(50 * femto),
+            (long)(20 * femto),
+            (long)(10 * femto),
+            (long)(5 * femto),
+            (long)(2 * femto),
+            (long)(1 * femto),
+            (long)(0.5m * femto),
+            (long)(0.2m * femto),
+            (long)(0.1m * femto),
+            (long)(0.05m * femto),
+            (long)(0.02m * femto),
+            (long)(0.01m * femto),
+            (long)(0.005m * femto),
+            (long)(0.002m * femto),
+            (long)(0.001m * femto),
+            (long)(0.0005m * femto),
+            (long)(0.0002m * femto),
+            (long)(0.0001m * femto),
+            (long)(0.00005m * femto),
+            (long)(0.00002m * femto),
+            (long)(0.00001m * femto),
+            (long)(0.000005m * femto),
+            (long)(0.000002m * femto),
+            (long)(0.000001m * femto),
+            (long)(0.0000005m * femto),
+            (long)(0.0000002m * femto),
+            (long)(0.0000001m * femto),
+            (long)(0.00000005m * femto),
+            (long)(0.00000002m * femto),
+            (long)(0.00000001m * femto),
+            (long)(0.000000005m * femto),
+            (long)(0.000000002m * femto),
+            (long)(0.000000001m * femto),
+            (long)(0.0000000005m * femto)
         };
         private long[] vdivTable =
         {
-            (long)(10 * atto),
-            (long)(5 * atto),
-            (long)(2 * atto),
-            (long)(1 * atto),
-            (long)(0.5m * atto),
-            (long)(0.2m * atto),
-            (long)(0.1m * atto),
-            (long)(0.05m * atto),
-            (long)(0.02m * atto),
-            (long)(0.01m * atto),
-            (long)(0.005m * atto),
-            (long)(0.002m * atto)
+            (long)(10 * femto),
+            (long)(5 * femto),
+            (long)(2 * femto),
+            (long)(1 * femto),
+            (long)(0.5m * femto),
+            (long)(0.2m * femto),
+            (long)(0.1m * femto),
+            (long)(0.05m * femto),
+            (long)(0.02m * femto),
+            (long)(0.01m * femto),
+            (long)(0.005m * femto),
+            (long)(0.002m * femto)
         };
         /// <summary>
         /// Divide rate for each sampling-clock index; HasValidTableIndices rejects any spclk that
@@ -337,7 +337,7 @@ namespace ScopeViewer.DS5400
         private decimal[] Rescale_b { get; set; }
 
         static private readonly string RegexPattern = "(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-54)(?<Bandwidth>\\d)(?<Channels>\\d))\\b";
-        static private readonly string s = "[END OF SETUP]";
+        static private readonly string EndOfSetup = "[END OF SETUP]";
         static private readonly string channelPattern = "\\[Channel(?<Channel>\\d)]";
         static private readonly string categoryPattern = "^\\[.*]$";
         static private readonly string autoProbePattern = "^Auto Probe = (?<Probe>\\d{1,4}:1)";
@@ -390,7 +390,7 @@ namespace ScopeViewer.DS5400
             model = string.Empty;
             numChannels = 0;
             Firmware instance = new Firmware();
-            byte[] string2Search = Encoding.ASCII.GetBytes(s);
+            byte[] string2Search = Encoding.ASCII.GetBytes(EndOfSetup);
 
             int channel = -1;
             instance.Probe = null;
@@ -547,7 +547,7 @@ namespace ScopeViewer.DS5400
                                 }
                                 // This end check sits only in the non-heading branch, so the
                                 // reading stops at the first line exactly equal to the marker.
-                                if (string.Compare(line, s) == 0)
+                                if (string.Compare(line, EndOfSetup) == 0)
                                 {
                                     break;
                                 }
@@ -620,8 +620,8 @@ namespace ScopeViewer.DS5400
 
         public void CreateTimebaseSetup(TimebaseSetup timebase)
         {
-            timebase.Scale = (decimal)tim / atto;
-            timebase.Offset = (decimal)delay / atto;
+            timebase.Scale = (decimal)tim / femto;
+            timebase.Offset = (decimal)delay / femto;
         }
 
         public DateTime CreateDateTime()
@@ -669,16 +669,16 @@ namespace ScopeViewer.DS5400
             // Two more points than mleng are exported, matching the clamp to MemoryLength + 1 in
             // the address calculation.
             uint memLength = Swavinfo.TbaseInfo.mleng + 2;
-            char s = ',';
+            char separator = ',';
             StringBuilder sb = new StringBuilder();
             GetStartAddressAndTime(out int start_addr, out int end_addr, out long start_time);
             if (Properties.Settings.Default.CsvWithHeader)
             {
-                sb.Append(string.Format("ModelName{0}{1}\n", s, model));
-                sb.Append(string.Format("Acquisition Time{0}{1}\n", s, CreateDateTime()));
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", s, (decimal)tim / atto));
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", s, (decimal)delay / atto));
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", s, (decimal)spclk / atto));
+                sb.Append(string.Format("ModelName{0}{1}\n", separator, model));
+                sb.Append(string.Format("Acquisition Time{0}{1}\n", separator, CreateDateTime()));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", separator, (decimal)tim / femto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", separator, (decimal)delay / femto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", separator, (decimal)spclk / femto));
                 string name = "Acquisition Mode";
                 string value = string.Empty;
                 // The checks run in order, so a capture with several mode bits is labelled by the
@@ -699,13 +699,13 @@ namespace ScopeViewer.DS5400
                 {
                     value = "Others";
                 }
-                sb.AppendFormat("{0}{1}{2}", name, s, value);
+                sb.AppendFormat("{0}{1}{2}", name, separator, value);
                 if (IsFlags(Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG))
                 {
-                    sb.AppendFormat("{0}{1}", s, Swavinfo.TbaseInfo.AvgTimes);
+                    sb.AppendFormat("{0}{1}", separator, Swavinfo.TbaseInfo.AvgTimes);
                 }
                 sb.Append("\n");
-                sb.Append(string.Format("Trigger Address{0}{1}\n", s, TrigAdrStr));
+                sb.Append(string.Format("Trigger Address{0}{1}\n", separator, TrigAdrStr));
                 ChInfo[] ch_info = null;
                 if (numChannels == 2)
                 {
@@ -731,22 +731,22 @@ namespace ScopeViewer.DS5400
                 foreach (var info in ch_info)
                 {
                     if (info == null) { continue; }
-                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", info.CH, name, s, info.vdiv));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", info.CH, name, separator, info.vdiv));
                 }
                 name = "Offset";
                 foreach (var info in ch_info)
                 {
                     if (info == null) { continue; }
-                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", info.CH, name, s, info.offset));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}{3}\n", info.CH, name, separator, info.offset));
                 }
-                sb.Append(string.Format("Points{0}{1}\n", s, memLength));
+                sb.Append(string.Format("Points{0}{1}\n", separator, memLength));
                 if (numChannels == 2)
                 {
-                    sb.Append(string.Format("Ch1 {0}Ch2 {0}\n", s));
+                    sb.Append(string.Format("Ch1 {0}Ch2 {0}\n", separator));
                 }
                 else
                 {
-                    sb.Append(string.Format("Ch1 {0}Ch2 {0}Ch3 {0}Ch4\n", s));
+                    sb.Append(string.Format("Ch1 {0}Ch2 {0}Ch3 {0}Ch4\n", separator));
                 }
             }
             int interval = 1;
@@ -777,7 +777,7 @@ namespace ScopeViewer.DS5400
                     }
                     if (ch != 3)
                     {
-                        sb.Append(s);
+                        sb.Append(separator);
                     }
                 }
                 sb.Append("\n");
@@ -812,7 +812,7 @@ namespace ScopeViewer.DS5400
         }
         private decimal GetScale(int index)
         {
-            return (decimal)vdivTable[GetChInfo(index).vdiv] / atto;
+            return (decimal)vdivTable[GetChInfo(index).vdiv] / femto;
         }
         private decimal GetOffset(int index)
         {
@@ -855,7 +855,7 @@ namespace ScopeViewer.DS5400
                 spclkdiv = 100;
                 sample_term = 1000000;
             }
-            // Trigger skew is converted to atto-units using the divide rate for the sampling
+            // Trigger skew is converted to femto-units using the divide rate for the sampling
             // clock; with peak detect the skew counts double, and with equivalent sampling a fixed
             // divisor of 100 and a term of 1000000 are used.
             long cal_dly = (timeSkew * sample_term) / spclkdiv;
@@ -931,8 +931,7 @@ namespace ScopeViewer.DS5400
                 org_timestamp -= sample_term / 2;
             }
             org_timestamp += m_dly;
-            long ltmp = this.GetLeftDataOffset(org_timestamp, begin_time, sample_term);
-            int begin_addr = (int)ltmp;
+            int begin_addr = (int)this.GetLeftDataOffset(org_timestamp, begin_time, sample_term);
             // The start is clamped to the first stored sample and the end to MemoryLength + 1
             // samples, so the range never reaches past the recorded data.
             if (begin_addr < 0)
@@ -1014,7 +1013,7 @@ namespace ScopeViewer.DS5400
             get
             {
                 // Fields are summed as picoseconds, with us counting 1e6 ps and sec 1e12 ps, then
-                // multiplied by 1000 into the atto-units of the tables; a negative sgn flips the
+                // multiplied by 1000 into the femto-units of the tables; a negative sgn flips the
                 // sign.
                 long dt = Swavinfo.TbaseInfo.delay.ps;
                 dt += (long)(Swavinfo.TbaseInfo.delay.us * 1.0E+06);
@@ -1075,7 +1074,7 @@ namespace ScopeViewer.DS5400
         public Point[] ToPoint(byte[] data, bool invert)
         {
 
-            List<Point> array = new List<Point>();
+            List<Point> points = new List<Point>();
             Func<byte[], int, int> accessor = int8ToPixelAccessor;
             int interval = 1;
             if (IsFlags(Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG))
@@ -1085,7 +1084,7 @@ namespace ScopeViewer.DS5400
             }
             int index = 0;
             GetStartAddressAndTime(out int start_addr, out int end_addr, out long start_time);
-            // One screen pixel in atto-units: ten divisions of tim spread over the 500-pixel
+            // One screen pixel in femto-units: ten divisions of tim spread over the 500-pixel
             // canvas width, e.g. 1 ms/div gives 10 ms / 500 = 20 µs per pixel.
             long dot_time = this.tim10 / this.canvasSize.Width;
             long time_stamp = start_time;
@@ -1106,7 +1105,7 @@ namespace ScopeViewer.DS5400
                     y = accessor(data, (index + start_addr) * interval);
                 }
                 index++;
-                array.Add(new Point(x, y));
+                points.Add(new Point(x, y));
                 // The first sample past the right edge is still added, so the drawn line reaches
                 // the edge; only after that does the loop stop.
                 if (Right < time_stamp)
@@ -1115,7 +1114,7 @@ namespace ScopeViewer.DS5400
                 }
                 time_stamp += this.spclk;
             }
-            return array.ToArray();
+            return points.ToArray();
         }
 
         private int int8ToPixelAccessor(byte[] array, int index)

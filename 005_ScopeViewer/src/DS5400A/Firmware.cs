@@ -11,11 +11,8 @@ using ScopeViewer.Properties;
 using Controller;
 using Controller.DS5400A;
 
-using decimal_voltage = System.Decimal;
-
 namespace ScopeViewer.DS5400A
 {
-#pragma warning disable keyword_case declaration_order
     // ReSharper disable InconsistentNaming
     internal class Firmware
     {
@@ -112,7 +109,7 @@ namespace ScopeViewer.DS5400A
                      , 500, 400, 500, 400, 200, 100, 100,  50, 100, 100, 100, 100, 100, 100, 100, 100
                     };
 
-        const decimal atto = 1000000000000000;
+        const decimal femto = 1000000000000000;
 
         public static Firmware CreateInstance(byte[] array, out string model, out int numChannels)
         {
@@ -121,7 +118,7 @@ namespace ScopeViewer.DS5400A
 
             var firmware = new Firmware();
 
-            var bytes = Encoding.ASCII.GetBytes(s);
+            var bytes = Encoding.ASCII.GetBytes(EndOfSetup);
             var channel = -1;
             firmware.Probe = null;
             firmware.AutoProbe = null;
@@ -210,7 +207,7 @@ namespace ScopeViewer.DS5400A
                         if (match.Success && firmware.Rescale_b != null && channel < firmware.Rescale_b.Length)
                             firmware.Rescale_b[channel] = match.Groups["Rescale_b"].Value.ToDecimal();
 
-                        if (line.CompareTo(s) == 0)
+                        if (line.CompareTo(EndOfSetup) == 0)
                             break;
                     }
                 }
@@ -223,12 +220,12 @@ namespace ScopeViewer.DS5400A
             index += bytes.Length + 1 /* line terminater */;
             if ((long)index + Marshal.SizeOf(typeof(XWAV_TDE_WAVEINF)) > array.Length) return null;
 
-            var handler = GCHandle.Alloc(array, GCHandleType.Pinned);
+            var handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             try
             {
-                var ptr = handler.AddrOfPinnedObject().ToInt64() + index;
-                var point = new IntPtr(ptr);
-                firmware.Swavinfo = (XWAV_TDE_WAVEINF)Marshal.PtrToStructure(point, typeof(XWAV_TDE_WAVEINF));
+                var ptr = handle.AddrOfPinnedObject().ToInt64() + index;
+                var headerPtr = new IntPtr(ptr);
+                firmware.Swavinfo = (XWAV_TDE_WAVEINF)Marshal.PtrToStructure(headerPtr, typeof(XWAV_TDE_WAVEINF));
                 firmware.Swavinfo = Endianness.NetworkToHostOrder(firmware.Swavinfo);
                 var bankSize = firmware.Swavinfo.TbaseInfo.BankSize;
                 if ((firmware.Swavinfo.TbaseInfo.wvinf & XWAV_DEF_INF.XWAV_DEF_INF_AVG) == XWAV_DEF_INF.XWAV_DEF_INF_AVG)
@@ -246,7 +243,7 @@ namespace ScopeViewer.DS5400A
             }
             finally
             {
-                handler.Free();
+                handle.Free();
             }
 
             return firmware;
@@ -266,8 +263,8 @@ namespace ScopeViewer.DS5400A
 
         public void CreateTimebaseSetup(TimebaseSetup timebase)
         {
-            timebase.Scale = ((decimal)tim) / atto;
-            timebase.Offset = ((decimal)delay) / atto;
+            timebase.Scale = ((decimal)tim) / femto;
+            timebase.Offset = ((decimal)delay) / femto;
         }
 
         public DateTime CreateDateTime()
@@ -320,9 +317,9 @@ namespace ScopeViewer.DS5400A
             {
                 sb.Append(string.Format("ModelName{0}{1}\n", separator, model));
                 sb.Append(string.Format("Acquisition Time{0}{1}\n", separator, CreateDateTime()));
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", separator, ((decimal)tim) / atto));
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", separator, ((decimal)delay) / atto));
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", separator, ((decimal)spclk) / atto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", separator, ((decimal)tim) / femto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", separator, ((decimal)delay) / femto));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", separator, ((decimal)spclk) / femto));
 
                 var head = "Acquisition Mode";
                 var data = string.Empty;
@@ -346,7 +343,6 @@ namespace ScopeViewer.DS5400A
                 ChInfo[] ch = null;
                 switch (numChannels)
                 {
-#pragma warning disable collection_initializer
                     case 2:
                         ch = new ChInfo[2];
                         ch[0] = new ChInfo("CH1", GetScale(0), GetOffset(0), probe[0], GetRescale(0), Rescale_a[0], Rescale_b[0]);
@@ -359,7 +355,6 @@ namespace ScopeViewer.DS5400A
                         ch[2] = new ChInfo("CH3", GetScale(2), GetOffset(2), probe[2], GetRescale(2), Rescale_a[2], Rescale_b[2]);
                         ch[3] = new ChInfo("CH4", GetScale(3), GetOffset(3), probe[3], GetRescale(3), Rescale_a[3], Rescale_b[3]);
                         break;
-#pragma warning restore
                 }
 
                 head = "Volt/div";
@@ -426,8 +421,8 @@ namespace ScopeViewer.DS5400A
             }
 
             public string CH;
-            public decimal_voltage vdiv;
-            public decimal_voltage offset;
+            public decimal vdiv;
+            public decimal offset;
         }
 
         private XWAV_TDE_WAVEINF_CH GetChInfo(int index)
@@ -436,9 +431,9 @@ namespace ScopeViewer.DS5400A
             return chInfo[index];
         }
 
-        private decimal GetScale(int index) { return (decimal)vdivTable[GetChInfo(index).vdiv] / atto; }
+        private decimal GetScale(int index) { return (decimal)vdivTable[GetChInfo(index).vdiv] / femto; }
 
-        private decimal GetOffset(int index) { return ((decimal)GetChInfo(index).offset / 3200) * GetScale(index); }
+        private decimal GetOffset(int index) { return ((decimal)GetChInfo(index).offset / SVMNG_DEF_OFS_DIV) * GetScale(index); }
 
         private bool GetRescale(int index) { return Rescale[index] == ON_OFF.On; }
 
@@ -622,10 +617,10 @@ namespace ScopeViewer.DS5400A
             long start_time;
             GetStartAddressAndTime(out start_addr, out end_addr, out start_time);
             int x, y;
-            var sPeriod = tim10 / canvasSize.Width;
+            var pixelTime = tim10 / canvasSize.Width;
             for (var ts = start_time; (cp + start_addr) * bpv <= end_addr * bpv && (cp + start_addr + 1) * bpv <= data.Length;)
             {
-                x = (int)((-Left + ts) / sPeriod);
+                x = (int)((-Left + ts) / pixelTime);
                 y = invert ? canvasSize.Height - s8Pixel(data, (cp + start_addr) * bpv) : s8Pixel(data, (cp + start_addr) * bpv);
                 cp++;
                 ps.Add(new Point(x, y));
@@ -685,7 +680,7 @@ namespace ScopeViewer.DS5400A
 
         private static readonly string RegexPattern = @"(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-54)(?<Bandwidth>\d)(?<Channels>\d)A)";
 
-        private static readonly string s =
+        private static readonly string EndOfSetup =
             "[END OF SETUP]";
 
         private static readonly string channelPattern = @"\[Channel(?<Channel>\d)]";
@@ -870,5 +865,4 @@ namespace ScopeViewer.DS5400A
         }
     }
     // ReSharper restore InconsistentNaming
-#pragma warning restore keyword_case declaration_order
 }

@@ -216,9 +216,9 @@ internal class Firmware
         }
     }
 
-    private static readonly decimal atto = 1000000000000000;
+    private static readonly decimal femto = 1000000000000000;
     private static readonly string RegexPattern = "(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-55)(?<Bandwidth>\\d)(?<Channels>\\d)A*)";
-    private static readonly string s = "[END OF SETUP]";
+    private static readonly string EndOfSetup = "[END OF SETUP]";
     private static readonly string channelPattern = @"\[Channel(?<Channel>\d)]";
     private static readonly string categoryPattern = "^\\[.*]$";
     private static readonly string autoProbePattern = "^Auto Probe = (?<Probe>\\d{1,4}:1)";
@@ -253,7 +253,7 @@ internal class Firmware
 
         var firmware = new Firmware();
 
-        var keyword = Encoding.ASCII.GetBytes(s);
+        var keyword = Encoding.ASCII.GetBytes(EndOfSetup);
 
         var channel = -1;
 
@@ -389,7 +389,7 @@ internal class Firmware
                             }
                         }
 
-                        if (line.CompareTo(s) == 0)
+                        if (line.CompareTo(EndOfSetup) == 0)
                         {
                             break;
                         }
@@ -404,7 +404,7 @@ internal class Firmware
             return null;
         }
 
-        // skip s
+        // skip EndOfSetup
         index += keyword.Length;
         index++;
 
@@ -460,8 +460,8 @@ internal class Firmware
 
     public void CreateTimebaseSetup(TimebaseSetup timebase)
     {
-        timebase.Scale = tim / atto;
-        timebase.Offset = delay / atto;
+        timebase.Scale = tim / femto;
+        timebase.Offset = delay / femto;
     }
 
     public DateTime CreateDateTime()
@@ -737,8 +737,8 @@ internal class Firmware
         if (org_timestamp < timestamp)
         {
             offset = (timestamp - org_timestamp) / SamplingPeriod;
-            var flag = (timestamp - org_timestamp) % SamplingPeriod;
-            if (correction && flag == 0)
+            var remainder = (timestamp - org_timestamp) % SamplingPeriod;
+            if (correction && remainder == 0)
             {
                 offset--;
             }
@@ -795,13 +795,13 @@ internal class Firmware
 
         var count = 0;
         GetStartAddressAndTime(out var start, out var end, out var start_time);
-        var samplingTime = tim10 / canvasSize.Width;
+        var pixelTime = tim10 / canvasSize.Width;
 
         var nowTime = start_time;
 
         while ((count + start) * step <= end * step && (count + start + 1) * step <= data.Length)
         {
-            var x = (int)((-Left + nowTime) / samplingTime);
+            var x = (int)((-Left + nowTime) / pixelTime);
             int y;
             if (invert)
             {
@@ -887,12 +887,12 @@ internal class Firmware
         get
         {
             GetStartAddressAndTime(out _, out _, out var start_time);
-            var mod = -start_time / spclk;
+            var address = -start_time / spclk;
             if (-start_time % spclk > 0)
             {
-                mod++;
+                address++;
             }
-            return mod;
+            return address;
         }
     }
 
@@ -910,9 +910,9 @@ internal class Firmware
         {
             sb.Append($"ModelName{delimiter}{model}\n");
             sb.Append($"Acquisition Time{delimiter}{CreateDateTime()}\n");
-            sb.Append(FormattableString.Invariant($"Time/div(second){delimiter}{tim / atto}\n"));
-            sb.Append(FormattableString.Invariant($"Delay(second){delimiter}{delay / atto}\n"));
-            sb.Append(FormattableString.Invariant($"Delta(second){delimiter}{spclk / atto}\n"));
+            sb.Append(FormattableString.Invariant($"Time/div(second){delimiter}{tim / femto}\n"));
+            sb.Append(FormattableString.Invariant($"Delay(second){delimiter}{delay / femto}\n"));
+            sb.Append(FormattableString.Invariant($"Delta(second){delimiter}{spclk / femto}\n"));
 
             var s = "Acquisition Mode";
             var method = string.Empty;
@@ -988,13 +988,13 @@ internal class Firmware
             }
         }
 
-        var gain = 1;
+        var step = 1;
 
         var func = new Func<byte[], int, decimal>(dint8Accessor);
 
         if (IsFlags(Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG))
         {
-            gain = 2;
+            step = 2;
             func = new Func<byte[], int, decimal>(dint16Accessor);
         }
 
@@ -1004,7 +1004,7 @@ internal class Firmware
             {
                 if (GetChInfo(j).BuffEnb == 1 && Display[j] == ON_OFF.On)
                 {
-                    var v = func(Waveforms[j], (i + start) * gain);
+                    var v = func(Waveforms[j], (i + start) * step);
                     v = v * GetScale(j) - GetOffset(j);
                     if (Rescale[j] == ON_OFF.On)
                     {
@@ -1029,7 +1029,7 @@ internal class Firmware
 
     private decimal GetScale(int index)
     {
-        return vdivTable[GetChInfo(index).vdiv] / atto;
+        return vdivTable[GetChInfo(index).vdiv] / femto;
     }
     private decimal GetOffset(int index)
     {

@@ -20,7 +20,7 @@ namespace ScopeViewer.DS5600
 
         static readonly string RegexPattern = "(?<Header>ModelName = )(?<Manufacturer>TALVOLIA) (?<Model>(?<Series>DS-56)(?<Bandwidth>\\d)(?<Channels>\\d)A*)";
 
-        static readonly string s = "[END OF SETUP]";
+        static readonly string EndOfSetup = "[END OF SETUP]";
         
         static readonly string channelPattern = "\\[Channel(?<Channel>\\d)" + "]";
         static readonly string categoryPattern = "^\\[.*]$";
@@ -278,18 +278,17 @@ namespace ScopeViewer.DS5600
             model = String.Empty;
             numChannels = 0;
 
-            var fn = new Firmware();
-            var target = Encoding.ASCII.GetBytes(Firmware.s);
-            int length = array.Length;
+            var firmware = new Firmware();
+            var target = Encoding.ASCII.GetBytes(Firmware.EndOfSetup);
 
             int channel = -1;
 
-            fn.Probe = null;
-            fn.AutoProbe = null;
-            fn.Invert = null;
-            fn.Rescale = null;
-            fn.Rescale_a = null;
-            fn.Rescale_b = null;
+            firmware.Probe = null;
+            firmware.AutoProbe = null;
+            firmware.Invert = null;
+            firmware.Rescale = null;
+            firmware.Rescale_a = null;
+            firmware.Rescale_b = null;
 
             String line = String.Empty;
 
@@ -307,23 +306,23 @@ namespace ScopeViewer.DS5600
                         if (int.TryParse(m.Groups["Channels"].Value, out numChannels) == true)
                         {
                             model = m.Groups["Model"].Value;
-                            fn.Probe   = new Controller.DS5600.Probe[numChannels  ];
-                            fn.AutoProbe = new Controller.DS5600.Probe[numChannels];
-                            fn.Invert  = new Controller.DS5600.ON_OFF[numChannels  ];
-                            fn.Display = new Controller.DS5600.ON_OFF[numChannels  ];
-                            fn.Rescale = new Controller.DS5600.ON_OFF[numChannels  ];
-                            fn.Rescale_a = new decimal[numChannels];
-                            fn.Rescale_b = new decimal[numChannels];
+                            firmware.Probe   = new Controller.DS5600.Probe[numChannels  ];
+                            firmware.AutoProbe = new Controller.DS5600.Probe[numChannels];
+                            firmware.Invert  = new Controller.DS5600.ON_OFF[numChannels  ];
+                            firmware.Display = new Controller.DS5600.ON_OFF[numChannels  ];
+                            firmware.Rescale = new Controller.DS5600.ON_OFF[numChannels  ];
+                            firmware.Rescale_a = new decimal[numChannels];
+                            firmware.Rescale_b = new decimal[numChannels];
 
                             for(int i = 0 ; i < numChannels ; i++)
                             {
-                                fn.Probe[i] = Controller.DS5600.Probe.x1;
-                                fn.AutoProbe[i] = Controller.DS5600.Probe.x1;
-                                fn.Invert[i]  = Controller.DS5600.ON_OFF.Off;
-                                fn.Display[i] = Controller.DS5600.ON_OFF.Off;
-                                fn.Rescale[i] = Controller.DS5600.ON_OFF.Off;
-                                fn.Rescale_a[i] = 1.0M;
-                                fn.Rescale_b[i] = 0.0M;
+                                firmware.Probe[i] = Controller.DS5600.Probe.x1;
+                                firmware.AutoProbe[i] = Controller.DS5600.Probe.x1;
+                                firmware.Invert[i]  = Controller.DS5600.ON_OFF.Off;
+                                firmware.Display[i] = Controller.DS5600.ON_OFF.Off;
+                                firmware.Rescale[i] = Controller.DS5600.ON_OFF.Off;
+                                firmware.Rescale_a[i] = 1.0M;
+                                firmware.Rescale_b[i] = 0.0M;
                             }
                         }
                     }
@@ -355,63 +354,63 @@ namespace ScopeViewer.DS5600
                     var aRegex = new Regex(Firmware.autoProbePattern);
                     m = aRegex.Match(line);
                     if (m.Success == true
-                        && fn.AutoProbe != null && channel < fn.AutoProbe.Length)
+                        && firmware.AutoProbe != null && channel < firmware.AutoProbe.Length)
                     {
-                        fn.AutoProbe[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.Probe>(m.Groups["Probe"].Value);
+                        firmware.AutoProbe[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.Probe>(m.Groups["Probe"].Value);
                     }
 
                     // プローブを見つけた
                     var pRegex = new Regex(probePattern);
                     m = pRegex.Match(line);
                     if (m.Success == true
-                        && fn.Probe != null && channel < fn.Probe.Length)
+                        && firmware.Probe != null && channel < firmware.Probe.Length)
                     {
-                        fn.Probe[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.Probe>(m.Groups["Probe"].Value);
+                        firmware.Probe[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.Probe>(m.Groups["Probe"].Value);
                     }
 
                     // Displayを見つけた
                     var dRegex = new Regex(Firmware.displayPattern);
                     m = dRegex.Match(line);
                     if (m.Success == true
-                        && fn.Display != null && channel < fn.Display.Length)
+                        && firmware.Display != null && channel < firmware.Display.Length)
                     {
-                        fn.Display[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.ON_OFF>(m.Groups["Display"].Value);
+                        firmware.Display[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.ON_OFF>(m.Groups["Display"].Value);
                     }
 
                     // Invertを見つけた
                     var iRegex = new Regex(Firmware.invertPattern);
                     m = iRegex.Match(line);
                     if (m.Success == true
-                        && fn.Invert != null && channel < fn.Invert.Length)
+                        && firmware.Invert != null && channel < firmware.Invert.Length)
                     {
-                        fn.Invert[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.ON_OFF>(m.Groups["Invert"].Value);
+                        firmware.Invert[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.ON_OFF>(m.Groups["Invert"].Value);
                     }
 
                     var rsRegex = new Regex(Firmware.rescalePattern);
                     m = rsRegex.Match(line);
                     if (m.Success == true
-                        && fn.Rescale != null && channel < fn.Rescale.Length)
+                        && firmware.Rescale != null && channel < firmware.Rescale.Length)
                     {
-                        fn.Rescale[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.ON_OFF>(m.Groups["Rescale"].Value);
+                        firmware.Rescale[channel] = Controller.EnumAttribute.Parse<Controller.DS5600.ON_OFF>(m.Groups["Rescale"].Value);
                     }
 
                     var ra = new Regex(Firmware.rescale_aPattern);
                     m = ra.Match(line);
                     if(m.Success == true
-                       && fn.Rescale_a != null && channel < fn.Rescale_a.Length)
+                       && firmware.Rescale_a != null && channel < firmware.Rescale_a.Length)
                     {
-                        fn.Rescale_a[channel] = Controller.Convert.ToDecimalE(m.Groups["Rescale_a"].Value);
+                        firmware.Rescale_a[channel] = Controller.Convert.ToDecimalE(m.Groups["Rescale_a"].Value);
                     }
 
                     var rb = new Regex(Firmware.rescale_bPattern);
                     m = rb.Match(line);
                     if(m.Success == true
-                       && fn.Rescale_b != null && channel < fn.Rescale_b.Length)
+                       && firmware.Rescale_b != null && channel < firmware.Rescale_b.Length)
                     {
-                        fn.Rescale_b[channel] = Controller.Convert.ToDecimal(m.Groups["Rescale_b"].Value);
+                        firmware.Rescale_b[channel] = Controller.Convert.ToDecimal(m.Groups["Rescale_b"].Value);
                     }
 
-                    if(line.CompareTo(Firmware.s) == 0)
+                    if(line.CompareTo(Firmware.EndOfSetup) == 0)
                         break;
                 }
             }
@@ -432,25 +431,25 @@ namespace ScopeViewer.DS5600
             var pin = GCHandle.Alloc(array, GCHandleType.Pinned);
             try
             {
-                var temp = pin.AddrOfPinnedObject().ToInt64() + startIndex;
-                var p = new IntPtr(temp);
+                var address = pin.AddrOfPinnedObject().ToInt64() + startIndex;
+                var headerPtr = new IntPtr(address);
 
-                fn.Swavinfo = (XWAV_TDE_WAVEINF)Marshal.PtrToStructure(p, typeof(XWAV_TDE_WAVEINF));
-                fn.Swavinfo = Endianness.NetworkToHostOrder(fn.Swavinfo);
+                firmware.Swavinfo = (XWAV_TDE_WAVEINF)Marshal.PtrToStructure(headerPtr, typeof(XWAV_TDE_WAVEINF));
+                firmware.Swavinfo = Endianness.NetworkToHostOrder(firmware.Swavinfo);
 
-                uint dataSize = fn.Swavinfo.TbaseInfo.BankSize;
-                if (IsFlags(fn.Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG) || IsFlags(fn.Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_HIRES)) { dataSize *= 2U; }
+                uint dataSize = firmware.Swavinfo.TbaseInfo.BankSize;
+                if (IsFlags(firmware.Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG) || IsFlags(firmware.Swavinfo.TbaseInfo.wvinf, XWAV_DEF_INF.XWAV_DEF_INF_HIRES)) { dataSize *= 2U; }
 
                 long waveStart = startIndex + headerSize;
                 if (waveStart + (long)dataSize * numChannels > array.Length)
                     return null;
 
-                fn.Waveforms = new byte[MaximumNumChannel][];
+                firmware.Waveforms = new byte[MaximumNumChannel][];
                 for (int i = 0; i < numChannels; i++)
                 {
-                    fn.Waveforms[i] = new byte[dataSize];
+                    firmware.Waveforms[i] = new byte[dataSize];
 
-                    Array.Copy(array, waveStart, fn.Waveforms[i], 0, dataSize);
+                    Array.Copy(array, waveStart, firmware.Waveforms[i], 0, dataSize);
                     waveStart += dataSize;
                 }
             }
@@ -459,7 +458,7 @@ namespace ScopeViewer.DS5600
                 pin.Free();
             }
 
-            return fn;
+            return firmware;
         }
 
         public void CreateChannelSetup(int index, Controller.DS5600.ChannelSetup channel)
@@ -476,8 +475,8 @@ namespace ScopeViewer.DS5600
 
         public void CreateTimebaseSetup(Controller.DS5600.TimebaseSetup timebase)
         {
-            timebase.Scale  = ((decimal)tim  / atto);
-            timebase.Offset = ((decimal)delay / atto);  /* s */
+            timebase.Scale  = ((decimal)tim  / femto);
+            timebase.Offset = ((decimal)delay / femto);  /* s */
         }
 
         public DateTime CreateDateTime()
@@ -536,9 +535,9 @@ namespace ScopeViewer.DS5600
             {
                 str.Append(string.Format("ModelName{0}{1}\n", seperator, model));
                 str.Append(string.Format("Acquisition Time{0}{1}\n", seperator, CreateDateTime()));
-                str.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", seperator, ((decimal)tim / atto)));
-                str.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", seperator, ((decimal)delay / atto)));
-                str.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", seperator, (decimal)spclk / atto));
+                str.Append(string.Format(CultureInfo.InvariantCulture, "Time/div(second){0}{1}\n", seperator, ((decimal)tim / femto)));
+                str.Append(string.Format(CultureInfo.InvariantCulture, "Delay(second){0}{1}\n", seperator, ((decimal)delay / femto)));
+                str.Append(string.Format(CultureInfo.InvariantCulture, "Delta(second){0}{1}\n", seperator, (decimal)spclk / femto));
 
                 string item = "Acquisition Mode";
                 string val = string.Empty;
@@ -628,18 +627,18 @@ namespace ScopeViewer.DS5600
                     {
                         if (Display[m] == Controller.DS5600.ON_OFF.On)
                         {
-                            var temperature = accessor.Invoke(Waveforms[m], (i + start) * address_coeff);
+                            var voltage = accessor.Invoke(Waveforms[m], (i + start) * address_coeff);
 
-                            temperature = temperature * GetScale(m) - GetOffset(m); 
+                            voltage = voltage * GetScale(m) - GetOffset(m); 
 
                             if (Rescale[m] == Controller.DS5600.ON_OFF.On)
                             {
-                                temperature = (temperature + Rescale_b[m]) * Rescale_a[m];
+                                voltage = (voltage + Rescale_b[m]) * Rescale_a[m];
                             }
 
-                            temperature = temperature * probe[m];
+                            voltage = voltage * probe[m];
 
-                            str.Append(temperature.ToString(CultureInfo.InvariantCulture));
+                            str.Append(voltage.ToString(CultureInfo.InvariantCulture));
                         }
                     }
 
@@ -657,22 +656,22 @@ namespace ScopeViewer.DS5600
 
         XWAV_TDE_WAVEINF_CH GetChInfo(int index)
         {
-            var devtmp = new[] {
+            var chInfos = new[] {
                     Swavinfo.ChInfo1, Swavinfo.ChInfo2,
                     Swavinfo.ChInfo3, Swavinfo.ChInfo4,
             };
 
-            return devtmp[index];
+            return chInfos[index];
         }
 
         decimal GetScale(int index)
         {
-            return (decimal)vdivTable[(int)GetChInfo(index).vdiv] / atto;
+            return (decimal)vdivTable[(int)GetChInfo(index).vdiv] / femto;
         }
 
         decimal GetOffset(int index)
         {
-            return (decimal)GetChInfo(index).offset / 3200 * GetScale(index);
+            return (decimal)GetChInfo(index).offset / SVMNG_DEF_OFS_DIV * GetScale(index);
         }
 
         bool GetRescale(int index)
@@ -680,7 +679,7 @@ namespace ScopeViewer.DS5600
             return Rescale[index] == Controller.DS5600.ON_OFF.On;
         }
 
-        const decimal atto = 1E15M;
+        const decimal femto = 1E15M;
 
         long tim { get { return timTable[(int)Swavinfo.TbaseInfo.tim]; } }
 
@@ -703,35 +702,35 @@ namespace ScopeViewer.DS5600
         {
             long kei = 100;
 
-            XWAV_DEF_INF tempValue = Swavinfo.TbaseInfo.wvinf;
+            XWAV_DEF_INF wvinf = Swavinfo.TbaseInfo.wvinf;
             int base_ofs = 4;
             uint TrgSkew = Swavinfo.TbaseInfo.TrgSkew;
-            ushort tmp_div = WDP_DivRate[(int)Swavinfo.TbaseInfo.spclk];
-            long tmp_spclk = spclk;
-            if (IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_PEAK))
+            ushort divRate = WDP_DivRate[(int)Swavinfo.TbaseInfo.spclk];
+            long samplePeriod = spclk;
+            if (IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_PEAK))
             {
                 TrgSkew *= 2;
             }
 
-            if (IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_EQU))
+            if (IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_EQU))
             {
-                tmp_div = 100;
-                tmp_spclk = 1000000;
+                divRate = 100;
+                samplePeriod = 1000000;
             }
 
-            long data_delay = ((long)TrgSkew * tmp_spclk / tmp_div);
+            long data_delay = ((long)TrgSkew * samplePeriod / divRate);
 
-            if (IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_AVG) || IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_HIRES))
+            if (IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG) || IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_HIRES))
             {
                 kei = 100;
             }
 
-            if (IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_ILV))
+            if (IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_ILV))
             {
                 kei = 50;
             }
 
-            if (IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_EQU))
+            if (IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_EQU))
             {
                 kei = 100;
             }
@@ -770,14 +769,14 @@ namespace ScopeViewer.DS5600
             org_addr--;
 
             long hanten_time = AcqCenterTime;
-            long half_time = (long)MemoryLength / 2;
+            long half_length = (long)MemoryLength / 2;
 
-            hanten_time -= (half_time * sample_term);
+            hanten_time -= (half_length * sample_term);
             hanten_time -= sample_term;
 
-            long mok = MemoryLength / 2;
-            long shou = MemoryLength - (mok * 2);
-            if (shou != 0)
+            long half = MemoryLength / 2;
+            long remainder = MemoryLength - (half * 2);
+            if (remainder != 0)
             {
                 hanten_time -= (sample_term / 2);
             }
@@ -868,9 +867,9 @@ namespace ScopeViewer.DS5600
 
             Func<byte[], int, int> accessor = int8ToPixelAccessor;
             int address_coeff = 1;
-            XWAV_DEF_INF tempValue = Swavinfo.TbaseInfo.wvinf;
-            if (IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_AVG)
-                || IsFlags(tempValue, XWAV_DEF_INF.XWAV_DEF_INF_HIRES))
+            XWAV_DEF_INF wvinf = Swavinfo.TbaseInfo.wvinf;
+            if (IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_AVG)
+                || IsFlags(wvinf, XWAV_DEF_INF.XWAV_DEF_INF_HIRES))
             {
                 accessor = int16ToPixelAccessor;
                 address_coeff = 2;
