@@ -58,10 +58,10 @@ namespace ScopeViewer
         {
             foreach (var item in Controls)
             {
-                var readoutPanel = item as ReadoutItem;
+                var readoutItem = item as ReadoutItem;
 
-                if (readoutPanel != null)
-                    readoutPanel.UpdateValues(setup);
+                if (readoutItem != null)
+                    readoutItem.UpdateValues(setup);
             }
         }
     }

@@ -165,22 +165,22 @@ namespace ScopeViewer
         {
             get
             {
-                List<String> item = new List<String>();
+                List<String> paths = new List<String>();
                 foreach (System.Windows.Forms.Control ctrl in this.readoutContainerPanel.Controls) {
                     if (ctrl is ReadoutGroupPanel) {
                         foreach (Control c in (ctrl as ReadoutGroupPanel).Controls) {
                             ReadoutItem ro = c as ReadoutItem;
                             if (ro != null && ro.ItemInfo != null) {
-                                item.Add(ro.ItemInfo.Path);
+                                paths.Add(ro.ItemInfo.Path);
                             }
                         }
                     }
                     else if (ctrl is MethodButton) {
                         MethodButton mb = ctrl as MethodButton;
-                        item.Add(mb.ItemInfo.Path);
+                        paths.Add(mb.ItemInfo.Path);
                     }
                 }
-                return item;
+                return paths;
             }
         }
 

@@ -83,14 +83,14 @@ namespace ScopeViewer
 
 				serialPortRadioButton.Checked = remoteInterface == RemoteInterfaces.COM;
 
-				int index1 = Array.IndexOf(portNames, portName);
+				int portIndex = Array.IndexOf(portNames, portName);
 				// The guard above ensures at least one port exists, so index 0 is always valid,
 				// and an unknown saved port falls back to the first one listed.
-				this.portComboBox.SelectedIndex = index1 >= 0 ? index1 : 0;
+				this.portComboBox.SelectedIndex = portIndex >= 0 ? portIndex : 0;
 
-				int index2 = Array.IndexOf(baudRates, baudRate);
+				int baudRateIndex = Array.IndexOf(baudRates, baudRate);
 				// When the saved rate is not in the list, index 3 selects 9600.
-				this.baudRateComboBox.SelectedIndex = index2 >= 0 ? index2 : 3;
+				this.baudRateComboBox.SelectedIndex = baudRateIndex >= 0 ? baudRateIndex : 3;
 			}
 
 			if ((compatibility & RemoteCompatibility.USB) != 0)

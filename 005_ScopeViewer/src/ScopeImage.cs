@@ -71,8 +71,8 @@ namespace ScopeViewer
                 using (var brush = new SolidBrush(Color.FromArgb(argb.ForeArgb)))
                 {
                     var graphWidth = image.Width - MarkerWidth;
-                    var digits = -(timebaseOffset / timebaseScale) * graphWidth / 10;
-                    var center = (graphWidth / 2) - (int)digits;
+                    var delayPixels = -(timebaseOffset / timebaseScale) * graphWidth / 10;
+                    var center = (graphWidth / 2) - (int)delayPixels;
                     var point = new Point(center - 7, 0);
                     if (center < 0)
                     {

@@ -101,9 +101,9 @@ namespace ScopeViewer
 			this.aboutToolStripMenuItem.Text = string.Format(this.aboutToolStripMenuItem.Text, AboutBox.AssemblyTitle);
 			
 			// Import is offered only for models that support it, and it is fixed for the session.
-			bool imported = Controller.Controller.ConfirmCompatibility(this.Model, Functions.OpenWFM);
-			this.importToolStripMenuItem.Enabled = imported;
-			this.importWFMToolStripMenuItem.Enabled = imported;
+			bool importable = Controller.Controller.ConfirmCompatibility(this.Model, Functions.OpenWFM);
+			this.importToolStripMenuItem.Enabled = importable;
+			this.importWFMToolStripMenuItem.Enabled = importable;
 			#endregion
 		}
 		#endregion
@@ -392,17 +392,17 @@ namespace ScopeViewer
 		
 		private void Form_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			bool flag = true;
+			bool exitConfirmed = true;
 			
 			if (e.CloseReason == CloseReason.UserClosing) {
-				flag = MessageBox.Show(Resources.DIALOG_EXIT, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes;
+				exitConfirmed = MessageBox.Show(Resources.DIALOG_EXIT, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes;
 			}
 			
 			// Only documents still open when the application exits should be reopened next time.
 			// The list is therefore emptied here, and ChildFormClosed adds back the paths of
 			// documents closed by that exit. If this clear is removed, paths accumulate across
 			// sessions.
-			if (flag) {
+			if (exitConfirmed) {
 				Settings settings = Settings.Default;
 				if (settings.SetupPaths == null)
 					settings.SetupPaths = new StringCollection();
@@ -506,7 +506,7 @@ namespace ScopeViewer
 			// Waveform export needs a waveform document and a model that supports waveform
 			// reading.
 			bool exportable = form != null && form is WaveformForm && Controller.Controller.ConfirmCompatibility(this.Model, Functions.SaveWFM);
-			bool imageEnable = form != null && form is IColorScheme;
+			bool colorScheme = form != null && form is IColorScheme;
 			bool refreshEnabled = this.IsRefreshButtonEnabled(form);
 			bool autoRefreshEnabled = this.IsAutoRefreshButtonEnabled(form);
 			
@@ -538,8 +538,8 @@ namespace ScopeViewer
 			this.pageSetupToolStripMenuItem.Enabled = exportImage;
 			this.printPreviewToolStripMenuItem.Enabled = exportImage;
 			
-			this.colorSchemeToolStripButton.Enabled = imageEnable;
-			this.colorSchemeToolStripMenuItem.Enabled = imageEnable;
+			this.colorSchemeToolStripButton.Enabled = colorScheme;
+			this.colorSchemeToolStripMenuItem.Enabled = colorScheme;
 			
 			this.refreshToolStripButton.Enabled = refreshEnabled;
 			this.refreshToolStripMenuItem.Enabled = refreshEnabled;
@@ -830,13 +830,13 @@ namespace ScopeViewer
 			}
 		}
 		
-		private void RefreshSetup(ISetup setup, bool flag, DrawType drawType)
+		private void RefreshSetup(ISetup setup, bool readInstrument, DrawType drawType)
 		{
 			SetupForm setupForm = this.GetForm(setup);
 			if (setupForm != null) {
-				// When flag is false, the instrument is not read and only the stored setup is
+				// When readInstrument is false, the instrument is not read and only the stored setup is
 				// redrawn. A failed read still redraws, and shows a warning.
-				if (this.controller != null && flag) {
+				if (this.controller != null && readInstrument) {
 					if (!this.controller.DSO.GetSetup(setupForm.Setup)) {
 						this.ChangeStatusMessage(this, new StatusEventArgs(MessageBoxIcon.Warning, Resources.CAN_NOT_DISPLAY));
 					}

@@ -68,7 +68,7 @@ namespace ScopeViewer
 		{
 			const string Comma = ",";
 
-			var three =
+			var channels =
 				new[]
 				{
 					new { Data = this.Waveform.Channel1, Channel = this.Channels.Channel1 },
@@ -77,13 +77,13 @@ namespace ScopeViewer
 
 			// A null slot marks a channel with no usable data. Such slots are skipped when rows
 			// are written, so the columns follow only the channels that have data.
-			var voltages = new decimal[three.Length][];
+			var voltages = new decimal[channels.Length][];
 			{
 				int index = 0;
 				Boolean enable = false;
-				// The slot index must stay in step with the order of 'three', so it is advanced on
+				// The slot index must stay in step with the order of 'channels', so it is advanced on
 				// every pass, including passes that store null.
-				foreach (var element in three)
+				foreach (var element in channels)
 				{
 					// 有効データが無い場合は null
 					if (element.Channel.Display == Controller.DS5100A.ON_OFF.ON ||
@@ -132,7 +132,7 @@ namespace ScopeViewer
 			decimal left = (-scale * 6) + timebase.Offset;//-3.0+0
 			// This is the time between samples. With scale 0.5 and offset 0, the first time is
 			// -3.0 and the step is 12 * 0.5 / 600 = 0.01, so the last row is 2.99.
-			decimal digit = (scale * 12) / 600;
+			decimal step = (scale * 12) / WaveformLength;
 			{
 				for (int index = 0; index < WaveformLength; index++)
 				{
@@ -147,7 +147,7 @@ namespace ScopeViewer
 					}
 					// The time accumulates in decimal, so adding the step 600 times does not drift
 					// the way floating point would.
-					left += digit;
+					left += step;
 					builder.AppendLine();
 				}
 			}
@@ -182,7 +182,7 @@ namespace ScopeViewer
 		{
 			var available = this.IsAvailable();
 
-			var three = new[]
+			var channels = new[]
 			{
 				new { Channel = this.Channels.Channel1, Argb = this.ArgbSetup.ChannelArgb[0], Data = this.Waveform.Channel1 },
 				new { Channel = this.Channels.Channel2, Argb = this.ArgbSetup.ChannelArgb[1], Data = this.Waveform.Channel2 },
@@ -196,7 +196,7 @@ namespace ScopeViewer
 
 				if (available == true)
 				{
-					foreach (var element in three)
+					foreach (var element in channels)
 					{
 						// ToPoint reads WaveformLength bytes. When 'available' is true,
 						// IsAvailable has already checked that every non-null channel has exactly
@@ -244,27 +244,27 @@ namespace ScopeViewer
 					// This gives 50 px per division (600 / 12). For example, offset 1 with scale
 					// 0.5 gives 100 px, so the centre moves from 300 to 200 and the arrow is drawn
 					// at x 193. The 7 px shift centres the arrow glyph.
-					var digist = (this.Timebase.Offset / this.Timebase.Scale) * graphWidth / 12;
+					var delayPixels = (this.Timebase.Offset / this.Timebase.Scale) * graphWidth / 12;
 
-					var center = (graphWidth / 2) - (int)digist;
+					var center = (graphWidth / 2) - (int)delayPixels;
 					// When the position falls off either edge, a sideways arrow is pinned to that
 					// edge instead.
 					var leftRule = center < 0;
 					var rightRule = center > graphWidth - 1;
-					var center2 = new Point(center - 7, 0);
+					var arrowPoint = new Point(center - 7, 0);
 					if (leftRule == true)
 					{
-						center2.X = 0;
-						graphics.DrawArrow4(brush, center2);
+						arrowPoint.X = 0;
+						graphics.DrawArrow4(brush, arrowPoint);
 					}
 					else if (rightRule == true)
 					{
-						center2.X = graphWidth - Properties.Resources.Allow.Height;
-						graphics.DrawArrow6(brush, center2);
+						arrowPoint.X = graphWidth - Properties.Resources.Allow.Height;
+						graphics.DrawArrow6(brush, arrowPoint);
 					}
 					else
 					{
-						graphics.DrawArrow2(brush, center2);
+						graphics.DrawArrow2(brush, arrowPoint);
 					}
 
 					// 立下りと立ち上がりのの位置を算出
@@ -279,23 +279,23 @@ namespace ScopeViewer
 						// The screen is 8 divisions tall, which is 50 px per division, and the
 						// arrow points up from the middle row, 200. For example, (level + offset)
 						// / scale = 1 gives 200 - 7 - 50 = 143.
-						var point = image.Height / 2 - 7 - (int)(((trigLevel + trigOffset) / trigScale) * ((decimal)image.Height) / 8);
-						center2 = new Point(center, point);
-						var topRule = point < 0;
-						var bottomRule = point > image.Height - 1;
+						var arrowY = image.Height / 2 - 7 - (int)(((trigLevel + trigOffset) / trigScale) * ((decimal)image.Height) / 8);
+						arrowPoint = new Point(center, arrowY);
+						var topRule = arrowY < 0;
+						var bottomRule = arrowY > image.Height - 1;
 						if (topRule == true)
 						{
-							center2.Y = 0;
-							graphics.DrawArrow8(brush, center2);
+							arrowPoint.Y = 0;
+							graphics.DrawArrow8(brush, arrowPoint);
 						}
 						else if (bottomRule == true)
 						{
-							center2.Y = image.Height - Properties.Resources.Allow.Height;
-							graphics.DrawArrow2(brush, center2);
+							arrowPoint.Y = image.Height - Properties.Resources.Allow.Height;
+							graphics.DrawArrow2(brush, arrowPoint);
 						}
 						else
 						{
-							graphics.DrawArrow6(brush, center2);
+							graphics.DrawArrow6(brush, arrowPoint);
 						}
 					}
 				}
@@ -309,7 +309,7 @@ namespace ScopeViewer
 			// at x 0.
 			using (var graphics = Graphics.FromImage(image))
 			{
-				foreach (var element in three)
+				foreach (var element in channels)
 				{
 					if (element.Channel.Display != Controller.DS5100A.ON_OFF.ON)
 					{

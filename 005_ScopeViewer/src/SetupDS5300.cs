@@ -159,13 +159,13 @@ namespace ScopeViewer
           probeValues = new decimal[] { this.Channels.Channel1.ProbeValue, this.Channels.Channel2.ProbeValue, this.Channels.Channel3.ProbeValue, this.Channels.Channel4.ProbeValue };
         }
 
-        var text2 = this.firmware.ExportCsv(this.Model, this.NumChannels, probeValues);
+        var csv = this.firmware.ExportCsv(this.Model, this.NumChannels, probeValues);
         // FileMode.Create truncates any existing file, and the text is written as ASCII.
         using (var stream = File.Open(path, FileMode.Create, FileAccess.Write))
         {
           using (var writer = new StreamWriter(stream, Encoding.ASCII))
           {
-            writer.Write(text2);
+            writer.Write(csv);
           }
         }
       }
@@ -266,24 +266,24 @@ namespace ScopeViewer
           // The sign is opposite to the DS5100A, and there are 10 divisions over 500 px, which is
           // 50 px per division. For example, offset -1 with scale 0.5 gives 100 px, so the centre
           // is 150 and the arrow is drawn at x 143.
-          var digist = -(this.Timebase.Offset / this.Timebase.Scale) * graphWidth / 10;
-          var center = (graphWidth / 2) - (int)digist;
+          var delayPixels = -(this.Timebase.Offset / this.Timebase.Scale) * graphWidth / 10;
+          var center = (graphWidth / 2) - (int)delayPixels;
           var leftRule = center < 0;
           var rightRule = center > graphWidth - 1;
-          var center2 = new Point(center - 7, 0);
+          var arrowPoint = new Point(center - 7, 0);
           if (leftRule == true)
           {
-            center2.X = 0;
-            graphics.DrawArrow4(brush, center2);
+            arrowPoint.X = 0;
+            graphics.DrawArrow4(brush, arrowPoint);
           }
           else if (rightRule == true)
           {
-            center2.X = graphWidth - Properties.Resources.Allow.Height;
-            graphics.DrawArrow6(brush, center2);
+            arrowPoint.X = graphWidth - Properties.Resources.Allow.Height;
+            graphics.DrawArrow6(brush, arrowPoint);
           }
           else
           {
-            graphics.DrawArrow2(brush, center2);
+            graphics.DrawArrow2(brush, arrowPoint);
           }
         }
 

@@ -108,7 +108,7 @@ namespace ScopeViewer
                     XmlSerializer xmlSerializer = new XmlSerializer(setupType);
                     using (XmlWriter xmlWriter = XmlWriter.Create(outputFileName))
                     {
-                        xmlSerializer.Serialize(xmlWriter, (object)this.setup);
+                        xmlSerializer.Serialize(xmlWriter, this.setup);
                         // The Path setter clears Changed, so a successful XML save also clears the
                         // dirty state.
                         this.Path = outputFileName;
@@ -161,15 +161,15 @@ namespace ScopeViewer
             }
             catch (UnauthorizedAccessException ex)
             {
-                message = string.Format(Resources.DIALOG_NO_PERMISSION_TO_WRITE, (object)outputFileName);
+                message = string.Format(Resources.DIALOG_NO_PERMISSION_TO_WRITE, outputFileName);
             }
             catch (ArgumentNullException ex)
             {
-                message = string.Format(Resources.DIALOG_FAILED_TO_SAVE, (object)System.IO.Path.GetFileName(outputFileName));
+                message = string.Format(Resources.DIALOG_FAILED_TO_SAVE, System.IO.Path.GetFileName(outputFileName));
             }
             catch (InvalidOperationException ex)
             {
-                message = string.Format(Resources.DIALOG_FAILED_TO_SAVE, (object)System.IO.Path.GetFileName(outputFileName));
+                message = string.Format(Resources.DIALOG_FAILED_TO_SAVE, System.IO.Path.GetFileName(outputFileName));
             }
             // Reached only through the three caught exceptions. Any other exception goes to the
             // caller.
@@ -181,7 +181,7 @@ namespace ScopeViewer
         /// </summary>
         private static Type GetSetupType()
         {
-            Type setupType = (Type)null;
+            Type setupType = null;
             if (Settings.Default.Model == Models.DS5100A)
                 setupType = typeof(SetupDS5100A);
             else if (Settings.Default.Model == Models.DS5300)
@@ -207,9 +207,9 @@ namespace ScopeViewer
             string name;
             do
             {
-                name = string.Format(Resources.FILE_NAME_DEFAULT_SETUP, (object)num++);
+                name = string.Format(Resources.FILE_NAME_DEFAULT_SETUP, num++);
             }
-            while (Array.Exists<Form>(forms, (Predicate<Form>)(form => form.Text == name)));
+            while (Array.Exists<Form>(forms, form => form.Text == name));
             return new WaveformForm() { Text = name };
         }
 
@@ -218,13 +218,13 @@ namespace ScopeViewer
             IScope scope = WaveformForm.Deserialize(inputUri, out message);
             // Path is assigned after Setup, so the caption comes from the file name and the form
             // starts unchanged.
-            return scope == null ? (WaveformForm)null : new WaveformForm() { Setup = scope, Path = inputUri };
+            return scope == null ? null : new WaveformForm() { Setup = scope, Path = inputUri };
         }
 
         public static WaveformForm CreateInstance(Form[] forms, IScope setup)
         {
             if (setup == null)
-                return (WaveformForm)null;
+                return null;
             WaveformForm waveformForm = WaveformForm.CreateInstance(forms);
             waveformForm.Setup = setup;
             return waveformForm;
@@ -271,55 +271,55 @@ namespace ScopeViewer
                 else if (setupType.Equals(typeof(SetupDS5300)))
                 {
                     message = string.Empty;
-                    return (IScope)new SetupDS5300(inputUri);
+                    return new SetupDS5300(inputUri);
                 }
                 else if (setupType.Equals(typeof(SetupDS5400)))
                 {
                     message = string.Empty;
-                    return (IScope)new SetupDS5400(inputUri);
+                    return new SetupDS5400(inputUri);
                 }
                 else if (setupType.Equals(typeof(SetupDS5400A)))
                 {
                     message = string.Empty;
-                    return (IScope)new SetupDS5400A(inputUri);
+                    return new SetupDS5400A(inputUri);
                 }
                 else if (setupType.Equals(typeof(SetupDS5500)))
                 {
                     message = string.Empty;
-                    return (IScope)new SetupDS5500(inputUri);
+                    return new SetupDS5500(inputUri);
                 }
                 else if (setupType.Equals(typeof(SetupDS5600)))
                 {
                     message = string.Empty;
-                    return (IScope)new SetupDS5600(inputUri);
+                    return new SetupDS5600(inputUri);
                 }
                 message = string.Empty;
-                return (IScope)null;
+                return null;
             }
             catch (ArgumentException ex)
             {
-                message = string.Format(Resources.DIALOG_CANNOT_OPEN, (object)System.IO.Path.GetFileName(inputUri), (object)Resources.DIALOG_FILE_NOT_EXIST);
-                return (IScope)null;
+                message = string.Format(Resources.DIALOG_CANNOT_OPEN, System.IO.Path.GetFileName(inputUri), Resources.DIALOG_FILE_NOT_EXIST);
+                return null;
             }
             catch (System.Security.SecurityException ex)
             {
-                message = string.Format(Resources.DIALOG_NO_PERMISSION_TO_READ, (object)inputUri);
-                return (IScope)null;
+                message = string.Format(Resources.DIALOG_NO_PERMISSION_TO_READ, inputUri);
+                return null;
             }
             catch (FileNotFoundException ex)
             {
-                message = string.Format(Resources.DIALOG_CANNOT_OPEN, (object)System.IO.Path.GetFileName(inputUri), (object)Resources.DIALOG_FILE_NOT_EXIST);
-                return (IScope)null;
+                message = string.Format(Resources.DIALOG_CANNOT_OPEN, System.IO.Path.GetFileName(inputUri), Resources.DIALOG_FILE_NOT_EXIST);
+                return null;
             }
             catch (UriFormatException ex)
             {
-                message = string.Format(Resources.DIALOG_CANNOT_OPEN, (object)System.IO.Path.GetFileName(inputUri), (object)Resources.DIALOG_FILE_NOT_EXIST);
-                return (IScope)null;
+                message = string.Format(Resources.DIALOG_CANNOT_OPEN, System.IO.Path.GetFileName(inputUri), Resources.DIALOG_FILE_NOT_EXIST);
+                return null;
             }
             catch (InvalidOperationException ex)
             {
-                message = string.Format(Resources.DIALOG_CANNOT_OPEN, (object)System.IO.Path.GetFileName(inputUri), (object)Resources.DIALOG_FORMAT_NOT_SUPPORTED);
-                return (IScope)null;
+                message = string.Format(Resources.DIALOG_CANNOT_OPEN, System.IO.Path.GetFileName(inputUri), Resources.DIALOG_FORMAT_NOT_SUPPORTED);
+                return null;
             }
         }
 
@@ -360,7 +360,7 @@ namespace ScopeViewer
             if (this.setup.ExportCsv(path, out message, out icon))
                 return;
             // A message appears only on failure, with the icon chosen by the setup.
-            int num = (int)MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, icon);
+            MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, icon);
         }
 
         public void ExportImage(string filename, ImageFormat format)
@@ -375,7 +375,7 @@ namespace ScopeViewer
                 }
                 catch (IOException ex)
                 {
-                    int num = (int)MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }
@@ -426,12 +426,12 @@ namespace ScopeViewer
             MessageBoxIcon icon;
             string message;
             // The picture and time stamp are updated whether or not a status message comes back.
-            bool flag = this.setup.DrawImage(out image, out icon, out message, drawAll);
-            this.timeStampTextBox.Text = this.setup.TimeStamp.ToString((IFormatProvider)Thread.CurrentThread.CurrentUICulture);
+            bool hasMessage = this.setup.DrawImage(out image, out icon, out message, drawAll);
+            this.timeStampTextBox.Text = this.setup.TimeStamp.ToString(Thread.CurrentThread.CurrentUICulture);
             this.pictureBox1.Image = image;
             // A true result means the setup has a status message to show. False means there is
             // nothing to report.
-            if (!flag)
+            if (!hasMessage)
                 return;
             this.OnStatusMessageChanged(new StatusEventArgs(icon, message));
         }
@@ -458,7 +458,7 @@ namespace ScopeViewer
                 // During a drag, only the cursors are redrawn, not the whole waveform.
                 this.DrawImage(DrawType.Cursors);
                 if (this.UpdateCursor != null)
-                    this.UpdateCursor((object)this, EventArgs.Empty);
+                    this.UpdateCursor(this, EventArgs.Empty);
             }
             else
                 this.Cursor = this.setup.SetCursor(e.Location);
@@ -467,7 +467,7 @@ namespace ScopeViewer
         /// <summary>
         /// Releasing any button ends the drag, so moving the mouse updates the pointer shape again.
         /// </summary>
-        private void pictureBox1_MouseUp(object sender, MouseEventArgs e) => this.action = (Action<Point>)null;
+        private void pictureBox1_MouseUp(object sender, MouseEventArgs e) => this.action = null;
 
         public string Path
         {
@@ -524,18 +524,18 @@ namespace ScopeViewer
         {
             if (this.StatusMessageChanged == null)
                 return;
-            this.StatusMessageChanged((object)this, e);
+            this.StatusMessageChanged(this, e);
         }
 
         public void Save(bool saveas)
         {
-            bool flag = false;
+            bool saveFailed = false;
             string filePath = this.Path;
             // The dialog appears when there is no path, on Save As, or after a failed write, so
             // the user can pick another file. Cancelling leaves without saving.
             while (true)
             {
-                if (string.IsNullOrEmpty(filePath) | saveas || flag)
+                if (string.IsNullOrEmpty(filePath) | saveas || saveFailed)
                 {
                     using (SaveFileDialog saveFileDialog = new SaveFileDialog())
                     {
@@ -567,8 +567,8 @@ namespace ScopeViewer
                 // custom set.
                 if (!this.Serialize(filePath, out message))
                 {
-                    int num = (int)MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    flag = true;
+                    MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    saveFailed = true;
                 }
                 else
                     break;
@@ -632,61 +632,61 @@ namespace ScopeViewer
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
             this.SuspendLayout();
-            componentResourceManager.ApplyResources((object)this.pictureBox1, "pictureBox1");
+            componentResourceManager.ApplyResources(this.pictureBox1, "pictureBox1");
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.TabStop = false;
             this.pictureBox1.MouseMove += new MouseEventHandler(this.pictureBox1_MouseMove);
             this.pictureBox1.MouseDown += new MouseEventHandler(this.pictureBox1_MouseDown);
             this.pictureBox1.MouseUp += new MouseEventHandler(this.pictureBox1_MouseUp);
-            this.panel1.Controls.Add((Control)this.panel2);
-            this.panel1.Controls.Add((Control)this.readoutPanel1);
-            this.panel1.Controls.Add((Control)this.readoutPanel2);
-            this.panel1.Controls.Add((Control)this.readoutPanel5);
-            this.panel1.Controls.Add((Control)this.readoutPanel3);
-            this.panel1.Controls.Add((Control)this.readoutPanel4);
-            componentResourceManager.ApplyResources((object)this.panel1, "panel1");
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Controls.Add(this.readoutPanel1);
+            this.panel1.Controls.Add(this.readoutPanel2);
+            this.panel1.Controls.Add(this.readoutPanel5);
+            this.panel1.Controls.Add(this.readoutPanel3);
+            this.panel1.Controls.Add(this.readoutPanel4);
+            componentResourceManager.ApplyResources(this.panel1, "panel1");
             this.panel1.Name = "panel1";
-            this.panel2.Controls.Add((Control)this.timeStampTextBox);
-            this.panel2.Controls.Add((Control)this.noteTextBox);
-            this.panel2.Controls.Add((Control)this.pictureBox1);
-            componentResourceManager.ApplyResources((object)this.panel2, "panel2");
+            this.panel2.Controls.Add(this.timeStampTextBox);
+            this.panel2.Controls.Add(this.noteTextBox);
+            this.panel2.Controls.Add(this.pictureBox1);
+            componentResourceManager.ApplyResources(this.panel2, "panel2");
             this.panel2.Name = "panel2";
             this.timeStampTextBox.BorderStyle = BorderStyle.None;
-            componentResourceManager.ApplyResources((object)this.timeStampTextBox, "timeStampTextBox");
+            componentResourceManager.ApplyResources(this.timeStampTextBox, "timeStampTextBox");
             this.timeStampTextBox.Name = "timeStampTextBox";
             this.timeStampTextBox.ReadOnly = true;
-            componentResourceManager.ApplyResources((object)this.noteTextBox, "noteTextBox");
+            componentResourceManager.ApplyResources(this.noteTextBox, "noteTextBox");
             this.noteTextBox.Name = "noteTextBox";
             this.noteTextBox.Validated += new EventHandler(this.noteTextBox_Validated);
             this.readoutPanel1.AllowDrop = true;
-            componentResourceManager.ApplyResources((object)this.readoutPanel1, "readoutPanel1");
+            componentResourceManager.ApplyResources(this.readoutPanel1, "readoutPanel1");
             this.readoutPanel1.Changed = false;
             this.readoutPanel1.Name = "readoutPanel1";
             this.readoutPanel1.Setup = null;
             this.readoutPanel2.AllowDrop = true;
-            componentResourceManager.ApplyResources((object)this.readoutPanel2, "readoutPanel2");
+            componentResourceManager.ApplyResources(this.readoutPanel2, "readoutPanel2");
             this.readoutPanel2.Changed = false;
             this.readoutPanel2.Name = "readoutPanel2";
             this.readoutPanel2.Setup = null;
             this.readoutPanel5.AllowDrop = true;
-            componentResourceManager.ApplyResources((object)this.readoutPanel5, "readoutPanel5");
+            componentResourceManager.ApplyResources(this.readoutPanel5, "readoutPanel5");
             this.readoutPanel5.Changed = false;
             this.readoutPanel5.Name = "readoutPanel5";
             this.readoutPanel5.Setup = null;
             this.readoutPanel3.AllowDrop = true;
-            componentResourceManager.ApplyResources((object)this.readoutPanel3, "readoutPanel3");
+            componentResourceManager.ApplyResources(this.readoutPanel3, "readoutPanel3");
             this.readoutPanel3.Changed = false;
             this.readoutPanel3.Name = "readoutPanel3";
             this.readoutPanel3.Setup = null;
             this.readoutPanel4.AllowDrop = true;
-            componentResourceManager.ApplyResources((object)this.readoutPanel4, "readoutPanel4");
+            componentResourceManager.ApplyResources(this.readoutPanel4, "readoutPanel4");
             this.readoutPanel4.Changed = false;
             this.readoutPanel4.Name = "readoutPanel4";
             this.readoutPanel4.Setup = null;
-            componentResourceManager.ApplyResources((object)this, "$this");
+            componentResourceManager.ApplyResources(this, "$this");
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = SystemColors.Control;
-            this.Controls.Add((Control)this.panel1);
+            this.Controls.Add(this.panel1);
             this.Name = nameof(WaveformForm);
             this.ShowInTaskbar = false;
             ((ISupportInitialize)this.pictureBox1).EndInit();
