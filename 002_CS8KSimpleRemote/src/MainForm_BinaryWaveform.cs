@@ -569,7 +569,7 @@ namespace CS8KSimpleRemote
         {
             String strVersion = String.Empty;
             CS8K_MODEL model = CS8K_MODEL.UNKNOWN;
-            // The resolved address and model are not used here; only reachability updates the log
+            // The resolved version and model are not used here; only reachability updates the log
             // and the canConnect state.
             if (testConnect(this.tbIPAddress.Text, ref strVersion, ref model, 500))
             {
