@@ -99,11 +99,7 @@ namespace CS8KSimpleRemote
                                     // Access and IO errors while writing are turned into ERR_FILE.
                                     File.WriteAllBytes(waveformFilePath, recvData);
                                 }
-                                catch (UnauthorizedAccessException)
-                                {
-                                    commRsult = COMM_RESULT.ERR_FILE;
-                                }
-                                catch (IOException)
+                                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
                                 {
                                     commRsult = COMM_RESULT.ERR_FILE;
                                 }

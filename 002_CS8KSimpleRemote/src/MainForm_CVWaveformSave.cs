@@ -75,11 +75,7 @@ namespace CS8KSimpleRemote
                                 {
                                     File.WriteAllBytes(fullPath, rd_data_array);
                                 }
-                                catch (UnauthorizedAccessException)
-                                {
-                                    rslt = COMM_RESULT.ERR_FILE;
-                                }
-                                catch (IOException)
+                                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
                                 {
                                     rslt = COMM_RESULT.ERR_FILE;
                                 }

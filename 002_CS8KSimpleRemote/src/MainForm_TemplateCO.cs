@@ -78,11 +78,7 @@ namespace CS8KSimpleRemote
 							{
 								File.WriteAllBytes(filepath, bytes);
 							}
-							catch (System.UnauthorizedAccessException)
-							{
-								rslt = COMM_RESULT.ERR_FILE;
-							}
-							catch (IOException)
+							catch (Exception ex) when (ex is System.UnauthorizedAccessException || ex is IOException)
 							{
 								rslt = COMM_RESULT.ERR_FILE;
 							}

@@ -166,9 +166,7 @@ namespace CS8KSimpleRemote {
 											string csvFilePath = useExcel ? Path.GetTempFileName() : dstFilePath;
 											try {
 												File.WriteAllBytes(csvFilePath, data_array);
-											} catch (IOException) {
-												ret = COMM_RESULT.ERR_FILE;
-											} catch (UnauthorizedAccessException) {
+											} catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
 												ret = COMM_RESULT.ERR_FILE;
 											}
 											if (ret == COMM_RESULT.SUCCESS) {
@@ -379,9 +377,7 @@ namespace CS8KSimpleRemote {
 											string csvFilePath = useExcel ? Path.GetTempFileName() : dstFilePath;
 											try {
 												File.WriteAllBytes(csvFilePath, data_array);
-											} catch (IOException) {
-												ret = COMM_RESULT.ERR_FILE;
-											} catch (UnauthorizedAccessException) {
+											} catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
 												ret = COMM_RESULT.ERR_FILE;
 											}
 											if (ret == COMM_RESULT.SUCCESS) {
@@ -518,10 +514,7 @@ namespace CS8KSimpleRemote {
 
             try {
                 File.WriteAllBytes(dstFilePath, param.data_array);
-            } catch (IOException) {
-                addMsg = dstFilePath;
-                comm_rslt = COMM_RESULT.ERR_FILE;
-            } catch (UnauthorizedAccessException) {
+            } catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
                 addMsg = dstFilePath;
                 comm_rslt = COMM_RESULT.ERR_FILE;
             }

@@ -323,11 +323,7 @@ namespace CS8KSimpleRemote
                                         File.WriteAllBytes(dstFilePath, responseData);
                                     }
 
-                                    catch (UnauthorizedAccessException)
-                                    {
-                                        rslt = COMM_RESULT.ERR_FILE;
-                                    }
-                                    catch (IOException)
+                                    catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
                                     {
                                         rslt = COMM_RESULT.ERR_FILE;
                                     }
@@ -784,11 +780,7 @@ namespace CS8KSimpleRemote
                                 {
                                     File.WriteAllBytes(ouputPath, responseData);
                                 }
-                                catch (UnauthorizedAccessException)
-                                {
-                                    rslt = COMM_RESULT.ERR_FILE;
-                                }
-                                catch (IOException)
+                                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
                                 {
                                     rslt = COMM_RESULT.ERR_FILE;
                                 }
@@ -947,11 +939,7 @@ namespace CS8KSimpleRemote
                                 {
                                     File.WriteAllBytes(ouputPath, responseData);
                                 }
-                                catch (UnauthorizedAccessException)
-                                {
-                                    rslt = COMM_RESULT.ERR_FILE;
-                                }
-                                catch (IOException)
+                                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
                                 {
                                     rslt = COMM_RESULT.ERR_FILE;
                                 }

@@ -96,14 +96,10 @@ namespace CS8KSimpleRemote
 								{
 									File.WriteAllBytes(filepath, bytes);
 								}
-								catch (System.UnauthorizedAccessException)
+								catch (Exception ex) when (ex is System.UnauthorizedAccessException || ex is IOException)
 								{
 									// Access-denied and I/O errors are mapped here; any other
 									// exception escapes, and the finally block still disconnects.
-									rslt = COMM_RESULT.ERR_FILE;
-								}
-								catch (IOException)
-								{
 									rslt = COMM_RESULT.ERR_FILE;
 								}
 

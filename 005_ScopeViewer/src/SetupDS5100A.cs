@@ -156,13 +156,7 @@ namespace ScopeViewer
 			{
 				File.WriteAllText(path, builder.ToString());
 			}
-			catch (IOException)
-			{
-				text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
-				icon = MessageBoxIcon.Error;
-				return false;
-			}
-			catch (UnauthorizedAccessException)
+			catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
 			{
 				text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
 				icon = MessageBoxIcon.Error;

@@ -169,13 +169,7 @@ namespace ScopeViewer
           }
         }
       }
-      catch (IOException)
-      {
-        text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
-        icon = MessageBoxIcon.Error;
-        return false;
-      }
-      catch (UnauthorizedAccessException)
+      catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
       {
         text = string.Format(Properties.Resources.DIALOG_FAILED_TO_SAVE, path);
         icon = MessageBoxIcon.Error;
