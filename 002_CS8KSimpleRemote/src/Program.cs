@@ -14,8 +14,14 @@ namespace CS8KSimpleRemote
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // Carries the settings of an earlier version over before the window reads them.
-            Properties.Settings.Default.Upgrade();
+            // Carries the settings of an earlier version over before the window reads them, once:
+            // at the first start of this version.
+            if (Properties.Settings.Default.UpgradeRequired)
+            {
+                Properties.Settings.Default.Upgrade();
+                Properties.Settings.Default.UpgradeRequired = false;
+                Properties.Settings.Default.Save();
+            }
             Application.Run(new MainForm());
         }
     }

@@ -9,9 +9,13 @@ namespace MaskCreator {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // Upgrade runs before any setting is read, so values saved by an earlier build carry
-            // over.
-            Properties.Settings.Default.Upgrade();
+            // over; only at the first start of this build, so that later changes stay.
             var settings = Properties.Settings.Default;
+            if (settings.UpgradeRequired) {
+                settings.Upgrade();
+                settings.UpgradeRequired = false;
+                settings.Save();
+            }
             if (settings.UseSystemLCID == false) {
                 // The UI culture must be set before the form is built so localized resources load
                 // in that language.

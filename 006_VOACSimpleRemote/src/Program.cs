@@ -16,7 +16,12 @@ namespace VOACSimpleRemote
             Application.SetCompatibleTextRenderingDefault(false);
 
             // 前バージョンの設定ファイルを引き継ぎ
-            Properties.Settings.Default.Upgrade();
+            if (Properties.Settings.Default.UpgradeRequired)
+            {
+                Properties.Settings.Default.Upgrade();
+                Properties.Settings.Default.UpgradeRequired = false;
+                Properties.Settings.Default.Save();
+            }
             // Upgrade runs first so Form1 reads the carried-over settings.
             Application.Run(new Form1());
         }

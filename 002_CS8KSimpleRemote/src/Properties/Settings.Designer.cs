@@ -346,6 +346,13 @@ namespace CS8KSimpleRemote.Properties {
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool UpgradeRequired {
+            get { return ((bool)(this["UpgradeRequired"])); }
+            set { this["UpgradeRequired"] = value; }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("0")]
         public int WaveformFileNumber {
             get { return ((int)(this["WaveformFileNumber"])); }
