@@ -125,50 +125,50 @@ namespace Controller.DS5100A
 
 	public interface IMeasure : Controller.TestInstruments.IMeasure, Controller.ISetup
 	{
-		new string Vpp_CH1 { get; set; }
-		new string Vmax_CH1 { get; set; }
-		new string Vmin_CH1 { get; set; }
-		new string Vamp_CH1 { get; set; }
-		new string Vtop_CH1 { get; set; }
-		new string Vbas_CH1 { get; set; }
-		new string Vavg_CH1 { get; set; }
-		new string Vrms_CH1 { get; set; }
-		new string Vovr_CH1 { get; set; }
-		new string Vpre_CH1 { get; set; }
-		new string Freq_CH1 { get; set; }
-		new string Rise_CH1 { get; set; }
-		new string Fall_CH1 { get; set; }
-		new string Prd_CH1 { get; set; }
-		new string pWid_CH1 { get; set; }
-		new string nWid_CH1 { get; set; }
-		new string pDuty_CH1 { get; set; }
-		new string nDuty_CH1 { get; set; }
-		new string Vpp_CH2 { get; set; }
-		new string Vmax_CH2 { get; set; }
-		new string Vmin_CH2 { get; set; }
-		new string Vamp_CH2 { get; set; }
-		new string Vtop_CH2 { get; set; }
-		new string Vbas_CH2 { get; set; }
-		new string Vavg_CH2 { get; set; }
-		new string Vrms_CH2 { get; set; }
-		new string Vovr_CH2 { get; set; }
-		new string Vpre_CH2 { get; set; }
-		new string Freq_CH2 { get; set; }
-		new string Rise_CH2 { get; set; }
-		new string Fall_CH2 { get; set; }
-		new string Prd_CH2 { get; set; }
-		new string pWid_CH2 { get; set; }
-		new string nWid_CH2 { get; set; }
-		new string pDuty_CH2 { get; set; }
-		new string nDuty_CH2 { get; set; }
+		new string Vpp_CH1 { get; }
+		new string Vmax_CH1 { get; }
+		new string Vmin_CH1 { get; }
+		new string Vamp_CH1 { get; }
+		new string Vtop_CH1 { get; }
+		new string Vbas_CH1 { get; }
+		new string Vavg_CH1 { get; }
+		new string Vrms_CH1 { get; }
+		new string Vovr_CH1 { get; }
+		new string Vpre_CH1 { get; }
+		new string Freq_CH1 { get; }
+		new string Rise_CH1 { get; }
+		new string Fall_CH1 { get; }
+		new string Prd_CH1 { get; }
+		new string pWid_CH1 { get; }
+		new string nWid_CH1 { get; }
+		new string pDuty_CH1 { get; }
+		new string nDuty_CH1 { get; }
+		new string Vpp_CH2 { get; }
+		new string Vmax_CH2 { get; }
+		new string Vmin_CH2 { get; }
+		new string Vamp_CH2 { get; }
+		new string Vtop_CH2 { get; }
+		new string Vbas_CH2 { get; }
+		new string Vavg_CH2 { get; }
+		new string Vrms_CH2 { get; }
+		new string Vovr_CH2 { get; }
+		new string Vpre_CH2 { get; }
+		new string Freq_CH2 { get; }
+		new string Rise_CH2 { get; }
+		new string Fall_CH2 { get; }
+		new string Prd_CH2 { get; }
+		new string pWid_CH2 { get; }
+		new string nWid_CH2 { get; }
+		new string pDuty_CH2 { get; }
+		new string nDuty_CH2 { get; }
 		/// <summary>
 		/// The DS prefix means the delay from channel 1 to channel 2 is measured on rising edges.
 		/// </summary>
-		new string Dly_A { get; set; }	// 1→2↑
+		new string Dly_A { get; }	// 1→2↑
 		/// <summary>
 		/// The same channel 1 to channel 2 delay, measured on falling edges.
 		/// </summary>
-		new string Dly_B { get; set; }	// 1→2↓
+		new string Dly_B { get; }	// 1→2↓
 		/// <summary>
 		/// This is the only measurement member that is not a string. It is an on/off flag rather
 		/// than a reading.
