@@ -390,13 +390,15 @@ namespace ScopeViewer
         }
 
         /// <summary>
-        /// Mono's Control.DrawToBitmap paints the control alone, so its children are painted over
-        /// it here, back to front, each cut to its parent's area.
+        /// Mono's Control.DrawToBitmap paints the control alone, so there its children are painted
+        /// over it here, back to front, each cut to its parent's area; .NET's paints them already.
         /// </summary>
         private static Bitmap DrawToBitmap(Control control)
         {
             Bitmap bitmap = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(bitmap, new Rectangle(new Point(), control.Size));
+            if (Type.GetType("Mono.Runtime") == null)
+                return bitmap;
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 for (int i = control.Controls.Count - 1; i >= 0; i--)
